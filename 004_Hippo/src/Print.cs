@@ -1,0 +1,8 @@
+namespace Hippo
+{
+    /// <summary>
+    /// Has no members and holds no state.
+    /// </summary>
+    public class Print
+    { }
+}

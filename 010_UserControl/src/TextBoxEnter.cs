@@ -5,6 +5,8 @@ namespace User_Control
     using System.Drawing;
     using System.Windows.Forms;
 
+    public delegate void MyKeyDownHandler(object sender, KeyEventArgs e);
+
     /// <summary>
     /// Plain text box that raises TextBoxEnter_EnterDown when Enter is pressed. When FocusColor is
     /// set, it turns pink while focused.

@@ -92,9 +92,10 @@ namespace User_Control
                 }
             }
 
-            // This assignment raises TextChanged and re-enters TextVer, which produces the same
-            // string on the second pass.
-            Text = strTemp1;
+            // Only a changed text is set: the Text getter strips the commas, so comparing with it
+            // would never match and TextChanged would re-enter TextVer without end.
+            if (base.Text != strTemp1)
+                Text = strTemp1;
             // Keeps the caret at the end, because inserted commas shift positions.
             this.SelectionStart = strTemp1.Length;
         }                        

@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Builds and starts one program under Mono, on $DISPLAY or else under xvfb-run.
+# Run ./test.sh once first: it installs Mono, Xvfb and the fonts.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+run() { if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi; }
+build() { dotnet build "$1" -c Release -nologo -v q >/dev/null; }
+case "${1:-}" in
+  *) echo "usage: $0 <program>" >&2; exit 2 ;;
+esac

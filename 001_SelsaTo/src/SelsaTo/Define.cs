@@ -54,6 +54,14 @@ namespace SelsaTo
         public const string M_ORDER_SHOP_CANCEL_STATE = "51";		// 가맹점취소
         public const string M_ORDER_DRIVER_CANCEL_STATE = "52";		// 기사취소
         public const string M_ORDER_NOT_STATE = "100";
+        // 등록된 주문의 서버 상태 (접수대기중)
+        public enum ORDER_STATE { REGIST = 0 }
+
+        // 요금 형태 (SpCostType) 1:금차감, 2:콜비:접수형 3:월정액제 0:퀵기사
+        public const int nNumCostPickType = 0;
+        public const int nNumCostAbate = 1;
+        public const int nNumCostAccept = 2;
+        public const int nNumCostMonthly = 3;
 
         // decription Key 
         public const string M_DES_KEY    = "YOUR_DES_KEY";

@@ -1,4 +1,8 @@
 using System;
+using System.Drawing;
+using System.IO;
+using System.IO.Ports;
+using System.Windows.Forms;
 
 namespace SelsaTo
 {
@@ -9,4 +13,284 @@ namespace SelsaTo
 	public delegate void DIsConnectClientEventHandler(bool bException);
 	public delegate void RecvClientEventHandler(byte[] byPacket);
 	#endregion
+
+	/// <summary>
+	/// 주 화면: 대리점 상태 머리줄과, 탭마다 하나씩 들어가는 화면들. 보이면 로그인 창을 띄운다.
+	/// </summary>
+	public class frmMain : Form
+	{
+		private System.ComponentModel.IContainer components;
+		private SerialPort serialPort;
+		private Panel pnlHeader;
+		private Label lblState;
+		private Label lblPoint;
+		private Label lblDelayTime;
+		private Button btnView2;
+		private TabControl tabMain;
+
+		private FrmMainOrder m_frmMainOrder = new FrmMainOrder();
+		private FrmMainCustomer m_frmMainCustomer = new FrmMainCustomer();
+		private FrmHoleTable m_frmHoleTable = new FrmHoleTable();
+		private FrmOrderMain m_frmOrderMain = new FrmOrderMain();
+		private FrmAgencyCostList m_frmAgencyCostList = new FrmAgencyCostList();
+		private FormCostArea m_formCostArea = new FormCostArea();
+		private FrmShopCostList m_frmShopCostList = new FrmShopCostList();
+
+		public frmMain()
+		{
+			InitializeComponent();
+			MainManager.Instance.InitSerialPort(this, serialPort);
+
+			INIFile ini = new INIFile("call.ini");
+			Define.sServerIP = ini.IniReadValue("server", "quick_ip", Define.sServerIP);
+			Define.sServerPHP = ini.IniReadValue("server", "php", Define.sServerPHP);
+		}
+
+		private void InitializeComponent()
+		{
+			components = new System.ComponentModel.Container();
+			serialPort = new SerialPort(components);
+			serialPort.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
+
+			lblState = new Label();
+			lblState.AutoSize = false;
+			lblState.Size = new Size(80, 40);
+			lblState.TextAlign = ContentAlignment.MiddleCenter;
+			lblState.Font = new Font(this.Font.FontFamily, 14f, FontStyle.Bold);
+			lblPoint = new Label();
+			lblPoint.AutoSize = true;
+			lblPoint.Margin = new Padding(10, 14, 10, 0);
+			btnView2 = new Button();
+			btnView2.Size = new Size(170, 40);
+			btnView2.Visible = false;
+			lblDelayTime = new Label();
+			lblDelayTime.AutoSize = true;
+			lblDelayTime.Margin = new Padding(10, 14, 10, 0);
+
+			FlowLayoutPanel pnlFlow = new FlowLayoutPanel();
+			pnlFlow.Dock = DockStyle.Fill;
+			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime });
+			pnlHeader = new Panel();
+			pnlHeader.Dock = DockStyle.Top;
+			pnlHeader.Height = 50;
+			pnlHeader.Controls.Add(pnlFlow);
+
+			tabMain = new TabControl();
+			tabMain.Dock = DockStyle.Fill;
+			foreach (Form frm in new Form[] { m_frmMainOrder, m_frmMainCustomer, m_frmHoleTable, m_frmOrderMain,
+				m_frmAgencyCostList, m_formCostArea, m_frmShopCostList })
+			{
+				TabPage page = new TabPage(frm.Text);
+				tabMain.TabPages.Add(page);
+				HostForm(frm, page, DockStyle.Fill);
+			}
+
+			this.Controls.Add(tabMain);
+			this.Controls.Add(pnlHeader);
+			this.ClientSize = new Size(1024, 700);
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.Text = "SelsaTo";
+		}
+
+		/// <summary>
+		/// 폼을 창이 아닌 컨트롤로 parent 안에 넣는다.
+		/// </summary>
+		internal static void HostForm(Form frm, Control parent, DockStyle dock)
+		{
+			frm.TopLevel = false;
+			frm.FormBorderStyle = FormBorderStyle.None;
+			frm.Dock = dock;
+			parent.Controls.Add(frm);
+			frm.Show();
+		}
+
+		public FrmMainOrder FrmMainOrder
+		{
+			get
+			{
+				return m_frmMainOrder;
+			}
+		}
+
+		public FrmMainCustomer FrmMainCustomer
+		{
+			get
+			{
+				return m_frmMainCustomer;
+			}
+		}
+
+		public FrmHoleTable FrmHoleTable
+		{
+			get
+			{
+				return m_frmHoleTable;
+			}
+		}
+
+		public FrmOrderMain FrmOrderMain
+		{
+			get
+			{
+				return m_frmOrderMain;
+			}
+		}
+
+		public FrmAgencyCostList FrmAgencyCostList
+		{
+			get
+			{
+				return m_frmAgencyCostList;
+			}
+		}
+
+		public FormCostArea FormCostArea
+		{
+			get
+			{
+				return m_formCostArea;
+			}
+		}
+
+		public FrmShopCostList FrmShopCostList
+		{
+			get
+			{
+				return m_frmShopCostList;
+			}
+		}
+
+		public string WindowVersion
+		{
+			get
+			{
+				return Define.VERSION.ToString();
+			}
+		}
+
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			frmLogin frm = new frmLogin();
+			frm.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// Quick 서버와 주문 서버에 접속한다. 접속이 끊기면 MainManager 에 알린다.
+		/// </summary>
+		internal bool ConnectServer()
+		{
+			if (MainManager.Instance.ConnectQuickServer(true, QuickProtocol.SERVER_PORT) == false)
+			{
+				return false;
+			}
+			MainManager.Instance.SocketQuick.DisConnectEvent += new DIsConnectClientEventHandler(QuickDisConnectEvent);
+			if (MainManager.Instance.ConnectOrderServer() == false)
+			{
+				return false;
+			}
+			MainManager.Instance.SocketOrder.DisConnectEvent += new DIsConnectClientEventHandler(OrderDisConnectEvent);
+			return true;
+		}
+
+		/// <summary>
+		/// 소켓이나 시리얼 스레드에서 온 일을 화면 스레드에서 한다.
+		/// </summary>
+		internal void RunOnUi(MethodInvoker method)
+		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(method);
+			}
+			else
+			{
+				method();
+			}
+		}
+
+		public void RecvQuickPacketEvent(byte[] byPacket)
+		{
+			RunOnUi(delegate { MainManager.Instance.RecvQuickPacket(byPacket); });
+		}
+
+		public void RecvOrderPacketEvent(byte[] byPacket)
+		{
+			RunOnUi(delegate { MainManager.Instance.RecvOrderPacket(byPacket); });
+		}
+
+		private void QuickDisConnectEvent(bool bException)
+		{
+			RunOnUi(new MethodInvoker(MainManager.Instance.DisConnectQuickEvent));
+		}
+
+		private void OrderDisConnectEvent(bool bException)
+		{
+			RunOnUi(new MethodInvoker(MainManager.Instance.DisConnectOrderEvent));
+		}
+
+		private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
+		{
+			MainManager.Instance.RecvSerialEvent();
+		}
+
+		/// <summary>
+		/// 대리점 상태 (원활/분주/지체/중지), 진행중 콜수, 접수 콜수.
+		/// </summary>
+		public void SetLblPoint(string strState, string strProgress, string strAccept)
+		{
+			lblState.Text = strState;
+			lblPoint.Text = "접수 " + strAccept + "콜 / 진행중 " + strProgress + "콜";
+		}
+
+		public void SetbtnView2(string strText)
+		{
+			btnView2.Text = strText;
+			btnView2.Visible = (strText != "");
+		}
+
+		public void SetDelayTime(int iMinute)
+		{
+			lblDelayTime.Text = "최소 요청시간 " + iMinute.ToString() + "분";
+		}
+
+		/// <summary>
+		/// 새 버전의 안내를 보여주고 업데이트 프로그램을 띄운 뒤 닫는다.
+		/// </summary>
+		public void UpdateStart(int iVerNew, string strNotice)
+		{
+			Util.MessageBoxShow(strNotice + "\n\n새 버전(" + iVerNew.ToString() + ")으로 업데이트하기 위해서 프로그램을 종료합니다.", "프로그램 업데이트");
+			if (!Util.ProcessStart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BranoVia.exe")))
+				Util.ProcessStart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateSelsaTo.exe"));
+
+			this.Close();
+		}
+
+		/// <summary>
+		/// 주소 검색 앞에 붙는 시/도: 가게 주소의 첫 낱말.
+		/// </summary>
+		public void SetSido()
+		{
+			MainManager.Instance.Sido = MainManager.Instance.ShopAddress.Split(' ')[0];
+		}
+
+		public void DockingForm(string strCaption)
+		{
+			foreach (TabPage page in tabMain.TabPages)
+			{
+				if (page.Text == strCaption)
+				{
+					tabMain.SelectedTab = page;
+				}
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
 }

@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using System.Net.Json;
 using Microsoft.Win32;
 using SolraVik;
-using Hippo;
 
 namespace SelsaTo
 {
@@ -29,6 +28,14 @@ namespace SelsaTo
 		public const int TIMERAL_SERIAL_TRNASTION = 16;
 		public const int TIMERAL_SERIAL_SERAIL_MODE = 3;
 		public const int TIMERAL_SERIAL_SOUND = 170;
+
+		// Quick 서버 헤더의 process / type (QuickProtocol: 4 지점, 0 로그인, 13 알림). Ping 은
+		// QuickProtocol 이 쓰지 않는 번호.
+		public enum PROTOCOL_TYPE : byte { Service = QuickProtocol.CLIENT_SHOP_PROCESS }
+		public enum SERVICE : byte { Login = QuickProtocol.REQUEST_SHOP_LOGIN, KeepAlive = QuickProtocol.NOTIFY_SHOP_ALIVE, Ping = 99 }
+		// 주문 서버 헤더의 process / type. 서버는 같은 번호로 답한다 (NetworkDef).
+		public enum PROCESS_TYPE_ORDER : byte { Order = 0, Order_Alive = 1 }
+		public enum ORDER : byte { Login = 0, KeepAlive = 1, Ping = 2 }
 
 		public string CallCenterTel = "";
 		public string NetFramework4 = "";
@@ -2435,7 +2442,7 @@ namespace SelsaTo
 		/// </summary>
 		public void InitSerialPort(frmMain main, SerialPort port)
 		{
-			m_strStartupPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			m_strStartupPath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
 
 			m_frmMain = main;
 
@@ -2737,7 +2744,7 @@ namespace SelsaTo
 		/// <returns>성공 여부</returns>
 		public bool OpenSerial(string strSerialPort, string strSerialKind, string strBaudRate)
 		{
-			m_strStartupPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			m_strStartupPath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
 			if (m_serialPort != null && m_serialPort.IsOpen == true)
 			{
 				CloseSerial();
@@ -2803,7 +2810,7 @@ namespace SelsaTo
 		/// <returns></returns>
 		public bool OpenSerialTest(string strSerialPort, string strSerialKind, string strBaudRate)
 		{
-			m_strStartupPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			m_strStartupPath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
 			if (m_serialPort != null && m_serialPort.IsOpen == true)
 			{
 				CloseSerial();
@@ -2854,7 +2861,7 @@ namespace SelsaTo
 			{
 				return true;
 			}
-			m_strStartupPath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+			m_strStartupPath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory);
 			if (m_serialPort != null && m_serialPort.IsOpen == true)
 			{
 				CloseSerial();

@@ -70,8 +70,8 @@ namespace SelsaTo
                 // Launches BranoVia.exe from the executable's folder and tries
                 // UpdateSelsaTo.exe only if that start fails. The main form closes either
                 // way.
-                if (!Util.ProcessStart(System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName) + @"\BranoVia.exe"))
-                    Util.ProcessStart(System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName) + @"\UpdateSelsaTo.exe");
+                if (!Util.ProcessStart(System.IO.Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + @"\BranoVia.exe"))
+                    Util.ProcessStart(System.IO.Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + @"\UpdateSelsaTo.exe");
 
                 MainManager.Instance.FrmMain.Close();
             }

@@ -269,4 +269,92 @@ namespace SelsaTo
 			}
 		}
 	}
+
+	/// <summary>
+	/// T100 terminal framing, both ways: STX, type, 2-byte length (low byte first), data, ETX, BCC.
+	/// BCC is the XOR of every byte after STX up to and including ETX. Each frame is answered with
+	/// ACK.
+	/// </summary>
+	class PacketT100 : Packet
+	{
+		/// <summary>
+		/// Returns 1 after a good frame has been acknowledged, otherwise -1.
+		/// </summary>
+		public override int GetPacket(SerialPort serialport, ref int iRefLength, byte[] byData)
+		{
+			try
+			{
+				while(serialport.ReadByte() != STX)
+				{
+				}
+
+				byte[] byHead = new byte[3];
+				for(int i = 0; i < byHead.Length; i++)
+					byHead[i] = (byte)serialport.ReadByte();
+				iRefLength = byHead[1] | (byHead[2] << 8);
+				if(iRefLength > MAX_DATA)
+					return -1;
+
+				for(int i = 0; i < iRefLength; i++)
+					byData[i] = (byte)serialport.ReadByte();
+
+				byte byEtx = (byte)serialport.ReadByte();
+				byte byBcc = (byte)serialport.ReadByte();
+				if(byEtx != ETX || byBcc != (byte)(GetBcc(byHead, 0, byHead.Length) ^ GetBcc(byData, 0, iRefLength) ^ ETX))
+					return -1;
+
+				serialport.Write(new byte[] { ACK }, 0, 1);
+			}
+			catch(Exception e)
+			{
+				Util.Output(e.ToString());
+				return -1;
+			}
+			finally
+			{
+				serialport.DiscardOutBuffer();
+			}
+			return 1;
+		}
+
+		/// <summary>
+		/// Returns 1 when the terminal answers ACK, 0 on any other reply or an exception.
+		/// </summary>
+		public override int SendPacket(SerialPort serialport, byte byType, int iLength, byte[] byData)
+		{
+			byte[] byFrame = new byte[iLength + 6];
+			byFrame[0] = STX;
+			byFrame[1] = byType;
+			byFrame[2] = (byte)iLength;
+			byFrame[3] = (byte)(iLength >> 8);
+			Buffer.BlockCopy(byData, 0, byFrame, 4, iLength);
+			byFrame[iLength + 4] = ETX;
+			byFrame[iLength + 5] = GetBcc(byFrame, 1, iLength + 4);
+
+			try
+			{
+				serialport.Write(byFrame, 0, byFrame.Length);
+				if(serialport.ReadByte() != ACK)
+					return 0;
+			}
+			catch(Exception e)
+			{
+				Util.Output(e.ToString());
+				return 0;
+			}
+			finally
+			{
+				serialport.DiscardOutBuffer();
+			}
+			return 1;
+		}
+
+		static byte GetBcc(byte[] byData, int iStart, int iLength)
+		{
+			byte byBcc = 0;
+			for(int i = iStart; i < iStart + iLength; i++)
+				byBcc ^= byData[i];
+			return byBcc;
+		}
+	}
 }

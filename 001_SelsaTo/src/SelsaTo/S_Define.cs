@@ -270,4 +270,185 @@ namespace SelsaTo
             this.lng = lng;
         }
     }
+
+    /// <summary>
+    /// 주문 리스트 항목 (배달, 배달대기, 홀)
+    /// </summary>
+    public class SOrderList
+    {
+        public int m_uid;                                   // 서버 주문번호
+        public int local_uid;
+        public int m_nTable;
+        public int m_iDist;                                 // 거리(m)
+        public int m_iCostShop;
+        public int m_iCostCustomer;
+        public int m_iCostExtra;
+        public int m_iCostVat;
+        public int m_iCostCallShop;
+        public int m_iExtraCode;
+        public int m_iDayCount;
+        public int m_iMonthCount;
+        public int m_iTotalCount;
+        public int m_isVat;
+        public int m_vatRate;
+
+        public byte m_byPayType;                            // 0 현금, 1 카드, 2 선불, 3 쿠폰
+        public byte m_byReqTime;                            // 요청시간(분)
+        public byte m_byReserve;
+        public byte m_byReserveTime;
+        public byte m_byteReserve;
+        public byte m_bPay;
+        public byte m_byteLenCouponName;
+        public byte m_byteVatCalc;
+
+        public double m_dLat;
+        public double m_dLng;
+
+        public string m_strAcceptDate = "";
+        public string m_strAcceptName = "";
+        public string m_strAccount = "";
+        public string m_strAddr1 = "";
+        public string m_strAddr2 = "";
+        public string m_strAddrBuilding = "";
+        public string m_strAddrMemo = "";
+        public string m_strAddrRoad = "";
+        public string m_strAreaName = "";
+        public string m_strBaeminOrderNo = "";
+        public string m_strCardAuthDate = "";
+        public string m_strCardAuthNum = "";
+        public string m_strCodID = "";
+        public string m_strCodeCoupon = "";
+        public string m_strCustomerName = "";
+        public string m_strCustomerTel = "";
+        public string m_strDiscountAmt = "";
+        public string m_strDriveId = "";
+        public string m_strDriverTel = "";
+        public string m_strFindAddr = "";
+        public string m_strGu = "";
+        public string m_strHallorDelivery = "";             // 배달, 홀, 배달대기
+        public string m_strIsReady = "";
+        public string m_strLocalState = "";
+        public string m_strMemberUid = "";
+        public string m_strNumClientPayType = "";
+        public string m_strODong = "";
+        public string m_strOrderKind1 = "";
+        public string m_strOrderKind3 = "";
+        public string m_strOrderMoney = "";
+        public string m_strOrderPaper = "";
+        public string m_strPayState = "";
+        public string m_strPoint = "";
+        public string m_strRestMoney = "";
+        public string m_strSale = "";
+        public string m_strServerAcceptDate = "";
+        public string m_strServerState = "";
+        public string m_strShopMemo = "";
+        public string m_strTableNo = "";
+        public string m_strTimeArrived = "";
+        public string m_strTimeCanceled = "";
+        public string m_strTimeCompleted = "";
+        public string m_strTimePickup = "";
+        public string m_strTimeReserve = "";
+        public string m_strTotalSale = "";
+    }
+
+    /// <summary>
+    /// 홀 주문서 (서버와 주고받는 주문서)
+    /// </summary>
+    public class SOrderPaper
+    {
+        public byte m_bPay;
+        public byte m_byReqTime;
+        public byte m_byReserve;
+        public byte m_byReserveTime;
+        public byte m_start_state;
+
+        public int m_iCostShop;
+        public int m_iLocalUid;
+        public int m_iPayType;
+        public int m_iPoint;
+        public int m_iPrice;
+        public int m_iState;
+        public int m_iUid;
+        public int m_nOrderDay;
+        public int m_nReserveMan;
+        public int m_nTable;
+
+        public string m_strKey = "";
+        public string m_strAcceptDate = "";
+        public string m_strAcceptName = "";
+        public string m_strAddrMemo = "";
+        public string m_strCustomerName = "";
+        public string m_strCustomerTel = "";
+        public string m_strCustomerUid = "";
+        public string m_strDriveId = "";
+        public string m_strHallorDelivery = "";
+        public string m_strLocalState = "";
+        public string m_strMemberUid = "";
+        public string m_strOrderKind1 = "";
+        public string m_strOrderKind3 = "";
+        public string m_strOrderPaper = "";
+        public string m_strPayState = "";
+        public string m_strPoint = "";
+        public string m_strPrice = "";
+        public string m_strRestMoney = "";
+        public string m_strServerState = "";
+        public string m_strShopMemo = "";
+        public string m_strTableNo = "";
+        public string m_strTimeReserve = "";
+        public string m_strTotalSale = "";
+    }
+
+    /// <summary>
+    /// 카드 결제 결과 (cardauth.ini 에 같은 이름으로 저장)
+    /// </summary>
+    public class SCardPayment
+    {
+        public int command;                                 // 2 승인, 8 취소
+        public int iAmount;
+        public int http_ok;
+        public string rep_code = "";                        // "0000" 성공
+        public string rep_msg = "";
+        public string rep_auth_no = "";
+        public string rep_bank = "";
+        public string tran_no = "";
+        public string etc_data = "";
+        public string card_no = "";
+        public string goods_name = "";
+        public string card_isu_name = "";
+        public string card_name = "";
+        public string tran_date = "";
+        public string card_code = "";
+        public string tid = "";
+        public string authdate = "";
+        public string card_acq_name = "";
+        public string install = "";
+        public string card_isu_no = "";
+        public string card_acq_no = "";
+        public string storeid = "";
+    }
+
+    // 공지사항 게시판 항목
+    public class SBoardList
+    {
+        public int m_uid;
+        public int m_valid;
+        public string m_strTitle = "";
+        public string m_strUrl = "";
+        public string m_strLogDate = "";
+    }
+
+    // 통계 차트 항목
+    public class SOrderChart
+    {
+        public string m_strCol = "";
+        public string m_strVal = "";
+    }
+
+    // 통계 리포트 항목
+    public class SOrderReport
+    {
+        public string m_strName = "";
+        public string m_strCol = "";
+        public string m_strVal = "";
+    }
 }

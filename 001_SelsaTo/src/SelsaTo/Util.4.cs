@@ -8,13 +8,6 @@ using System.Web;
 using System.Drawing.Text;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
-using Hippo;
-using Hippo.Kernel;
-using Hippo.Network;
-using Hippo.Graphic;
-using Hippo.Controls;
-
-using WeifenLuo.WinFormsUI;
 
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;

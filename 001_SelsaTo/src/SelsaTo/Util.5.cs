@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Net.Json;
 using System.Collections;
-using WeifenLuo.WinFormsUI;
 using Microsoft.Office.Interop.Excel;
-using Hippo.Controls.Form;
 
 namespace SelsaTo
 {

@@ -834,6 +834,19 @@ namespace SelsaTo
         }
 
         /// <summary>
+        /// Cost plus extra, with 10% VAT added when the shop pays VAT that is not already included.
+        /// </summary>
+        public static int GetVatWith(int iCost, int iExtra)
+        {
+            int iTotal = iCost + iExtra;
+            if (MainManager.Instance.SpVatRate == 1 && MainManager.Instance.SpIsVatInclude != 1)
+            {
+                iTotal += GetVatInclude(iTotal);
+            }
+            return iTotal;
+        }
+
+        /// <summary>
         /// Returns only the extra fee above the shop's base cost, never below 0. It returns 0 when
         /// the request fails.
         /// </summary>

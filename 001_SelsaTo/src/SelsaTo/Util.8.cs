@@ -299,6 +299,21 @@ namespace SelsaTo
         public static int jsonOrderListApiBaemin(string strCmd, string strShopCode, string strAddr, string strCustomer, int nPrice, int varint, string strOrderPaper,
                                          int nAccount, string strShopMemo, string strAccept, string sLat, string sLng, string sOrderNo)
         {
+            return jsonOrderListPhp("jsonOrderListApiBaemin.php", strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo);
+        }
+
+        /// <summary>
+        /// Same request and reply as jsonOrderListApiBaemin, to /Shop/jsonOrderListCydaTo.php.
+        /// </summary>
+        public static int jsonOrderListCydaTo(string strCmd, string strShopCode, string strAddr, string strCustomer, int nPrice, int varint, string strOrderPaper,
+                                         int nAccount, string strShopMemo, string strAccept, string sLat, string sLng, string sOrderNo)
+        {
+            return jsonOrderListPhp("jsonOrderListCydaTo.php", strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo);
+        }
+
+        private static int jsonOrderListPhp(string strPhp, string strCmd, string strShopCode, string strAddr, string strCustomer, int nPrice, int varint, string strOrderPaper,
+                                         int nAccount, string strShopMemo, string strAccept, string sLat, string sLng, string sOrderNo)
+        {
             int retValue = 0;
 
             if (strAddr.Length < 2)
@@ -321,7 +336,7 @@ namespace SelsaTo
             strShopMemo = strShopMemo.Replace("\\", "\\\\");
             strShopMemo = strShopMemo.Replace("'", "`");
             
-            string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonOrderListApiBaemin.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
+            string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/" + strPhp + "?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
                 , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo);
            
             try

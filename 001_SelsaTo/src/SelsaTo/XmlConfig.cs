@@ -47,7 +47,7 @@ namespace SelsaTo
         public void LoadFile()
         {
             // If the file is missing, the document stays empty and every later read returns null.
-            string filePath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\" + M_FILE_NAME;
+            string filePath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + "\\" + M_FILE_NAME;
             if (File.Exists(filePath))
             {
                 m_doc.Load(filePath);
@@ -58,7 +58,7 @@ namespace SelsaTo
         public void SaveFile()
         {
             // Saving only rewrites a file that already exists; this method never creates it.
-            string filePath = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName) + "\\" + M_FILE_NAME;
+            string filePath = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + "\\" + M_FILE_NAME;
             if (File.Exists(filePath))
             {
                 m_doc.Save(filePath);

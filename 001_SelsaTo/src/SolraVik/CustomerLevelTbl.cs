@@ -1,5 +1,4 @@
 using System.Collections;
-using Hippo.GData;
 
 using SelsaTo;
 

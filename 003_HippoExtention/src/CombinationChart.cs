@@ -4,8 +4,8 @@ using Hippo.Charts;
 namespace Hippo.Extention
 {
     /// <summary>
-    /// Combination chart built on LineChart with the origin at the lower left; its overrides
-    /// replace the line chart drawing, so nothing is drawn through them.
+    /// Combination chart built on LineChart with the origin at the lower left; it draws its series
+    /// as the line chart does.
     /// </summary>
     public class CombinationChart : LineChart
     {
@@ -13,15 +13,15 @@ namespace Hippo.Extention
         {
             // Set after the base constructor runs, so it overrides whatever coordinate type
             // LineChart chose.
-            base.CoordinateType = CoordinateType.OriginAtLowerLeft;
+            base.CoordinateType = CoordinateType.Vertical;
         }
         public override void DrawGraph(DataTable chartSource, string NameColumn, params string[] ValueColumns)
         { 
-            
+            base.DrawGraph(chartSource, NameColumn, ValueColumns);
         }
         public override void DrawFigures(DataTable chartSource, string NameColumn, params string[] ValueColumns)
         {
-
+            base.DrawFigures(chartSource, NameColumn, ValueColumns);
         }
     }
 }

@@ -16,9 +16,9 @@ namespace Hippo.Charts
         /// the x axis.
         /// </summary>
         public BarChart(int width, int height)
-            : base(ChartKind.BarChart, width, height)
+            : base(ChartKind.Bar, width, height)
         {
-            this.CoordinateType = CoordinateType.Horizontal;
+            this.CoordinateType = CoordinateType.Horizon;
         }
 
         public override void DrawGraph(DataTable chartSource, string NameColumn, params string[] ValueColumns)
@@ -95,7 +95,7 @@ namespace Hippo.Charts
 
                         if (ThreeDemension.Is3D)
                         {
-                            if (Coordinative.StackType == StackType.Unstacked)
+                            if (Coordinative.StackType == StackType.None)
                             {
                                 if (value < 0)
                                     x = Coordinative.Zero.X - iter - ThreeLocationWidth - Length.Width - 1;
@@ -103,7 +103,7 @@ namespace Hippo.Charts
                                     x = Coordinative.Zero.X - iter - ThreeLocationWidth;
 
 
-                                if (Coordinative.BarType == BarType.OverlappedText)
+                                if (Coordinative.BarType == BarType.Population)
                                     y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter);
                                 else
                                     y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) - ThreeLocationWidth + (Length.Height));
@@ -124,7 +124,7 @@ namespace Hippo.Charts
                         }
                         else
                         {
-                            if (Coordinative.StackType == StackType.Unstacked)
+                            if (Coordinative.StackType == StackType.None)
                             {
                                 if (value < 0)
                                     x = Coordinative.Zero.X - iter - ThreeLocationWidth - Length.Width - 1;
@@ -132,7 +132,7 @@ namespace Hippo.Charts
                                     x = Coordinative.Zero.X - iter - ThreeLocationWidth;
 
 
-                                if (Coordinative.BarType == BarType.OverlappedText)
+                                if (Coordinative.BarType == BarType.Population)
                                     y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (float)(1 / 5f);
                                 else
                                     y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + width * ValueColumns.Length / 2) + (dataColumnIndex + 1) * width);
@@ -186,11 +186,11 @@ namespace Hippo.Charts
                     // outlined, which builds the visible side walls.
                     if (iter == 0)
                     {
-                        if (Coordinative.ColumnDesignType == ColumnDesignType.Solid)
+                        if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                         {
                             ChartGraphic.FillRectangles(BrushPenSets.BrushSetDefalut[dataColumnIndex], RectArea);
                         }
-                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Shadow)
+                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
                         {
                             for (int i = 0; i < RectArea.Length; i++)
                             {
@@ -209,11 +209,11 @@ namespace Hippo.Charts
                     }
                     else if (iter == ThreeDemetionLoopCount - 1)
                     {
-                        if (Coordinative.ColumnDesignType == ColumnDesignType.Solid)
+                        if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                         {
                             ChartGraphic.FillRectangles(BrushPenSets.BrushSetDefalut[dataColumnIndex], RectArea);
                         }
-                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Shadow)
+                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
                         {
                             for (int i = 0; i < RectArea.Length; i++)
                             {
@@ -296,14 +296,14 @@ namespace Hippo.Charts
 
                     if (ThreeDemension.Is3D)
                     {
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {
                             if (value < 0)
                                 x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth - Length.Width - 1;
                             else
                                 x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth;
 
-                            if (Coordinative.BarType == BarType.OverlappedText)
+                            if (Coordinative.BarType == BarType.Population)
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - VoerCountConst);
                             else
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - VoerCountConst - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) - ThreeLocationWidth + (Length.Height));
@@ -321,14 +321,14 @@ namespace Hippo.Charts
                     }
                     else
                     {
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {                            
                             if (value < 0)
                                 x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth - Length.Width - 1;
                             else
                                 x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth;
 
-                            if (Coordinative.BarType == BarType.OverlappedText)
+                            if (Coordinative.BarType == BarType.Population)
                                 y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (float)(1 / 5f);
                             else
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + width * ValueColumns.Length / 2) + (dataColumnIndex + 1) * width);                            
@@ -362,9 +362,9 @@ namespace Hippo.Charts
                     // categories are dense.
                     if (i % Coordinative.YRepstCount == 0)
                     {
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].X + TempX, RectArray[i - 1].Y), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizontal);
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].X + TempX, RectArray[i - 1].Y), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizon);
                         }
                         else
                         {
@@ -373,7 +373,7 @@ namespace Hippo.Charts
                             int SpaceREct = ThreeDemension.DivisionWidth;
                             if (!ThreeDemension.Is3D)
                                 SpaceREct = 0;
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].Left - SpaceREct, RectArray[i - 1].Y + SpaceREct), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizontal);
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].Left - SpaceREct, RectArray[i - 1].Y + SpaceREct), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizon);
                         }
                     }
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
+using HelpClasses = Hippo;
 namespace Hippo.Charts
 {
 	/// <summary>
@@ -14,9 +15,9 @@ namespace Hippo.Charts
 		protected int ThreeDwidth = 0; //记录3D图片的宽度
 		
 		public CircularChart(int width, int height)
-			: base(ChartKind.CircularChart, width, height)
+			: base(ChartKind.Circular, width, height)
 		{
-			this.CoordinateType = HelpClasses.CoordinateType.Linear;
+			this.CoordinateType = HelpClasses.CoordinateType.Vertical;
 		}		
 		public override void DrawGraph(DataTable chartSource,string NameColumn, params string[] ValueColumns)
 		{	
@@ -76,7 +77,7 @@ namespace Hippo.Charts
 						//因为柱状图是水平的，所以只需要求出再Ｘ轴上的偏移量即可
 						float offsetX = 0;
 						// A column that fills its cell needs no centring, so the offset stays 0.
-						if (this.Coordinative.ColumnWidthType == HelpClasses.ColumnWidthType.Cell)
+						if (this.Coordinative.ColumnWidthType == HelpClasses.ColumnWidthType.Tight)
 						{
 						}
 						else
@@ -90,7 +91,7 @@ namespace Hippo.Charts
 							Ssh = ThreeDemetionLoopCount;
 						}
 
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * (i - 1) + offsetX - ThreeLocationWidth;
 							DFY = this.Coordinative.Zero.Y + ThreeLocationWidth;
@@ -111,7 +112,7 @@ namespace Hippo.Charts
 						//偏移量为1的目的是让顶部和底部相互融合，看着比较自然
 						CPPosition = new RectangleF(new PointF(X, CurrentFromY + 1), new SizeF(szf.Width, Ssh));
 
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							//前中间点
 							DFF = new PointF(X, this.Coordinative.Zero.Y + ThreeLocationWidth + DFPosition.Height / 2 - YSignal);
@@ -126,7 +127,7 @@ namespace Hippo.Charts
 							CPF = new PointF(X, this.Coordinative.Zero.Y - columnHeight - CurrentHeights[i - 1] + DFPosition.Height - DFPosition.Height / 2);
 						}
 
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							//后中间点
 							FromPoint = new PointF(X + CPPosition.Width, this.Coordinative.Zero.Y + ThreeLocationWidth + CPPosition.Height / 2 - YSignal);
@@ -157,7 +158,7 @@ namespace Hippo.Charts
 							this.ChartGraphic.FillEllipse(this.BrushPenSets.BrushSetDefalut[j], DFPosition);
 							this.ChartGraphic.DrawEllipse(this.BrushPenSets.PenOutline[j], DFPosition);
 						}
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							// A negative column hangs below the baseline, so its body starts at
 							// the bottom-cap midpoint rather than at the top-cap point.
@@ -186,14 +187,14 @@ namespace Hippo.Charts
 
 						// Normal mode never adds to CurrentHeights. Only stacked columns
 						// accumulate.
-						if (this.Coordinative.StackType != HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType != HelpClasses.StackType.None)
 						{
 							CurrentHeights[i - 1] += columnHeight;
 						}
 					}
 					else
 					{
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							// Example: with xUnitPixel 60, varWidth 10 and 3 series, the group of
 							// 30 pixels is centred in the slot, and series j is j*10 pixels
@@ -279,7 +280,7 @@ namespace Hippo.Charts
 						// axes.
 						if ((i % this.Coordinative.XRepstCount == 0))
 						{
-							if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+							if (this.Coordinative.StackType == HelpClasses.StackType.None)
 							{
 								X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * (i - 1) + this.Coordinative.xUnitPixel * 3 / 11 - ThreeLocationWidth;
 								// In 3D mode ddd is never assigned and stays an empty rectangle,
@@ -287,14 +288,14 @@ namespace Hippo.Charts
 								// column top.
 								positOfString = new PointF(X, this.Coordinative.Zero.Y - columnHeight + ddd.Height + ThreeLocationWidth - ddd.Height / 2 + 2 * YSignal);
 
-								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X + ddd.Width / 2, positOfString.Y - 5), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Linear);
+								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X + ddd.Width / 2, positOfString.Y - 5), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 							}
 							else
 							{
 								X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * (i - 1) + this.Coordinative.xUnitPixel * 3 / 11;
 								positOfString = new PointF(X, this.Coordinative.Zero.Y - CurrentHeights[i - 1] + ddd.Height - ddd.Height / 2);
 
-								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X, positOfString.Y), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Linear);
+								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X, positOfString.Y), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 								// CurrentHeights only advances on labelled categories, so stacked
 								// label positions ignore the categories that were skipped.
 								CurrentHeights[i - 1] += columnHeight;
@@ -303,7 +304,7 @@ namespace Hippo.Charts
 					}
 					else
 					{
-						if (this.Coordinative.StackType == HelpClasses.StackType.Normal)
+						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth * ValueColumns.Length / 2) + j * varWidth;
 							if (columnHeight < 0)
@@ -340,14 +341,14 @@ namespace Hippo.Charts
 						if ((i % this.Coordinative.XRepstCount == 0))
 						{
 
-							if (this.Coordinative.StackType != HelpClasses.StackType.Normal)
+							if (this.Coordinative.StackType != HelpClasses.StackType.None)
 							{
 								// Stacked labels are anchored at the bottom of their own segment.
-								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, currentFigures, this.Palette, new PointF(rs[i - 1].X, rs[i - 1].Bottom), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Linear);
+								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, currentFigures, this.Palette, new PointF(rs[i - 1].X, rs[i - 1].Bottom), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 							}
 							else
 							{
-								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, currentFigures, this.Palette, new PointF(rs[i - 1].X, rs[i - 1].Y + HeightCoefficient), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Linear);
+								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, currentFigures, this.Palette, new PointF(rs[i - 1].X, rs[i - 1].Y + HeightCoefficient), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 							}
 						}
 					}

@@ -14,9 +14,9 @@ namespace Hippo.Charts
         protected int ThreeDwidth = 0;//設定3D的總寬度為 0
 
         public ColumnChart(int width, int height)
-            : base(ChartKind.ColumnChart, width, height)
+            : base(ChartKind.Column, width, height)
         {
-            this.CoordinateType = CoordinateType.Normal;
+            this.CoordinateType = CoordinateType.Vertical;
         }
 
         public override void DrawGraph(DataTable chartSource, string NameColumn, params string[] ValueColumns)
@@ -71,7 +71,7 @@ namespace Hippo.Charts
                         int iteminitem = 1;
                         // Only unstacked columns flip a negative value to positive height; stacked
                         // columns keep the signed height.
-                        if (value < 0 && Coordinative.StackType == StackType.Unstacked)
+                        if (value < 0 && Coordinative.StackType == StackType.None)
                             iteminitem = -1;
 
                         SizeF Length = new SizeF(width, value * iteminitem);
@@ -79,7 +79,7 @@ namespace Hippo.Charts
 
                         if (ThreeDemension.Is3D)
                         {
-                            if (Coordinative.StackType == StackType.Unstacked)
+                            if (Coordinative.StackType == StackType.None)
                             {
                                 // Each depth step moves the column left and up one pixel, so the
                                 // back face is offset diagonally.
@@ -108,7 +108,7 @@ namespace Hippo.Charts
                         }
                         else
                         {
-                            if (Coordinative.StackType == StackType.Unstacked)
+                            if (Coordinative.StackType == StackType.None)
                             {
                                 // Centres the side-by-side group in the category slot, e.g. slot
                                 // 60, width 10, 3 series: the first column starts 15 pixels into
@@ -168,11 +168,11 @@ namespace Hippo.Charts
                     // forming the side walls.
                     if (iter == 0)
                     {
-                        if (Coordinative.ColumnDesignType == ColumnDesignType.Solid)
+                        if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                         {
                             ChartGraphic.FillRectangles(BrushPenSets.BrushSetDefalut[dataColumnIndex], RectArea);
                         }
-                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Shadow)
+                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
                         {
                             for (int i = 0; i < RectArea.Length; i++)
                             {
@@ -190,11 +190,11 @@ namespace Hippo.Charts
                     }
                     else if (iter == ThreeDemetionLoopCount - 1)
                     {
-                        if (Coordinative.ColumnDesignType == ColumnDesignType.Solid)
+                        if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                         {
                             ChartGraphic.FillRectangles(BrushPenSets.BrushSetDefalut[dataColumnIndex], RectArea);
                         }
-                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Shadow)
+                        else if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
                         {
                             for (int i = 0; i < RectArea.Length; i++)
                             {
@@ -278,7 +278,7 @@ namespace Hippo.Charts
                     {
                         // Labels follow the last depth layer, so they sit at the back face.
                         iter = ThreeDemetionLoopCount - 1;
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - iter - (Coordinative.xUnitPixel / 2 + width / 2) - ThreeLocationWidth;
                             if (value < 0)
@@ -303,7 +303,7 @@ namespace Hippo.Charts
                     }
                     else
                     {
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - (Coordinative.xUnitPixel / 2 + width * ValueColumns.Length / 2) + dataColumnIndex * width;
                             if (value < 0)
@@ -329,7 +329,7 @@ namespace Hippo.Charts
                     float YTempPoint = 0;
                     // A negative unstacked value, detected by a minus sign in the text, is
                     // labelled below the column end; others sit 5 pixels above.
-                    if (text.IndexOf('-') > -1 && Coordinative.StackType == StackType.Unstacked)
+                    if (text.IndexOf('-') > -1 && Coordinative.StackType == StackType.None)
                     {
                         YTempPoint = Length.Height;
                     }
@@ -341,14 +341,14 @@ namespace Hippo.Charts
                     // Only every XRepstCount-th category gets a label.
                     if (i % Coordinative.XRepstCount == 0)
                     {
-                        if (Coordinative.StackType == StackType.Unstacked)
+                        if (Coordinative.StackType == StackType.None)
                         {
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, text, Palette, new PointF(RectArrayText[i - 1].X, RectArrayText[i - 1].Y + YTempPoint), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Normal);
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, text, Palette, new PointF(RectArrayText[i - 1].X, RectArrayText[i - 1].Y + YTempPoint), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Vertical);
                         }
                         else
                         {                            
                             // Stacked labels are anchored at the bottom edge of their segment.
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, text, Palette, new PointF(RectArrayText[i - 1].X, RectArrayText[i - 1].Bottom), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Normal);
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, text, Palette, new PointF(RectArrayText[i - 1].X, RectArrayText[i - 1].Bottom), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Vertical);
                         }
                     }
                 }

@@ -20,11 +20,11 @@ namespace Hippo.Charts
         /// <param name="width"></param>
         /// <param name="height"></param>
         public GanttChart(int width, int height)
-            : base(ChartKind.GanttChart, width, height)
+            : base(ChartKind.Gantt, width, height)
         {
 
             // Gantt bars run along the X axis, so the coordinate system works from X values.
-            this.CoordinateType = (CoordinateType)CoordinateType.X_Val;
+            this.CoordinateType = (CoordinateType)CoordinateType.Horizon;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Hippo.Charts
 
                         if (z == 0)
                         {
-                            if (Coordinative.ColumnDesignType == ColumnDesignType.Simple)
+                            if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                             {
                                 ChartGraphic.FillRectangle(BrushWithIdx, RecEx[j-1]);
                             }
@@ -168,7 +168,7 @@ namespace Hippo.Charts
                         }
                         else if(z == ThreeDemetionLoopCount - 1)
                         {
-                            if (Coordinative.ColumnDesignType == ColumnDesignType.Simple)
+                            if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
                             {
                                 ChartGraphic.FillRectangle(BrushWithIdx, RecEx[j-1]);
                             }
@@ -290,7 +290,7 @@ namespace Hippo.Charts
                         }
                         // A row whose label cannot be built, such as a date cell that is not an
                         // integer, is skipped without a label.
-                        ChartGraphic = Coordinative.DrawFiguresRectangles2(ChartGraphic, gFText, Palette, rec, BrushPenSets.BrushSetDefalut[0].Color, 1, CoordinateType.X_Val);
+                        ChartGraphic = Coordinative.DrawFiguresRectangles2(ChartGraphic, gFText, Palette, rec, BrushPenSets.BrushSetDefalut[0].Color, 1, CoordinateType.Horizon);
                     }
                     catch
                     {

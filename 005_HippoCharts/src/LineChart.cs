@@ -17,9 +17,9 @@ namespace Hippo.Charts
 		/// <param name="width"></param>
 		/// <param name="height"></param>
 		public LineChart(int width, int height) : 
-            base(ChartKind.LineChart, width, height)
+            base(ChartKind.Line, width, height)
 		{
-			this.CoordinateType = CoordinateType.Standard;
+			this.CoordinateType = CoordinateType.Vertical;
 		}
 
         /// <summary>
@@ -32,21 +32,21 @@ namespace Hippo.Charts
             // listed keeps both caps as NoAnchor.
             LineCap    startLineCap = LineCap.NoAnchor, endLineCap  = LineCap.NoAnchor;      
             
-            if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.Not)
+            if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.Default)
             {
                 startLineCap = LineCap.NoAnchor;
                 endLineCap = LineCap.NoAnchor;
             }
-            else if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.All )
+            else if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.Arrow )
             {
                 startLineCap = LineCap.ArrowAnchor;
                 endLineCap = LineCap.ArrowAnchor;
             }
-            else if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.End )
+            else if(this.Coordinative.LineArrowAndRounds == LineArrowAndRound.EndArrow )
             {
                 endLineCap = LineCap.ArrowAnchor;
             }
-            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.Start )
+            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.StartArrow )
             {
                 startLineCap = LineCap.ArrowAnchor;
             }
@@ -55,15 +55,15 @@ namespace Hippo.Charts
                 startLineCap = LineCap.Round;
                 endLineCap = LineCap.Round;
             }
-            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.RoundEnd)
+            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.EndRound)
             {
                 endLineCap = LineCap.Round;
             }
-            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.RoundStart)
+            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.StartRound)
             {
                 startLineCap = LineCap.Round;
             }
-            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.RoundEndArrowStart)
+            else if (this.Coordinative.LineArrowAndRounds == LineArrowAndRound.RoundArrow)
             {
                 startLineCap = LineCap.Round;
                 endLineCap = LineCap.ArrowAnchor;
@@ -165,7 +165,7 @@ namespace Hippo.Charts
 
                         float location = (float.Parse(data) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue));
 
-                        if (this.Coordinative.StackType == StackType.Overlap)
+                        if (this.Coordinative.StackType == StackType.None)
                         {
                             points.SetValue(new PointF(x - li - ThreeLocationWidth, this.Coordinative.Zero.Y - (location - li - ThreeLocationWidth)), j - 1);
                         }
@@ -192,16 +192,16 @@ namespace Hippo.Charts
                     this.BrushPenSets.PenSet[i].StartCap = caps[0];
                     this.BrushPenSets.PenSet[i].EndCap = caps[1];
 
-                    if (this.Coordinative.DashTypes == DashType.Dashed)
+                    if (this.Coordinative.DashTypes == DashType.Dash)
                     {
                         this.BrushPenSets.PenSet[i].DashStyle = DashStyle.Dash;
                     }
-                    else if (this.Coordinative.DashTypes == DashType.Dotted)
+                    else if (this.Coordinative.DashTypes == DashType.Dot)
                     {
                         this.BrushPenSets.PenSet[i].DashStyle = DashStyle.Dot;
                     }
 
-                    if (this.Coordinative.Linewidth == LineWidth.Normal)
+                    if (this.Coordinative.Linewidth == LineWidth.Default)
                     {
                         this.BrushPenSets.PenSet[i].Width = (float)lineWidth; // 라인의 너비 
                     }
@@ -212,7 +212,7 @@ namespace Hippo.Charts
 
                     // Area mode forces a one-pixel outline and two-pixel markers. It fills only on
                     // the first and last 3D passes, because those bound the band.
-                    if (this.Coordinative.AreaType == AreaType.Normal)
+                    if (this.Coordinative.AreaType == AreaType.LineArea)
                     {
                         PointF[] wp = new PointF[points.Length * 2];
 
@@ -227,7 +227,7 @@ namespace Hippo.Charts
                                 float backdx = this.Coordinative.Zero.Y;
                                 float backdxTop = this.Coordinative.Zero.Y;
 
-                                if (!(this.Coordinative.StackType == StackType.Overlap))
+                                if (!(this.Coordinative.StackType == StackType.None))
                                 {
                                     // In stacked mode the first column fills down to the zero
                                     // line. Later columns fill down to the previous column's line,
@@ -258,7 +258,7 @@ namespace Hippo.Charts
                                     int realIndex = i;
                                     int add = 1;
 
-                                    if (!(this.Coordinative.StackType == StackType.Overlap))
+                                    if (!(this.Coordinative.StackType == StackType.None))
                                     {
                                         realIndex = 0;
                                         if (i > 0)
@@ -358,7 +358,7 @@ namespace Hippo.Charts
 
                     }
 
-                    if (this.Coordinative.LineApears == LineApears.Circular)
+                    if (this.Coordinative.LineApears == LineApears.Point)
                     {
                         for (int j = 0; j < this.Coordinative.XitemCount; j++)
                         {
@@ -449,7 +449,7 @@ namespace Hippo.Charts
 
                         float location = (float.Parse(data) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue));
 
-                        if (this.Coordinative.StackType == StackType.Overlap)
+                        if (this.Coordinative.StackType == StackType.None)
                         {
                             points.SetValue(new PointF(x - li - ThreeLocationWidth, this.Coordinative.Zero.Y - (location - li - ThreeLocationWidth)), j - 1);
                         }
@@ -488,7 +488,7 @@ namespace Hippo.Charts
                                     new PointF(points[j - 1].X - this.ChartGraphic.MeasureString(
                                     value, this.Coordinative.GraghFigures.Font).Width - 5,
                                         points[j - 1].Y), this.BrushPenSets.BrushSetDefalut[i].Color
-                                        , ValueColumns.Length, CoordinateType.Standard);
+                                        , ValueColumns.Length, CoordinateType.Vertical);
                             }
                         }
                     }

@@ -21,10 +21,10 @@ namespace Hippo.Charts
         /// 지정하는 Width, Height와 ChartKind는 PieChart로 한다.
         /// </remarks>
         public PieChart(int width, int height)
-            : base(ChartKind.PieChart, width, height)
+            : base(ChartKind.Pie, width, height)
         {
             //Coordintative System determin with CoordinateType on PieCart
-            this.CoordinateType = CoordinateType.Angle;
+            this.CoordinateType = CoordinateType.None;
         }
 
         //Chart의 Design초기의 영역 표시 부분
@@ -105,7 +105,7 @@ namespace Hippo.Charts
                                         // Figures are drawn once per slice on the top layer, and
                                         // each call receives every angle, so the labels are
                                         // repeated cnt times.
-                                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.PieChart);
+                                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.Pie);
                                     }
                                 } //Pie Zpart Count
                             }
@@ -151,7 +151,7 @@ namespace Hippo.Charts
                     // even when that slice failed to draw.
                     if (IsDisplayFigures)
                     {
-                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.PieChart);
+                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.Pie);
                     }
                 }
             }

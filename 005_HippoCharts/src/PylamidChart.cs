@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
+using HelpClasses = Hippo;
 
 namespace Hippo.Charts
 {
@@ -11,9 +12,9 @@ namespace Hippo.Charts
 	public class PylamidChart:BaseChart
 	{
 		public PylamidChart(int width, int height)
-			: base(ChartKind.PylamidChart, width, height)
+			: base(ChartKind.Pylamid, width, height)
 		{
-			this.CoordinateType = HelpClasses.CoordinateType.Logarithmic; 
+			this.CoordinateType = HelpClasses.CoordinateType.None; 
 		}		
 		public override void DrawGraph(DataTable chartSource, string NameColumn, params string[] ValueColumns)
 		{

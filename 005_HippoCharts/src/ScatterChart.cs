@@ -17,10 +17,10 @@ namespace Hippo.Charts
         /// <param name="width">ChartPanle의 width</param>
         /// <param name="height">ChartPanel의 height</param>
         public ScatterChart(int width, int height)
-            : base(ChartKind.ScatterChart, width, height) 
+            : base(ChartKind.Scatter, width, height) 
         {
             // Points are placed at X category positions with the value on Y.
-            this.CoordinateType = CoordinateType.X_Axis_Type;
+            this.CoordinateType = CoordinateType.Vertical;
         }
 
         /// <summary>
@@ -130,9 +130,7 @@ namespace Hippo.Charts
                         //일치 시킴 처리
                         pos = new PointF(Coordinative.Zero.X + Coordinative.xUnitPixel * (j) - (float)Coordinative.xUnitPixel / 2, Coordinative.Zero.Y);
                         string value = CommonUtil.CheckDataValidation(chartSource.Rows[j - 1][ValueColumns[i]].ToString());
-                        // The cast applies to yUnitPixel before the division, while DrawGraph
-                        // casts the quotient; the two agree only when that arithmetic matches.
-                        float dissValue = float.Parse(value) * (float)Coordinative.yUnitPixel / Coordinative.RepsntValue;
+                        float dissValue = float.Parse(value) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
                         posEx.SetValue(new PointF(pos.X - Cnt - ThreeLocationWidth, pos.Y - (dissValue - Cnt - ThreeLocationWidth)), j - 1);
 
                         //Draw Figures Index Value
@@ -144,7 +142,7 @@ namespace Hippo.Charts
                             ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, figureText
                                 , Palette, new PointF(posEx[j-1].X - ChartGraphic.MeasureString(figureText,
                                     Coordinative.GraghFigures.Font).Width - 5, posEx[j-1].Y), BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length
-                                , CoordinateType.X_Axis_Type);
+                                , CoordinateType.Vertical);
                         }
                     }
                 }//For Draw End Cycle

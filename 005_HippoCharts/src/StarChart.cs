@@ -22,11 +22,11 @@ namespace Hippo.Charts
         /// <param name="width"></param>
         /// <param name="height"></param>
         public StarChart(int width, int height) :
-            base(ChartKind.StarChart, width, height)
+            base(ChartKind.Star, width, height)
         {
             // Star charts use a circular coordinate layout, so the base class treats this chart as
             // angle-and-radius rather than X and Y axes.
-            this.CoordinateType = CoordinateType.Circular;
+            this.CoordinateType = CoordinateType.None;
         }
 
         /// <summary>

@@ -15,9 +15,9 @@ namespace Hippo.Charts
         protected SolidBrush Sol;
         protected int ThreeDwidth = 0;
 
-        public ConeChart(int width, int height) : base(ChartKind.ConeMark, width, height)
+        public ConeChart(int width, int height) : base(ChartKind.Cone, width, height)
         {
-            CoordinateType = CoordinateType.Number;
+            CoordinateType = CoordinateType.Vertical;
         }
 
         /// <summary>
@@ -137,14 +137,14 @@ namespace Hippo.Charts
 						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - variant);
 
 						// Any design type other than Shadow or Flat draws no cone in 2D.
-						if (Coordinative.ColumnDesignType == ColumnDesignType.Shadow)
+						if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
 						{
 							LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, Color.FromArgb(80, BrushPenSets.BrushSetDefalut[i].Color));
 							ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
 							ChartGraphic.DrawPolygon(BrushPenSets.PenOutline[i], new PointF[] { outerstartPt, outerendPt, outerpeakPt });
 						}
-						else if (Coordinative.ColumnDesignType == ColumnDesignType.Flat)
+						else if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
 						{
 							LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, BrushPenSets.PenOutline[i].Color);
@@ -214,7 +214,7 @@ namespace Hippo.Charts
 
                         if (j % Coordinative.XRepstCount == 0)
                         {
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, chartSource.Rows[j-1][ValueColumns[i]].ToString(), Palette, new PointF(dx + (dr.Width / 2), outerpeakPt.Y - 15), BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Number);
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, chartSource.Rows[j-1][ValueColumns[i]].ToString(), Palette, new PointF(dx + (dr.Width / 2), outerpeakPt.Y - 15), BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Vertical);
                         }
 
                     }
@@ -254,7 +254,7 @@ namespace Hippo.Charts
 						{
 
 							ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tmp, Palette, new PointF(rf[j - 1].X, rf[j - 1].Y + (chk))
-							,BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Number);
+							,BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Vertical);
 						}
                     }
                 }

@@ -14,7 +14,7 @@ namespace Hippo.Charts
     {
         protected RectangleF graphArea1;
 
-        public DoughnutChart(int width, int height) : base(ChartKind.DoughnutMark, width, height)
+        public DoughnutChart(int width, int height) : base(ChartKind.Doughnut, width, height)
         {
 
         }
@@ -114,7 +114,7 @@ namespace Hippo.Charts
                             if(j == RankingChart.Pie3DDepth - 1)
                             {
                                 if (IsDisplayFigures)
-                                    ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.DoughnutMark);
+                                    ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.Doughnut);
                             }
                             else if (j > 0)
                             {
@@ -157,7 +157,7 @@ namespace Hippo.Charts
                             ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, angle, (float)RankingChart.Angles[i]);
 
                             if (IsDisplayFigures)
-                                ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.DoughnutMark);
+                                ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.Doughnut);
 
                             // A quarter of the width minus 2 is taken off each side, then 1 more.
                             // For a width of 200 the hole is 200 - 2*(48+1) = 102 pixels wide.

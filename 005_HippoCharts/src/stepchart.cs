@@ -14,9 +14,9 @@ namespace Hippo.Charts
         private int lineWidth = 1;
 
 
-        public StepChart(int width, int height) : base(ChartKind.StepMark, width, height)
+        public StepChart(int width, int height) : base(ChartKind.Step, width, height)
         {
-            CoordinateType = CoordinateType.Number;
+            CoordinateType = CoordinateType.Vertical;
         }
 
         /// <summary>
@@ -30,10 +30,10 @@ namespace Hippo.Charts
         public override void DrawGraph(DataTable chartSource, string NameColumn, params string[] ValueColumns)
         {
             Sol = new SolidBrush(Palette.DefaultPenColor);
-            Coordinative.LineApears = LineApears.EveryItem;
-            Coordinative.Linewidth = LineWidth.DefaultWidth;
-            Coordinative.LineType = LineType.LinearLine;
-            Coordinative.LineArrowAndRounds = LineArrowAndRound.NormalArrow;
+            Coordinative.LineApears = LineApears.Point;
+            Coordinative.Linewidth = LineWidth.Default;
+            Coordinative.LineType = LineType.Default;
+            Coordinative.LineArrowAndRounds = LineArrowAndRound.Arrow;
 
             PointF[] ptarr = new PointF[Coordinative.XitemCount];
 
@@ -197,7 +197,7 @@ namespace Hippo.Charts
                             if (j % Coordinative.XRepstCount == 0)
                             {
                                 string tmp = chartSource.Rows[j][ValueColumns[i]].ToString();
-                                ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tmp, Palette, new PointF(ptarr[j].X, ptarr[j].Y), BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Number);
+                                ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tmp, Palette, new PointF(ptarr[j].X, ptarr[j].Y), BrushPenSets.BrushSetDefalut[i].Color, ValueColumns.Length, CoordinateType.Vertical);
                             }
                         }
                     }

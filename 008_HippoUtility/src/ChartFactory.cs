@@ -14,47 +14,48 @@ namespace Hippo.Utility
 			switch (_chartKind)
 			{
 			
-				case ChartKind.LineChart :
+				case ChartKind.Line :
 					ret =  new LineChart(width,height);					
 					break;				
-				case ChartKind.PieChart :
+				case ChartKind.Pie :
 					ret =  new PieChart(width,height);
 					break;
-				case ChartKind.ColumnChart:
+				case ChartKind.Column:
 					ret =  new ColumnChart(width,height);
 					break;
-				case ChartKind.BarChart :
+				case ChartKind.Bar :
 					ret =  new BarChart(width,height);
 					break;
-                case ChartKind.CircularChart:
+                case ChartKind.Circular:
 					ret =  new CircularChart(width,height);
 					break;
-				case ChartKind.GanttChart :
+				case ChartKind.Gantt :
 					ret = new GanttChart(width,height);
 					break;
-				case ChartKind.StarChart :
+				case ChartKind.Star :
 					ret =  new StarChart(width,height);
 					break;
-				case ChartKind.PylamidChart :
+				case ChartKind.Pylamid :
 					ret =  new PylamidChart(width,height);
 					break;
-				// This kind is drawn by StepChart and JGWKScatterChart by ScatterChart, so the
-				// enum names and class names differ.
-				case ChartKind.OhjeeStepChart:
+				case ChartKind.Step:
 					ret =  new StepChart(width,height);
 					break;
-				case ChartKind.DoughnutChart:
+				case ChartKind.Doughnut:
 					ret =  new DoughnutChart(width,height); 
 					break;
-				case ChartKind.JGWKScatterChart:
+				case ChartKind.Scatter:
 					ret =  new ScatterChart(width,height);							
 					break;
-				case ChartKind.ConeChart:
+				case ChartKind.Cone:
 					ret =  new ConeChart(width,height);
 				break;
-				case ChartKind.CombinationChart:
+				case ChartKind.Combination:
 					ret =  new CombinationChart(width,height);
 				break;		
+				case ChartKind.SurfaceChart:
+					ret =  new SurfaceChart(width,height);
+				break;
 				
 				// Any other kind gives null instead of an error, so callers must check the result.
 				default :

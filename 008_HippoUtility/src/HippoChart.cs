@@ -114,7 +114,7 @@ namespace Hippo.Utility
 			// Reset always returns to a line chart with the default theme for coordinates,
 			// whatever kind and theme the constructor received; _chartKind and the palette are
 			// kept.
-			this.Chart = CFac.GetChartInstance(ChartKind.LineChart,this.Width,this.Height);
+			this.Chart = CFac.GetChartInstance(ChartKind.Line,this.Width,this.Height);
 			this.Titles =new Titles(Palette);
 			this.LegendBox = new LegendBox();
 			this.Coordinative =new CoordinateChart(ThemeKind.Default);
@@ -123,7 +123,7 @@ namespace Hippo.Utility
 			this.BalloonList = new BalloonList();
 			this.GraphItemList = new GraphItemList();
 			this.ThreeDemention = new ThreeDimention();
-			this.BrushPenSet = new BrushPenSet(this.Palette,false,ChartKind.LineChart);
+			this.BrushPenSet = new BrushPenSet(this.Palette,false,ChartKind.Line);
 		}
 		
 		/// <summary>

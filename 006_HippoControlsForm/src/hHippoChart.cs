@@ -263,7 +263,7 @@ namespace Hippo.Controls.Form
                 legendToolStripMenuItem.Checked = false;
             }
             ChangeLegendBoxloc();
-            if (DesignType == ChartDesignType.None) 
+            if (DesignType == ChartDesignType.Designable) 
             {
                 desinableToolStripMenuItem.Checked = true;
             }
@@ -275,7 +275,7 @@ namespace Hippo.Controls.Form
             {
                 classicToolStripMenuItem.Checked = true;
             }
-            else if (DesignType == ChartDesignType.Foldar)
+            else if (DesignType == ChartDesignType.Folder)
             {
                 folderToolStripMenuItem.Checked = true;
             }
@@ -471,7 +471,7 @@ namespace Hippo.Controls.Form
             }
         }
         [Description("차트의 디자인 형태를 설정합니다.")]
-        [DefaultValue(ChartDesignType.None)]
+        [DefaultValue(ChartDesignType.Designable)]
         [Category("HippoChart Design")]
         [Browsable(true)]
         public ChartDesignType DesignType
@@ -1305,11 +1305,11 @@ namespace Hippo.Controls.Form
         }
         private void circularToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ChangeChart(ChartKind.Cylinder);
+            ChangeChart(ChartKind.Circular);
         }
         private void ganttToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ChangeChart(ChartKind.Gahter);
+            ChangeChart(ChartKind.Bar);
         }
 
         private void pylamidToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1445,9 +1445,9 @@ namespace Hippo.Controls.Form
         {
             if (chart != null) 
             {
-                if (chart.DesignType != ChartDesignType.None) 
+                if (chart.DesignType != ChartDesignType.Designable) 
                 {
-                    DesignType = ChartDesignType.None;
+                    DesignType = ChartDesignType.Designable;
                     desinableToolStripMenuItem.Checked = true;
                     defaultToolStripMenuItem.Checked = false;
                     classicToolStripMenuItem.Checked = false;
@@ -1508,9 +1508,9 @@ namespace Hippo.Controls.Form
 
         private void folderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (chart.DesignType != ChartDesignType.Foldar) 
+            if (chart.DesignType != ChartDesignType.Folder) 
             {
-                DesignType = ChartDesignType.Foldar;
+                DesignType = ChartDesignType.Folder;
                 desinableToolStripMenuItem.Checked = false;
                 defaultToolStripMenuItem.Checked = false;
                 classicToolStripMenuItem.Checked = false;

@@ -1708,6 +1708,7 @@ namespace Hippo.Controls.Form
         }
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            Print();
         }
 
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)

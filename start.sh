@@ -11,5 +11,6 @@ case "${1:-}" in
   chart-example)
     build examples/HippoChartExample/HippoChartExample.csproj
     shift; run examples/HippoChartExample/bin/Release/HippoChartExample.exe "$@" ;;
+  shopserver) build stubs/ShopServer/ShopServer.csproj; exec mono stubs/ShopServer/bin/Release/ShopServer.exe "${@:2}" ;;
   *) echo "usage: $0 <program>" >&2; exit 2 ;;
 esac

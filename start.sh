@@ -12,5 +12,6 @@ case "${1:-}" in
     build examples/HippoChartExample/HippoChartExample.csproj
     shift; run examples/HippoChartExample/bin/Release/HippoChartExample.exe "$@" ;;
   shopserver) build stubs/ShopServer/ShopServer.csproj; exec mono stubs/ShopServer/bin/Release/ShopServer.exe "${@:2}" ;;
+  kt-example) build examples/KtPhoneEvents/KtPhoneEvents.csproj; mono examples/KtPhoneEvents/bin/Release/KtPhoneEvents.exe "${@:2}" ;;
   *) echo "usage: $0 <program>" >&2; exit 2 ;;
 esac

@@ -8,6 +8,7 @@ run() { if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi
 build() { dotnet build "$1" -c Release -nologo -v q >/dev/null; }
 case "${1:-}" in
   selsato) build 001_SelsaTo/SelsaTo.csproj; run 001_SelsaTo/bin/Release/SelsaTo.exe ;;
+  branovia) build 001_SelsaTo/SelsaTo.csproj; run 001_SelsaTo/bin/Release/BranoVia.exe ;;
   chart-example)
     build examples/HippoChartExample/HippoChartExample.csproj
     shift; run examples/HippoChartExample/bin/Release/HippoChartExample.exe "$@" ;;

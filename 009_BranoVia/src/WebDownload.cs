@@ -9,13 +9,14 @@ namespace BranoVia
 	public class WebDownload : System.Net.WebClient {
 		
 		protected override System.Net.WebRequest GetWebRequest( Uri address ) {
-			System.Net.HttpWebRequest request = (System.Net.HttpWebRequest) base.GetWebRequest( address );
-			// Base may return a non-HTTP request; the cast then yields null, so only HTTP requests
-			// get decompression.
+			System.Net.WebRequest baseRequest = base.GetWebRequest( address );
+			System.Net.HttpWebRequest request = baseRequest as System.Net.HttpWebRequest;
+			// Base may return a non-HTTP request (file://, ftp://); it then goes out as it is, and only
+			// HTTP requests get decompression.
 			if( request != null )
 				request.AutomaticDecompression = System.Net.DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate;
 			
-			return request;
+			return baseRequest;
 		}
 		
 	}

@@ -42,6 +42,8 @@ namespace ShopServer
         {
             HttpListenerRequest request = context.Request;
             string path = request.Url.AbsolutePath;
+            if (ServeUpdateFile(context, path))
+                return;
             int code = 200;
             object reply;
             try
@@ -66,6 +68,21 @@ namespace ShopServer
             context.Response.Close();
             string url = request.RawUrl.Length > 160 ? request.RawUrl.Substring(0, 160) + "..." : request.RawUrl;
             Program.Log("HTTP " + request.HttpMethod + " " + url + " -> " + code);
+        }
+
+        /// <summary>The updater's files: /update/&lt;name&gt; is the file of that name in the update folder beside the exe, as it is (404 if none).</summary>
+        static bool ServeUpdateFile(HttpListenerContext context, string path)
+        {
+            if (!path.StartsWith("/update/"))
+                return false;
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "update", Path.GetFileName(path));
+            byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+            context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+            Program.Log("HTTP " + context.Request.HttpMethod + " " + path + " -> " + context.Response.StatusCode);
+            return true;
         }
 
         /// <summary>The query and form fields; '+' reads as a space, as PHP reads it.</summary>

@@ -209,7 +209,8 @@ namespace SelsaTo
         {
             try
             {
-                Process.Start(strPath);
+                // 경로의 '\' 는 Mono 에서 '/' 로 바꿔야 띄운 프로그램이 제 폴더를 안다.
+                Process.Start(strPath.Replace('\\', Path.DirectorySeparatorChar));
             }
             catch (Exception e)
             {

@@ -7,8 +7,23 @@ export MONO_IOMAP=all
 run() { if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi; }
 build() { dotnet build "$1" -c Release -nologo -v q >/dev/null; }
 case "${1:-}" in
-  selsato) build 001_SelsaTo/SelsaTo.csproj; run 001_SelsaTo/bin/Release/SelsaTo.exe ;;
   branovia) build 001_SelsaTo/SelsaTo.csproj; run 001_SelsaTo/bin/Release/BranoVia.exe ;;
+  selsato)
+    # The stand-in servers first (call.ini points SelsaTo at 127.0.0.1), stopped when SelsaTo exits.
+    build stubs/ShopServer/ShopServer.csproj; build 001_SelsaTo/SelsaTo.csproj
+    answers() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+    for port in 8080 9003 5000; do
+      if answers $port; then echo "port $port is in use: stop what listens there first" >&2; exit 1; fi
+    done
+    mono stubs/ShopServer/bin/Release/ShopServer.exe & server=$!
+    trap 'kill $server 2>/dev/null' EXIT
+    for port in 8080 9003 5000; do
+      until answers $port; do
+        kill -0 $server 2>/dev/null || { echo "ShopServer did not start" >&2; exit 1; }
+        sleep 0.2
+      done
+    done
+    run 001_SelsaTo/bin/Release/SelsaTo.exe ;;
   chart-example)
     build examples/HippoChartExample/HippoChartExample.csproj
     shift; run examples/HippoChartExample/bin/Release/HippoChartExample.exe "$@" ;;

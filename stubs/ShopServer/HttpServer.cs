@@ -1,7 +1,8 @@
 // Stand-in for the shop's web API (http://<Define.sServerPHP>/Shop/*.php) and the outside web
 // services that SelsaTo calls: the order push (/api/pushOrderInfo.json), the card gateway's cancel
-// (/paymentgateway/cancelPayment.do) and the internet-order fetch (a POST with cod_id= to any other
-// path). Answers are JSON whose values are strings, computed from State; the card services refuse.
+// (/paymentgateway/cancelPayment.do), the geocoder (/v2/local/search/address.json, Kakao's reply shape,
+// from the data file's addresses) and the internet-order fetch (a POST with cod_id= to any other path).
+// Answers are JSON whose values are strings, computed from State; the card services refuse.
 // /admin/* are the stand-in's own commands (README): they post orders and push the servers' notices.
 // Query strings arrive as the program writes them (not URL-encoded, or WebUtility.UrlEncode'd);
 // percent escapes are UTF-8, except the card gateway's euc-kr.
@@ -125,7 +126,8 @@ namespace ShopServer
                 case "/Shop/jsonShopDeliveryApiList.php": return Ok(State.ApiOrders);
                 case "/Shop/jsonShopHallTableList.php": return Ok(State.HallPapers.Where(p => !p.ContainsKey("_deleted")));
                 case "/Shop/jsonOrderListApiNew.php":
-                case "/Shop/jsonOrderListApiBaemin.php": return ApiOrder(q, q["shop_memo"], q["sp_memo"], ref code);
+                case "/Shop/jsonOrderListApiBaemin.php":
+                case "/Shop/jsonOrderListCydaTo.php": return ApiOrder(q, q["shop_memo"], q["sp_memo"], ref code);
                 case "/Shop/jsonOrderListApi.php":
                 case "/Shop/jsonOrderListApiTest.php": return ApiOrder(q, q["sp_memo"], q["shop_memo"], ref code);
                 case "/Shop/jsonOrderListAngelSoft2.php": return ApiOrder(q, q["order_paper"], q["shop_memo"], ref code);
@@ -153,6 +155,9 @@ namespace ShopServer
                 case "/Shop/jsonShopAreaCostMst.php": return Ok(State.AreaMst);
                 case "/Shop/jsonShopAreaCostDtl.php": return Ok(State.AreaDtl);
                 case "/Shop/jsonAgencyCostList.php": return Ok(State.DistCost);
+                case "/Shop/jsonShopDongCostList.php": return Ok(State.DongCost);
+                case "/Shop/jsonShopCallLimit.php": return new Row { ["result"] = CallLimit() };
+                case "/v2/local/search/address.json": return Geocode(q["query"], q.ContainsKey("size") ? q.Int("size") : 10);
                 case "/Shop/jsonAgencyIsExtra.php": return new Row { ["code"] = shop.Int("extra_state") != 0 ? shop["extra_cost"] : "0" };
                 case "/Shop/jsonAgencyExtraCost.php": return new Row { ["cost"] = (q.Int("cost") + (shop.Int("extra_state") != 0 ? shop.Int("extra_cost") : 0)).ToString() };
                 case "/Shop/jsonShopHallTableMirror.php":
@@ -213,6 +218,30 @@ namespace ShopServer
             if (q.ContainsKey("cod_id"))
                 return InternetOrder(q["cod_id"]);
             return Status(ref code, 404);
+        }
+
+        /// <summary>The shop's call limits: L001 when today's orders reach day_limit, L002 when this month's reach month_limit (0: none), else L000.</summary>
+        static string CallLimit()
+        {
+            Row shop = State.Shop;
+            List<Row> orders = State.Orders.Where(o => o.Int("o_state") < 51).ToList();
+            Func<string, string, bool> reached = (limit, prefix) => shop.Int(limit) > 0 && orders.Count(o => o["o_date"].StartsWith(DateTime.Now.ToString(prefix))) >= shop.Int(limit);
+            return reached("day_limit", "yyyy-MM-dd") ? "L001" : reached("month_limit", "yyyy-MM") ? "L002" : "L000";
+        }
+
+        /// <summary>The geocoder (Kakao's address search): the addresses whose lot words (after the sido and gu), road words
+        /// or building name all stand among the query's words (the part before '/', split at spaces and commas).</summary>
+        static object Geocode(string query, int size)
+        {
+            string[] words = query.Split('/')[0].Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            Func<string, bool> within = key => key.Length > 0 && key.Split(' ').Skip(2).All(words.Contains);
+            var documents = State.Addresses.Where(a => within(a["addr"]) || within(a["road"]) || (a["building"] != "" && words.Contains(a["building"]))).Take(size)
+                .Select(a => new Dictionary<string, object>
+                {
+                    ["address_name"] = a["addr"], ["x"] = a["lng"], ["y"] = a["lat"],
+                    ["road_address"] = a["road"] == "" ? null : new Row { ["address_name"] = a["road"], ["building_name"] = a["building"] },
+                });
+            return new Dictionary<string, object> { ["documents"] = documents.ToList() };
         }
 
         /// <summary>The header poll: counts of the orders, the agency's load and the shop's settings.</summary>

@@ -27,6 +27,9 @@ namespace SelsaTo
 		private Label lblDelayTime;
 		private Button btnView2;
 		private TabControl tabMain;
+		private Timer m_timerHeader;
+		private int m_iHeaderCheck = 0;
+		private frmLogin m_frmLogin;
 
 		private FrmMainOrder m_frmMainOrder = new FrmMainOrder();
 		private FrmMainCustomer m_frmMainCustomer = new FrmMainCustomer();
@@ -51,6 +54,9 @@ namespace SelsaTo
 			components = new System.ComponentModel.Container();
 			serialPort = new SerialPort(components);
 			serialPort.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
+			m_timerHeader = new Timer(components);
+			m_timerHeader.Interval = 10000;
+			m_timerHeader.Tick += new EventHandler(m_timerHeader_Tick);
 
 			lblState = new Label();
 			lblState.AutoSize = false;
@@ -171,8 +177,58 @@ namespace SelsaTo
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
-			frmLogin frm = new frmLogin();
-			frm.ShowDialog(this);
+			m_frmLogin = new frmLogin();
+			DialogResult result = m_frmLogin.ShowDialog(this);
+			m_frmLogin.Dispose();
+			m_frmLogin = null;
+			if (result != DialogResult.OK)
+			{
+				this.Close();
+			}
+		}
+
+		/// <summary>
+		/// 서버가 로그인을 받아들인 뒤 (QuickPacketProcess): 로그인 창을 닫고, 제목에 가게 이름을 두고,
+		/// 머리줄을 그리고, 시작 자료를 받은 뒤 머리줄 타이머를 돌린다.
+		/// </summary>
+		public void StartShop()
+		{
+			if (m_frmLogin != null)
+			{
+				m_frmLogin.DialogResult = DialogResult.OK;
+			}
+			this.Text = "SelsaTo - " + MainManager.Instance.SpName;
+			m_iHeaderCheck = MainManager.Instance.SetHeaderText();
+			m_frmMainOrder.SetCbxReqTime();
+			m_frmMainOrder.SetBtnTime();
+
+			Util.jsonShopCustomerList();
+			Util.jsonShopProductList();
+			Util.jsonShopMenuClass();
+			Util.jsonAgencyCostList();
+			Util.jsonShopAreaCostMst();
+			Util.jsonShopAreaCostDtl();
+			Util.jsonShopDongCostList(false);
+			Util.jsonShopHallTableList();
+			Util.jsonShopOrderApiList("");
+			Util.jsonShopDeliveryList();
+			Util.jsonBoardList();
+			Util.jsonShopBoardList();
+			Util.jsonShopWinVer(WindowVersion, "");
+			m_timerHeader.Start();
+		}
+
+		/// <summary>
+		/// 머리줄을 다시 그리고, 서버의 주문 수가 바뀌었으면 배달 목록을 다시 받는다.
+		/// </summary>
+		private void m_timerHeader_Tick(object sender, EventArgs e)
+		{
+			int iCheck = MainManager.Instance.SetHeaderText();
+			if (iCheck != m_iHeaderCheck)
+			{
+				m_iHeaderCheck = iCheck;
+				Util.jsonShopDeliveryList();
+			}
 		}
 
 		/// <summary>
@@ -258,10 +314,19 @@ namespace SelsaTo
 		/// </summary>
 		public void UpdateStart(int iVerNew, string strNotice)
 		{
-			Util.MessageBoxShow(strNotice + "\n\n새 버전(" + iVerNew.ToString() + ")으로 업데이트하기 위해서 프로그램을 종료합니다.", "프로그램 업데이트");
+			UpdateStart(strNotice + "\n\n새 버전(" + iVerNew.ToString() + ")으로 업데이트하기 위해서 프로그램을 종료합니다.");
+		}
+
+		public void UpdateStart(string strMsg)
+		{
+			Util.MessageBoxShow(strMsg, "프로그램 업데이트");
 			if (!Util.ProcessStart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BranoVia.exe")))
 				Util.ProcessStart(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateSelsaTo.exe"));
 
+			if (m_frmLogin != null)
+			{
+				m_frmLogin.DialogResult = DialogResult.Cancel;
+			}
 			this.Close();
 		}
 

@@ -2509,6 +2509,10 @@ namespace SelsaTo
 			{
 				m_adminConfig.m_strTimeView = "0";
 			}
+			if (m_adminConfig.m_strViewKind == "")
+			{
+				m_adminConfig.m_strViewKind = "QUICK";
+			}
 			tbl.UpdateConfig(m_adminConfig);
 
             SpCostType = Define.atoi(m_adminConfig.m_strCostType);

@@ -362,6 +362,15 @@ namespace SelsaTo
         }
 
         /// <summary>
+        /// Reads a text written by PutTextShort: a 2-byte length, then that many bytes, dropping the
+        /// last character.
+        /// </summary>
+        public string GetTextShort()
+        {
+            return GetText(GetShort());
+        }
+
+        /// <summary>
         /// Decodes the whole buffer and takes the part between the first '[' and ']' after
         /// "results", split on '{'. Without "results", the search starts at the beginning of the
         /// buffer.

@@ -1,7 +1,11 @@
+using System;
+using System.Collections;
+using System.Globalization;
+
 namespace SelsaTo
 {
     /// <summary>
-    /// Quick 서버로부터 받은 패킷을 처리하는 클래스. 아직 헤더만 읽는다.
+    /// Quick 서버로부터 받은 패킷을 처리하는 클래스. 응답과 알림의 내용은 stubs/ShopServer/QuickServer.cs 맨 위의 표를 따른다.
     /// </summary>
     public class QuickPacketProcess
     {
@@ -16,6 +20,306 @@ namespace SelsaTo
             temp.GetHeader(ref sLength, ref byProcess, ref byType);
 
             Util.Output("QuickPacketProcess: " + byProcess.ToString() + "/" + byType.ToString());
+
+            switch (byType)
+            {
+                case QuickProtocol.ANSWER_SHOP_LOGIN:
+                case QuickProtocol.ANSWER_SHOP_MANAGER_LOGIN:
+                    OnAnswerShopLogin(temp);
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_ALIVE:
+                    MainManager.Instance.IsAlive = 1;
+                    break;
+                case QuickProtocol.ANSWER_SHOP_INSERT_ORDER_LIST_NEW_04:
+                    OnAnswerInsertOrder(temp);
+                    break;
+                case QuickProtocol.ANSWER_ORDER_API:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
+                    {
+                        Util.jsonShopOrderApiList("");
+                        Util.jsonShopDeliveryList();
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_CANCEL_ORDER_LIST:
+                    OnAnswerCancelOrder(temp);
+                    break;
+                case QuickProtocol.ANSWERT_SHOP_ORDER_COST_UPDATE:
+                case QuickProtocol.ANSWERT_SHOP_ORDER_ADDR_UPDATE:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "주문을 변경하지 못하였습니다."))
+                    {
+                        Util.jsonShopDeliveryList();
+                    }
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_UPDATE_ORDER_LIST:
+                    {
+                        temp.GetInt();
+                        int iLocalUid = temp.GetInt();
+                        byte byState = temp.GetByte();
+                        Util.jsonShopDeliveryList();
+                        QuickServerPacketManager.SendAnswerNotice(iLocalUid, byState, QuickProtocol.NOTIFY_SHOP_UPDATE_ORDER_LIST);
+                    }
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_ORDER_LIST_API:
+                    temp.GetInt();
+                    if (Util.jsonShopOrderApiList(temp.GetText()))
+                    {
+                        MainManager.Instance.SendSound();
+                    }
+                    MainManager.Instance.FrmMain.FrmMainOrder.RefreshOrderList(false, false);
+                    break;
+                case QuickProtocol.ANSWER_SHOP_ORDER_LIST_04:
+                case QuickProtocol.ANSWER_SHOP_INSERT_ORDER_LIST_NEW_03:
+                    OnAnswerOrderList(temp, byType);
+                    break;
+                case QuickProtocol.REQUEST_PDA_SHOP_HALL_TABLE_DB:
+                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    {
+                        Util.jsonShopHallTableList();
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_LAT_ADDR_LIST:
+                    OnAnswerLatAddrList(temp);
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_MSG:
+                    {
+                        int iKey = temp.GetInt();
+                        byte bySecond = temp.GetByte();
+                        FormMessage frm = new FormMessage(temp.GetTextShort(), bySecond);
+                        frm.FormClosed += delegate { QuickServerPacketManager.SendMsgOK(iKey); };
+                        frm.Show();
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_NOTIFY_POINT:
+                case QuickProtocol.ANSWER_SHOP_POINT_LIST:
+                    MainManager.Instance.SpPoints = temp.GetInt();
+                    break;
+                case QuickProtocol.NOTIFY_PICKUP_REMAIN_SECOND:
+                    {
+                        temp.GetInt();
+                        string strDriver = temp.GetText();
+                        Util.ShowDriverArrive(strDriver, temp.GetInt());
+                    }
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_AGENCY_STATE:
+                    {
+                        byte byState = temp.GetByte();
+                        byte byExtra = temp.GetByte();
+                        MainManager.Instance.ExtraCost = temp.GetInt();
+                        MainManager.Instance.SetHeaderTextOpenClose(byState, byExtra);
+                    }
+                    break;
+                case QuickProtocol.NOTIFY_SHOP_ORDER_MSG:
+                    {
+                        temp.GetInt();
+                        string strDriver = temp.GetText();
+                        Util.ShowMsgBox(temp.GetTextShort(), strDriver + " 기사 메시지");
+                    }
+                    break;
+                case QuickProtocol.SHOP_CARD_PAYMENT:
+                    // 카드 결제 내역이 서버에 저장되면 다시 보낼 내역을 지운다.
+                    if (temp.GetByte() != QuickProtocol.FAIL_RESULT)
+                    {
+                        Util.CleanCardAuth();
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 로그인 응답: 성공이면 가게 정보를 받고 연결 유지 타이머를 돌린 뒤 주 화면을 시작한다.
+        /// 실패면 그 까닭을 보여주고 연결을 끊는다 (로그인 창에서 다시 한다).
+        /// </summary>
+        private void OnAnswerShopLogin(PacketMake temp)
+        {
+            MainManager manager = MainManager.Instance;
+            string strMsg;
+
+            switch (temp.GetByte())
+            {
+                case QuickProtocol.SUCCESS_LOGIN:
+                    manager.QuickCrc = temp.GetInt();
+                    manager.SpCode = temp.GetText();
+                    manager.SpUid = temp.GetInt();
+                    manager.SpName = temp.GetText();
+                    manager.SpAgencyName = temp.GetText();
+                    manager.SpCmeTel = temp.GetText();
+                    manager.Sido = temp.GetText();
+                    manager.CostDefault = temp.GetInt();
+                    manager.ShopCostKind = temp.GetByte();
+                    manager.SpAddCost = temp.GetInt();
+                    manager.SpCostCustomer = temp.GetInt();
+                    manager.Lat = GetLatLng(temp);
+                    manager.ConfigLat = GetLatLng(temp);
+                    manager.ShopOrderReqTime = temp.GetInt();
+                    manager.IsPoint = temp.GetByte();
+                    manager.SpPoints = temp.GetInt();
+                    manager.SpDistConfirm = temp.GetByte();
+                    manager.ShowOrderCount = temp.GetByte();
+                    manager.AgencyState = temp.GetByte();
+                    manager.ExtraState = temp.GetByte();
+                    manager.ExtraCost = temp.GetInt();
+                    manager.SpVatRate = temp.GetByte();
+                    manager.SpIsVatInclude = temp.GetByte();
+                    manager.SpVatCalc = (char)temp.GetByte();
+                    manager.AutoWait = temp.GetByte();
+                    manager.AutoLink = temp.GetByte();
+                    manager.PrintLinkPos = temp.GetText();
+                    manager.PinNumber = temp.GetText();
+                    manager.VBank = temp.GetText();
+                    manager.VirtualAccount = temp.GetText();
+
+                    manager.QuickTimer.Start();
+                    manager.FrmMain.StartShop();
+                    return;
+                case QuickProtocol.FILE_UPDATE:
+                    manager.FrmMain.UpdateStart("프로그램 업데이트를 하기위해서 프로그램을 종료합니다.");
+                    return;
+                case QuickProtocol.FAIL_PASSWORD:
+                    strMsg = "비밀번호가 틀렸습니다.";
+                    break;
+                case QuickProtocol.FAIL_LOGIN:
+                    strMsg = "등록되지 않은 아이디입니다.";
+                    break;
+                case QuickProtocol.FAIL_TIME:
+                    strMsg = "지금은 접속할 수 없는 시간입니다.";
+                    break;
+                case QuickProtocol.FAIL_USE_DATE:
+                    strMsg = "사용기간이 끝났거나 대리점이 영업을 중지하였습니다.";
+                    break;
+                case QuickProtocol.FAIL_AGENCY_POINT:
+                    strMsg = "대리점 포인트가 없거나 접속할 수 없는 포트입니다.";
+                    break;
+                case QuickProtocol.FAIL_SHOP_POINT:
+                    strMsg = "지점 포인트가 없습니다.";
+                    break;
+                default:
+                    strMsg = "로그인하지 못하였습니다.";
+                    break;
+            }
+            Util.MessageBoxShow(strMsg + "\n다시 로그인 해주세요.", "로그인");
+            manager.SocketQuick.DisConnet(false);
+        }
+
+        private SLatLng GetLatLng(PacketMake temp)
+        {
+            SLatLng lat = new SLatLng();
+            lat.m_dLat = double.Parse(temp.GetText(), CultureInfo.InvariantCulture);
+            lat.m_dLng = double.Parse(temp.GetText(), CultureInfo.InvariantCulture);
+            return lat;
+        }
+
+        /// <summary>
+        /// 결과 바이트가 byOK 가 아니면 strFail 을 보여주고 false.
+        /// </summary>
+        private bool OnResult(PacketMake temp, byte byOK, string strFail)
+        {
+            if (temp.GetByte() == byOK)
+            {
+                return true;
+            }
+            Util.MessageBoxShow(strFail, "배달대행");
+            return false;
+        }
+
+        /// <summary>
+        /// 배달 접수 응답: 서버 주문번호를 마지막 접수 주문의 것으로 두고, 그 주문의 로컬 번호를 서버에 알린 뒤 목록을 다시 받는다.
+        /// </summary>
+        private void OnAnswerInsertOrder(PacketMake temp)
+        {
+            if (!OnResult(temp, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
+            {
+                return;
+            }
+            MainManager.Instance.RegistDeliveryUid = temp.GetInt();
+            if (MainManager.Instance.RegistDeliveryLocalId > 0)
+            {
+                QuickServerPacketManager.SendUpdateLocalUid(MainManager.Instance.RegistDeliveryUid, MainManager.Instance.RegistDeliveryLocalId);
+            }
+            Util.jsonShopDeliveryList();
+        }
+
+        private void OnAnswerCancelOrder(PacketMake temp)
+        {
+            string strMsg;
+            switch (temp.GetByte())
+            {
+                case QuickProtocol.SUCCESS_DELETE:
+                    Util.jsonShopDeliveryList();
+                    return;
+                case QuickProtocol.FAIL_ALREADY:
+                    strMsg = "이미 취소된 주문입니다.";
+                    break;
+                case QuickProtocol.FAIL_ORDER:
+                    strMsg = "배차되었거나 배달중인 주문은 취소할 수 없습니다.";
+                    break;
+                default:
+                    strMsg = "주문을 취소하지 못하였습니다.";
+                    break;
+            }
+            Util.MessageBoxShow(strMsg, "배달 취소");
+        }
+
+        /// <summary>
+        /// 목록 한 쪽의 머리: 쪽, 쪽 수, 줄 수. 첫 쪽이면 목록을 비운다. 다음 쪽 번호를 돌려준다 (마지막 쪽이면 0).
+        /// </summary>
+        private byte GetPage(PacketMake temp, ArrayList arrList, ref byte byCount)
+        {
+            byte byPage = temp.GetByte();
+            byte byPages = temp.GetByte();
+            byCount = temp.GetByte();
+            if (byPage <= 1)
+            {
+                arrList.Clear();
+            }
+            return byPage < byPages ? (byte)(byPage + 1) : (byte)0;
+        }
+
+        private void OnAnswerOrderList(PacketMake temp, byte byType)
+        {
+            byte byCount = 0;
+            byte byNext = GetPage(temp, MainManager.Instance.OrderAllList, ref byCount);
+            for (int i = 0; i < byCount; i++)
+            {
+                SOrderList order = new SOrderList();
+                order.m_uid = temp.GetInt();
+                order.local_uid = temp.GetInt();
+                order.m_strLocalState = temp.GetByte().ToString();
+                order.m_strAcceptDate = temp.GetText();
+                order.m_strCustomerTel = temp.GetText();
+                order.m_strAddrMemo = temp.GetText();
+                order.m_strOrderMoney = temp.GetInt().ToString();
+                order.m_iCostShop = temp.GetInt();
+                order.m_byPayType = temp.GetByte();
+                MainManager.Instance.OrderAllList.Add(order);
+            }
+            if (byNext > 0 && byType == QuickProtocol.ANSWER_SHOP_ORDER_LIST_04)
+            {
+                QuickServerPacketManager.SendOrderList(byNext);
+            }
+            else if (byNext > 0)
+            {
+                QuickServerPacketManager.SendGetOrderList(byNext);
+            }
+        }
+
+        private void OnAnswerLatAddrList(PacketMake temp)
+        {
+            byte byCount = 0;
+            byte byNext = GetPage(temp, MainManager.Instance.AddrLatList, ref byCount);
+            for (int i = 0; i < byCount; i++)
+            {
+                SAgencyAddrLatLng addr = new SAgencyAddrLatLng();
+                addr.m_strAddrMemo = temp.GetText();
+                addr.m_strLat = temp.GetText();
+                addr.m_strLng = temp.GetText();
+                MainManager.Instance.AddrLatList.Add(addr);
+            }
+            if (byNext > 0)
+            {
+                QuickServerPacketManager.SendShopAddrLatList(byNext);
+            }
         }
     }
 }

@@ -5,7 +5,8 @@ namespace SelsaTo
 {
 	/// <summary>
 	/// 시작할 때의 로그인 창. Config.xml 의 저장된 아이디/비밀번호로 채우고, 로그인하면 서버에
-	/// 접속한다. 접속하지 못하면 창이 남아 다시 하거나 닫을 수 있다.
+	/// 접속한다. 서버가 로그인을 받아들이면 frmMain.StartShop 이 닫고, 접속하지 못하거나 받아들이지
+	/// 않으면 창이 남아 다시 하거나 닫을 수 있다.
 	/// </summary>
 	public class frmLogin : FormMessage
 	{
@@ -72,11 +73,7 @@ namespace SelsaTo
 			this.Cursor = Cursors.WaitCursor;
 			bool bConnect = MainManager.Instance.FrmMain.ConnectServer();
 			this.Cursor = Cursors.Default;
-			if (bConnect)
-			{
-				this.DialogResult = DialogResult.OK;
-			}
-			else
+			if (!bConnect)
 			{
 				Util.MessageBoxShow("배달시대 서버에 접속이 되어있지 않습니다.\n배달시대 서버에 접속해주세요.", "서버 연결");
 			}

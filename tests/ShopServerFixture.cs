@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using SelsaTo;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The tests that talk to the shop's servers: [Collection("ShopServer")] on the class.</summary>
+    [CollectionDefinition("ShopServer")]
+    public class ShopServerCollection : ICollectionFixture<ShopServerFixture>
+    {
+    }
+
+    /// <summary>
+    /// One stubs/ShopServer stand-in (ShopServer.exe beside the tests, with its shop.json) for the
+    /// collection: its web API and Quick server on free ports, its order server on port 5000, which
+    /// MainManager.ConnectOrderServer fixes (while another run holds 5000 it waits and retries, up to
+    /// four minutes). SelsaTo is pointed at it: Define.sServerIP, Define.sServerPHP,
+    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php and geo_url (restored at
+    /// the end, when the server is stopped).
+    /// </summary>
+    public class ShopServerFixture : IDisposable
+    {
+        public const int OrderPort = 5000;
+        public readonly int HttpPort = FreePort();
+        public readonly int QuickPort = FreePort();
+        readonly Process m_server;
+        readonly string m_callIni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "call.ini");
+        readonly string m_callIniSaved;
+
+        public ShopServerFixture()
+        {
+            DateTime until = DateTime.Now.AddMinutes(4);
+            while ((m_server = Start()) == null)
+            {
+                if (DateTime.Now > until)
+                    throw new InvalidOperationException("ShopServer did not start: port " + OrderPort + " stayed busy");
+                Thread.Sleep(3000);
+            }
+            m_callIniSaved = File.Exists(m_callIni) ? File.ReadAllText(m_callIni) : null;
+            var ini = new INIFile("call.ini");
+            ini.IniWriteValue("server", "ip", "127.0.0.1");
+            ini.IniWriteValue("server", "quick_ip", "127.0.0.1");
+            ini.IniWriteValue("server", "php", "127.0.0.1:" + HttpPort);
+            ini.IniWriteValue("server", "geo_url", "http://127.0.0.1:" + HttpPort);
+            SetStatic("SelsaTo.Define", "sServerIP", "127.0.0.1");
+            SetStatic("SelsaTo.Define", "sServerPHP", "127.0.0.1:" + HttpPort);
+            SetStatic("SelsaTo.QuickProtocol", "SERVER_PORT", QuickPort);
+        }
+
+        /// <summary>The server, once its HTTP port answers; null when it exits first (a port taken).</summary>
+        Process Start()
+        {
+            var info = new ProcessStartInfo("mono", string.Format("\"{0}\" --http {1} --quick {2} --order {3}",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShopServer.exe"), HttpPort, QuickPort, OrderPort));
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
+            Process server = Process.Start(info);
+            server.OutputDataReceived += delegate { };
+            server.ErrorDataReceived += delegate { };
+            server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
+            for (int i = 0; i < 300 && !server.HasExited; i++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", HttpPort).Close();
+                    return server;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            if (!server.HasExited)
+                server.Kill();
+            return null;
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        static void SetStatic(string type, string field, object value)
+        {
+            typeof(MainManager).Assembly.GetType(type).GetField(field).SetValue(null, value);
+        }
+
+        /// <summary>A reply of the stand-in's web API, as text.</summary>
+        public string Get(string pathAndQuery)
+        {
+            using (var client = new WebClient { Encoding = Encoding.UTF8 })
+                return client.DownloadString("http://127.0.0.1:" + HttpPort + pathAndQuery);
+        }
+
+        /// <summary>SelsaTo's MainManager.Instance (internal).</summary>
+        public static MainManager Manager
+        {
+            get { return (MainManager)typeof(MainManager).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null, null); }
+        }
+
+        /// <summary>Runs this thread's window messages (socket packets reach the forms as BeginInvoke) until done, or false after the timeout.</summary>
+        public static bool Pump(Func<bool> done, int timeoutMs = 15000)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!done())
+            {
+                if (DateTime.Now > until)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Runs action while a timer closes every open form of type T (modal dialogs such as
+        /// Util.MessageBoxShow's included); returns the texts of their labels, one string per form.
+        /// </summary>
+        public static List<string> Closing<T>(Action action) where T : Form
+        {
+            var texts = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += delegate
+                {
+                    foreach (T form in Application.OpenForms.OfType<T>().ToList())
+                    {
+                        texts.Add(string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+                Pump(() => !Application.OpenForms.OfType<T>().Any(), 2000);
+            }
+            return texts;
+        }
+
+        public void Dispose()
+        {
+            if (!m_server.HasExited)
+                m_server.Kill();
+            if (m_callIniSaved != null)
+                File.WriteAllText(m_callIni, m_callIniSaved);
+        }
+    }
+}

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SelsaTo;
@@ -117,6 +119,67 @@ namespace Tests
 
             Assert.Equal(new[] { "0-1000:3000", "1001-2000:3500", "2001-3000:4000", "3001-5000:5000" },
                 m_manager.CostList.Select(c => c.m_iDist1 + "-" + c.m_iDist2 + ":" + c.m_iCost));
+        }
+
+        [Fact]
+        public void InternetOrderPushedByTheOrderServerLandsInTheOrderList()
+        {
+            LoginShop();
+            // frmMain on screen, its login window answered, as in the running program.
+            ShopServerFixture.Closing<frmLogin>(() => { m_main.Show(); Application.DoEvents(); }, login => login.DialogResult = DialogResult.OK);
+            string strCodID = "";
+
+            var shown = ShopServerFixture.Closing<FormMessage>(() =>
+            {
+                string reply = m_server.Get("/admin/internet-order?tel=010-4444-5555&price=21000&addr=" + Uri.EscapeDataString("서울특별시 강남구 역삼동 825")
+                    + "&menus=" + Uri.EscapeDataString("후라이드치킨:1:18000,콜라:1:2000"));
+                strCodID = Regex.Match(reply, "\"cod_id\":\"(\\d+)\"").Groups[1].Value;
+                Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryList.Cast<SOrderList>().Any(o => o.m_strCodID == strCodID)));
+            });
+
+            SOrderList order = m_manager.OrderDeliveryList.Cast<SOrderList>().Single(o => o.m_strCodID == strCodID);
+            Assert.Equal("010-4444-5555", order.m_strCustomerTel);
+            Assert.Equal("21000", order.m_strOrderMoney);
+            Assert.Equal(37.4980, order.m_dLat);
+            Assert.Contains("주문번호: " + strCodID, Assert.Single(shown));
+            ListView list = (ListView)typeof(FrmSubList).GetField("lvList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_main.FrmOrderMain);
+            Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[5].Text == "21,000");
+        }
+
+        /// <summary>What a partner program sends with WM_COPYDATA reaches frmMain.WndProc; the order it registers comes back as an app order.</summary>
+        [Theory]
+        [InlineData("OrderNo:B7001_._BuildingAddress:서울특별시 강남구 역삼동 825_._RoadNameAddress:강남대로 396_._AddressDetail:3층_._PhoneNo:010-3030-4040"
+            + "_._Latitude:37.4980_._Longitude:127.0276_._Title:양념치킨_._Quantity:2_._Amount:38000_._PT:카드_._AMemo:문 앞에 두세요", "010-3030-4040", "38000", "배민연동")]
+        [InlineData("{\"comp_name\":\"엔젤소프트\",\"target_phone\":\"010-5050-6060\",\"target_addr\":\"서울특별시 강남구 역삼동 825\",\"target_doro_addr\":\"강남대로 396\","
+            + "\"target_detail_addr\":\"3층\",\"target_gps_x\":\"127.0276\",\"target_gps_y\":\"37.4980\",\"order_amt\":\"21000\",\"order_payment\":\"현금\","
+            + "\"order_data\":\"후라이드치킨#18000#1/콜라#2000#1\",\"order_memo\":\"벨 누르지 마세요\"}", "010-5050-6060", "21000", "엔젤소프트")]
+        public void PartnerTextBecomesARegisteredOrder(string strText, string strTel, string strPrice, string strAccept)
+        {
+            LoginShop();
+            byte[] byText = Encoding.Default.GetBytes(strText);
+            IntPtr pText = Marshal.AllocHGlobal(byText.Length);
+            IntPtr pCopyData = Marshal.AllocHGlobal(3 * IntPtr.Size);
+            try
+            {
+                Marshal.Copy(byText, 0, pText, byText.Length);
+                Marshal.WriteIntPtr(pCopyData, IntPtr.Zero);
+                Marshal.WriteInt32(pCopyData, IntPtr.Size, byText.Length);
+                Marshal.WriteIntPtr(pCopyData, 2 * IntPtr.Size, pText);
+                typeof(frmMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(m_main, new object[] { Message.Create(m_main.Handle, 0x004A, IntPtr.Zero, pCopyData) });
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pCopyData);
+                Marshal.FreeHGlobal(pText);
+            }
+
+            Func<SOrderList, bool> sent = o => o.m_strCustomerTel == strTel;
+            Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryApiList.Cast<SOrderList>().Any(sent)));
+            SOrderList order = m_manager.OrderDeliveryApiList.Cast<SOrderList>().First(sent);
+            Assert.Equal(strPrice, order.m_strOrderMoney);
+            Assert.Equal(strAccept, order.m_strAcceptName);
+            Assert.Equal("서울특별시 강남구 역삼동 825,강남대로 396/3층", order.m_strAddrMemo);
         }
 
         public void Dispose()

@@ -25,8 +25,8 @@ namespace Tests
     /// collection: its web API and Quick server on free ports, its order server on port 5000, which
     /// MainManager.ConnectOrderServer fixes (while another run holds 5000 it waits and retries, up to
     /// four minutes). SelsaTo is pointed at it: Define.sServerIP, Define.sServerPHP,
-    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php and geo_url (restored at
-    /// the end, when the server is stopped).
+    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url and web_ip
+    /// (restored at the end, when the server is stopped).
     /// </summary>
     public class ShopServerFixture : IDisposable
     {
@@ -52,6 +52,7 @@ namespace Tests
             ini.IniWriteValue("server", "quick_ip", "127.0.0.1");
             ini.IniWriteValue("server", "php", "127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "geo_url", "http://127.0.0.1:" + HttpPort);
+            ini.IniWriteValue("server", "web_ip", "127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.Define", "sServerIP", "127.0.0.1");
             SetStatic("SelsaTo.Define", "sServerPHP", "127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.QuickProtocol", "SERVER_PORT", QuickPort);
@@ -130,9 +131,10 @@ namespace Tests
 
         /// <summary>
         /// Runs action while a timer closes every open form of type T (modal dialogs such as
-        /// Util.MessageBoxShow's included); returns the texts of their labels, one string per form.
+        /// Util.MessageBoxShow's included), or gives it to answer (which closes it, e.g. with a
+        /// DialogResult); returns the texts of their labels, one string per form.
         /// </summary>
-        public static List<string> Closing<T>(Action action) where T : Form
+        public static List<string> Closing<T>(Action action, Action<T> answer = null) where T : Form
         {
             var texts = new List<string>();
             using (var timer = new System.Windows.Forms.Timer())
@@ -143,7 +145,10 @@ namespace Tests
                     foreach (T form in Application.OpenForms.OfType<T>().ToList())
                     {
                         texts.Add(string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
-                        form.Close();
+                        if (answer != null)
+                            answer(form);
+                        else
+                            form.Close();
                     }
                 };
                 timer.Start();

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 
 namespace SelsaTo
@@ -287,6 +289,37 @@ namespace SelsaTo
 		private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
 			MainManager.Instance.RecvSerialEvent();
+		}
+
+		private const int WM_COPYDATA = 0x004A;
+
+		[StructLayout(LayoutKind.Sequential)]
+		private struct COPYDATASTRUCT
+		{
+			public IntPtr dwData;
+			public int cbData;
+			public IntPtr lpData;
+		}
+
+		/// <summary>
+		/// 협력 프로그램이 WM_COPYDATA 로 넘긴 주문: JSON 이면 ParseAngelsoft, 아니면 ParseBaeminOrder.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == WM_COPYDATA)
+			{
+				COPYDATASTRUCT cds = (COPYDATASTRUCT)m.GetLParam(typeof(COPYDATASTRUCT));
+				byte[] byData = new byte[cds.cbData];
+				Marshal.Copy(cds.lpData, byData, 0, cds.cbData);
+				string strData = Encoding.Default.GetString(byData).TrimEnd('\0');
+				if (strData.TrimStart().StartsWith("{"))
+					MainManager.Instance.ParseAngelsoft(strData);
+				else
+					MainManager.Instance.ParseBaeminOrder(strData);
+				m.Result = (IntPtr)1;
+				return;
+			}
+			base.WndProc(ref m);
 		}
 
 		/// <summary>

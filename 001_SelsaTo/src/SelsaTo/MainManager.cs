@@ -3487,7 +3487,9 @@ namespace SelsaTo
             {
                 JsonTextParser parser = new JsonTextParser();
 
-                string strResult = "";
+                System.Net.WebClient client = new System.Net.WebClient();
+                client.Headers.Add(HEADER.Trim());
+                string strResult = Encoding.Default.GetString(client.UploadData("http://" + new INIFile("call.ini").IniReadValue("server", "web_ip", WEB_SERVER_IP) + "/", "POST", PostInternetOrderData(strCodID)));
                 JsonObjectCollection obj = (JsonObjectCollection)parser.Parse(strResult);
                 if (obj.Count < 2)
                 {
@@ -3514,7 +3516,7 @@ namespace SelsaTo
                 orderList.m_strCustomerName = "인터넷주문자";
                 orderList.m_strPoint = "0";
 
-                orderList.local_uid = -1;
+                orderList.local_uid = Define.atoi(strCodID);
                 /////////////////////////////////////////////////
                 // 주문서 목록
 
@@ -3544,9 +3546,8 @@ namespace SelsaTo
                     orderList.m_dLng = 0;
                 }
                 OrderListTbl orderListTbl = new OrderListTbl();
-                // A positive return from the insert shows the failure message and opens the
-                // internet-order screen.
-                if (orderListTbl.InsertOrderList(orderList) > 0)
+                // A failed insert shows the failure message and opens the internet-order screen.
+                if (orderListTbl.InsertOrderList(orderList) < 0)
                 {
                     Util.MessageBoxShow("인터넷으로 주문이 들어온 데이터를 추가하지 못하였습니다.", "Main Manager");
                     FrmMain.DockingForm("인터넷 주문관리");

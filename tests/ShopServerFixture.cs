@@ -61,8 +61,8 @@ namespace Tests
         /// <summary>The server, once its HTTP port answers; null when it exits first (a port taken).</summary>
         Process Start()
         {
-            var info = new ProcessStartInfo("mono", string.Format("\"{0}\" --http {1} --quick {2} --order {3}",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShopServer.exe"), HttpPort, QuickPort, OrderPort));
+            var info = new ProcessStartInfo("mono", string.Format("\"{0}\" --http {1} --quick {2} --order {3} --parent {4}",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ShopServer.exe"), HttpPort, QuickPort, OrderPort, Process.GetCurrentProcess().Id));
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;

@@ -3,6 +3,7 @@
 // from shop.json; this file also holds the TCP framing and PacketMake's wire format shared by the
 // two TCP servers (8-byte header: int16 body size LE, process, type, int32 code; then the body).
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -25,6 +26,7 @@ namespace ShopServer
                     case "--quick": quickPort = int.Parse(args[i + 1]); break;
                     case "--order": orderPort = int.Parse(args[i + 1]); break;
                     case "--data": data = args[i + 1]; break;
+                    case "--parent": ExitWith(int.Parse(args[i + 1])); break;
                 }
             }
             State.Load(data);
@@ -32,6 +34,20 @@ namespace ShopServer
             Listen(orderPort, c => new OrderSession(c));
             Log("listening on 127.0.0.1: http " + httpPort + ", quick " + quickPort + ", order " + orderPort + "; shop " + State.Shop["id"]);
             HttpServer.Run(httpPort);
+        }
+
+        /// <summary>Ends the stand-in when the process that started it (a test run) is gone.</summary>
+        static void ExitWith(int parent)
+        {
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    Thread.Sleep(1000);
+                    try { Process.GetProcessById(parent); }
+                    catch (ArgumentException) { Environment.Exit(0); }
+                }
+            }) { IsBackground = true }.Start();
         }
 
         public static void Log(string line)

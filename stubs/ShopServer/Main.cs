@@ -44,8 +44,12 @@ namespace ShopServer
                 while (true)
                 {
                     Thread.Sleep(1000);
+                    // Gone, or a zombie nobody reaps (Linux: state Z in /proc/<pid>/stat).
+                    string stat = "/proc/" + parent + "/stat";
                     try { Process.GetProcessById(parent); }
                     catch (ArgumentException) { Environment.Exit(0); }
+                    if (File.Exists(stat) && File.ReadAllText(stat).Split(')')[1].Trim().StartsWith("Z"))
+                        Environment.Exit(0);
                 }
             }) { IsBackground = true }.Start();
         }

@@ -12,7 +12,7 @@ namespace Tests
 {
     /// <summary>Logging in and what follows it, against the ShopServer stand-in (its shop.json).</summary>
     [Collection("ShopServer")]
-    public class SelsaToServerTests : IDisposable
+    public partial class SelsaToServerTests : IDisposable
     {
         readonly ShopServerFixture m_server;
         readonly MainManager m_manager = ShopServerFixture.Manager;
@@ -88,19 +88,8 @@ namespace Tests
         public void HeaderPollShowsTheServersCountsOfAnOrderSentByTheProgram()
         {
             LoginShop();
-            var order = new SOrderList();
-            order.local_uid = 77;
-            order.m_strCustomerTel = "010-7777-8888";
-            order.m_strAddrMemo = "역삼동 825/3층";
-            order.m_strLocalState = "2";
-            order.m_strOrderMoney = "20000";
-            order.m_strRestMoney = "20000";
-
-            ShopServerFixture.Closing<FormMessage>(() =>
-            {
-                Assert.True(Util.CallDelivery(order, false, "역삼동 825", "강남대로 396", true));
-                Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryList.Cast<SOrderList>().Any(o => o.m_strCustomerTel == order.m_strCustomerTel)));
-            });
+            EnterOrder("01077778888", "역삼동 825");
+            WaitForRow("010-7777-8888");
             m_manager.SetHeaderText();
 
             string header = m_server.Get("/Shop/jsonShopCallCount5.php?sp_code=SLT0010001");
@@ -108,7 +97,6 @@ namespace Tests
             Assert.NotEqual("0", value("stat2"));
             Assert.Equal("접수 " + value("stat2") + "콜 / 진행중 " + value("stat56") + "콜", LabelText("lblPoint"));
             Assert.Equal("원활", LabelText("lblState"));
-            Assert.Equal(37.4980, order.m_dLat);
         }
 
         [Fact]

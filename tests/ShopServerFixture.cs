@@ -25,7 +25,7 @@ namespace Tests
     /// collection: its web API and Quick server on free ports, its order server on port 5000, which
     /// MainManager.ConnectOrderServer fixes (while another run holds 5000 it waits and retries, up to
     /// four minutes). SelsaTo is pointed at it: Define.sServerIP, Define.sServerPHP,
-    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url and web_ip
+    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url, web_ip and push_url
     /// (restored at the end, when the server is stopped).
     /// </summary>
     public class ShopServerFixture : IDisposable
@@ -53,6 +53,7 @@ namespace Tests
             ini.IniWriteValue("server", "php", "127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "geo_url", "http://127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "web_ip", "127.0.0.1:" + HttpPort);
+            ini.IniWriteValue("server", "push_url", "http://127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.Define", "sServerIP", "127.0.0.1");
             SetStatic("SelsaTo.Define", "sServerPHP", "127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.QuickProtocol", "SERVER_PORT", QuickPort);
@@ -132,30 +133,62 @@ namespace Tests
         /// <summary>
         /// Runs action while a timer closes every open form of type T (modal dialogs such as
         /// Util.MessageBoxShow's included), or gives it to answer (which closes it, e.g. with a
-        /// DialogResult); returns the texts of their labels, one string per form.
+        /// DialogResult); returns, one string per form, its caption and the texts of its labels.
         /// </summary>
         public static List<string> Closing<T>(Action action, Action<T> answer = null) where T : Form
         {
+            return Answering<T>(null, action, answer);
+        }
+
+        /// <summary>
+        /// As Closing, but the timer clicks the button captioned strButton of each open form of type T
+        /// (forms without one are left alone).
+        /// </summary>
+        public static List<string> Answering<T>(string strButton, Action action, Action<T> answer = null) where T : Form
+        {
             var texts = new List<string>();
+            Func<Form, bool> answers = form => strButton == null || FindButton(form, strButton) != null;
             using (var timer = new System.Windows.Forms.Timer())
             {
                 timer.Interval = 100;
                 timer.Tick += delegate
                 {
-                    foreach (T form in Application.OpenForms.OfType<T>().ToList())
+                    foreach (T form in Application.OpenForms.OfType<T>().Where(answers).ToList())
                     {
-                        texts.Add(string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
+                        texts.Add(form.Text + " " + string.Join(" ", form.Controls.OfType<Label>().Select(l => l.Text)));
                         if (answer != null)
                             answer(form);
-                        else
+                        else if (strButton == null)
                             form.Close();
+                        else
+                            FindButton(form, strButton).PerformClick();
                     }
                 };
                 timer.Start();
                 action();
-                Pump(() => !Application.OpenForms.OfType<T>().Any(), 2000);
+                Pump(() => !Application.OpenForms.OfType<T>().Any(answers), 2000);
             }
             return texts;
+        }
+
+        /// <summary>The button captioned strText among parent's controls, at any depth (null if none).</summary>
+        public static Button FindButton(Control parent, string strText)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                Button button = control as Button;
+                if (button == null || button.Text != strText)
+                    button = FindButton(control, strText);
+                if (button != null)
+                    return button;
+            }
+            return null;
+        }
+
+        /// <summary>Raises a button's Click as a mouse click does (PerformClick needs a shown window; the tests' frmMain is not shown).</summary>
+        public static void Click(Button button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
         }
 
         public void Dispose()

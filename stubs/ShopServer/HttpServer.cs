@@ -62,11 +62,20 @@ namespace ShopServer
                 reply = new Row { ["status"] = "0", ["error"] = e.Message };
             }
             byte[] body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
-            context.Response.StatusCode = code;
-            context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.ContentLength64 = body.Length;
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
+            try
+            {
+                context.Response.StatusCode = code;
+                context.Response.ContentType = "application/json; charset=utf-8";
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+            catch (ObjectDisposedException)
+            {
+                // Mono's HttpListener has already answered 411 to a POST without a length (Mono's
+                // HttpWebRequest sends a POST with no body so; the order push does).
+                code = 411;
+            }
             string url = request.RawUrl.Length > 160 ? request.RawUrl.Substring(0, 160) + "..." : request.RawUrl;
             Program.Log("HTTP " + request.HttpMethod + " " + url + " -> " + code);
         }

@@ -463,7 +463,10 @@ namespace ShopServer
                 return;
             }
             Row order = NewOrderRow(tel, addr);
-            order["o_state"] = reserve == 1 ? "1" : "2";
+            // The program sets the reserve byte for every order with a request time (Util.CallDelivery): only a
+            // reservation time makes a reserved order.
+            order["o_state"] = reserveTime > 0 ? "1" : "2";
+            order["_reserve"] = reserve.ToString();
             order["pay_type"] = payType.ToString();
             order["lat"] = lat;
             order["lng"] = lng;

@@ -60,10 +60,12 @@ namespace SelsaTo
                     }
                     break;
                 case QuickProtocol.NOTIFY_SHOP_ORDER_LIST_API:
-                    temp.GetInt();
+                    // 새 앱 주문: 소리를 내고 접수창을 띄운다 (자동 대기/연동이면 바로 등록).
+                    int iApiUid = temp.GetInt();
                     if (Util.jsonShopOrderApiList(temp.GetText()))
                     {
                         MainManager.Instance.SendSound();
+                        Util.OrderApi(true, new OrderListTbl().SelectUid(iApiUid.ToString()), false);
                     }
                     MainManager.Instance.FrmMain.FrmMainOrder.RefreshOrderList(false, false);
                     break;

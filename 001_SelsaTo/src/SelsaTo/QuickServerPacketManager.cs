@@ -370,6 +370,53 @@ namespace SelsaTo
         }
 
         /// <summary>
+        /// 배달요금: 가게에서 주문 위치까지의 거리 (m_iDist) 와 가게의 요금 형태 (ShopCostKind) 에 따른
+        /// 요금 (m_iCostShop). 요금 확인창 (frmOrderCostInfo) 도 이것으로 요금을 매긴다.
+        /// </summary>
+        public static void SetOrderCost(SOrderList orderList)
+        {
+            string strSpCode = "0";
+            double mapX = orderList.m_dLat;
+            double mapY = orderList.m_dLng;
+
+            // Distance goes through ToString and atoi, so the integer value comes from the
+            // string form of the double GetDistance returns.
+            orderList.m_iDist = Define.atoi(Util.GetDistance(MainManager.Instance.Lat.m_dLat, MainManager.Instance.Lat.m_dLng, mapX, mapY).ToString());
+            if (MainManager.Instance.ShopCostKind == 2)
+            {
+                orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
+            }
+            else if (MainManager.Instance.ShopCostKind == 3)
+            {
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, MainManager.Instance.CostDefault);
+            }
+            else if (MainManager.Instance.ShopCostKind == 4 || MainManager.Instance.ShopCostKind == 5 || MainManager.Instance.ShopCostKind == 6)
+            {
+                // Kinds 4 to 6 apply the distance cost first and then pass it into
+                // GetAreaCost as the base. The order matters, because the area lookup
+                // takes the distance cost as its starting point.
+                orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
+            }
+            else if (MainManager.Instance.ShopCostKind == 7 || MainManager.Instance.ShopCostKind == 8 || MainManager.Instance.ShopCostKind == 9)
+            {
+                // Kinds 7 to 9 work the same way but take the dong (neighbourhood) cost as
+                // the base before the area lookup.
+                orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, MainManager.Instance.CostDefault);
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
+            }
+            else if (MainManager.Instance.ShopCostKind == 1)
+            {
+                // Kind 1 falls back to the order's own existing cost, not CostDefault.
+                orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, orderList.m_iCostShop);
+            }
+            else
+            {
+                orderList.m_iCostShop = MainManager.Instance.CostDefault;
+            }
+        }
+
+        /// <summary>
         /// Prices and checks an order, then sends it under code 67. When bWait is true it only
         /// posts to the web API as a waiting order (local state 20) and returns true without
         /// sending a packet. Returns false on every validation or dialog cancel, and shows a
@@ -378,7 +425,6 @@ namespace SelsaTo
         public static bool SendInsertOrderList(SOrderList orderList, bool bWait, string building, string road, bool bPassMap)
         {
             string strDist = "";
-            string strSpCode = "0";
 
             if (MainManager.Instance.SocketQuick == null)
             {
@@ -436,44 +482,12 @@ namespace SelsaTo
                 }
                 else
                 {
-                    // Distance goes through ToString and atoi, so the integer value comes from the
-                    // string form of the double GetDistance returns.
-                    orderList.m_iDist = Define.atoi(Util.GetDistance(MainManager.Instance.Lat.m_dLat, MainManager.Instance.Lat.m_dLng, mapX, mapY).ToString());
-
-                    if (MainManager.Instance.ShopCostKind == 2)
-                    {
-                        orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
-                    }
-                    else if (MainManager.Instance.ShopCostKind == 3)
-                    {
-                        orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, MainManager.Instance.CostDefault);
-                    }
-                    else if (MainManager.Instance.ShopCostKind == 4 || MainManager.Instance.ShopCostKind == 5 || MainManager.Instance.ShopCostKind == 6)
-                    {
-                        // Kinds 4 to 6 apply the distance cost first and then pass it into
-                        // GetAreaCost as the base. The order matters, because the area lookup
-                        // takes the distance cost as its starting point.
-                        orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
-                        orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
-                    }
-                    else if (MainManager.Instance.ShopCostKind == 7 || MainManager.Instance.ShopCostKind == 8 || MainManager.Instance.ShopCostKind == 9)
-                    {
-                        // Kinds 7 to 9 work the same way but take the dong (neighbourhood) cost as
-                        // the base before the area lookup.
-                        orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, MainManager.Instance.CostDefault);
-                        orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
-
-                    }
+                    SetOrderCost(orderList);
                 }
-            }
-            else if (MainManager.Instance.ShopCostKind == 1)
-            {
-                // Kind 1 falls back to the order's own existing cost, not CostDefault.
-                orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, orderList.m_iCostShop);
             }
             else
             {
-                orderList.m_iCostShop = MainManager.Instance.CostDefault;
+                SetOrderCost(orderList);
             }
 
             // The points balance is checked only for direct orders, not waiting ones. Example:

@@ -672,7 +672,7 @@ namespace SelsaTo
             int bOk = 0;
             try
             {
-                string newurl = "https://m.order-push.example/api/pushOrderInfo.json?userId=" + strEmail + "&title=" + strTitle + "&message=" + strMessage + "&oState=" + nState + "&pushKind=" + strKind;
+                string newurl = new INIFile("call.ini").IniReadValue("server", "push_url", "https://m.order-push.example") + "/api/pushOrderInfo.json?userId=" + strEmail + "&title=" + strTitle + "&message=" + strMessage + "&oState=" + nState + "&pushKind=" + strKind;
 
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(newurl);
                 webRequest.ContentType = "application/json";

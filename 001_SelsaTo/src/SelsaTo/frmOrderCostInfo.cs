@@ -5,8 +5,8 @@ using User_Control;
 namespace SelsaTo
 {
 	/// <summary>
-	/// 접수 전 주소와 배달요금 확인. 주소칸의 Enter 로 위치를 다시 찾고, 확인하면 주소와
-	/// 요금을 주문에 넣는다. iMode 2 는 대기 주문.
+	/// 접수 전 주소와 배달요금 확인. 가게의 요금 형태로 요금을 매겨 보여주고, 주소칸의 Enter 로
+	/// 위치를 다시 찾아 다시 매긴다. 확인하면 주소와 (고친) 요금을 주문에 넣는다. iMode 2 는 대기 주문.
 	/// </summary>
 	public class frmOrderCostInfo : FormMessage
 	{
@@ -19,6 +19,7 @@ namespace SelsaTo
 			: base(iMode == 2 ? "대기 주문 요금 확인" : "주문 요금 확인", "", 0)
 		{
 			m_order = order;
+			QuickServerPacketManager.SetOrderCost(m_order);
 			txtAddr1 = new TextBoxEnter();
 			txtAddr1.Text = order.m_strAddr1;
 			txtAddr1.TextBoxEnter_EnterDown += new MyKeyDownHandler(txtAddr1_EnterDown);
@@ -38,13 +39,17 @@ namespace SelsaTo
 		private void SetInfo()
 		{
 			setLabel(FormOrderConfirm.OrderText(m_order) + "\n위치: "
-				+ (m_order.m_dLat < 1 || m_order.m_dLng < 1 ? "찾지 못함" : m_order.m_dLat.ToString("0.000000") + ", " + m_order.m_dLng.ToString("0.000000")));
+				+ (m_order.m_dLat < 1 || m_order.m_dLng < 1 ? "찾지 못함" : m_order.m_dLat.ToString("0.000000") + ", " + m_order.m_dLng.ToString("0.000000"))
+				+ "\n거리: " + Define.setComma(m_order.m_iDist.ToString()) + "m");
 		}
 
 		private void txtAddr1_EnterDown(object sender, KeyEventArgs e)
 		{
 			e.SuppressKeyPress = true;
 			frmMsgInput.FindLatLng(m_order, txtAddr1.Text);
+			m_order.m_strAddr1 = txtAddr1.Text;
+			QuickServerPacketManager.SetOrderCost(m_order);
+			txtCost.Text = m_order.m_iCostShop.ToString();
 			SetInfo();
 		}
 

@@ -36,6 +36,7 @@ namespace SelsaTo
 		private FrmMainOrder m_frmMainOrder = new FrmMainOrder();
 		private FrmMainCustomer m_frmMainCustomer = new FrmMainCustomer();
 		private FrmHoleTable m_frmHoleTable = new FrmHoleTable();
+		private FrmMainMenu m_frmMainMenu = new FrmMainMenu();
 		private FrmOrderMain m_frmOrderMain = new FrmOrderMain();
 		private FrmAgencyCostList m_frmAgencyCostList = new FrmAgencyCostList();
 		private FormCostArea m_formCostArea = new FormCostArea();
@@ -85,7 +86,7 @@ namespace SelsaTo
 
 			tabMain = new TabControl();
 			tabMain.Dock = DockStyle.Fill;
-			foreach (Form frm in new Form[] { m_frmMainOrder, m_frmMainCustomer, m_frmHoleTable, m_frmOrderMain,
+			foreach (Form frm in new Form[] { m_frmMainOrder, m_frmMainCustomer, m_frmHoleTable, m_frmMainMenu, m_frmOrderMain,
 				m_frmAgencyCostList, m_formCostArea, m_frmShopCostList })
 			{
 				TabPage page = new TabPage(frm.Text);
@@ -133,6 +134,14 @@ namespace SelsaTo
 			get
 			{
 				return m_frmHoleTable;
+			}
+		}
+
+		public FrmMainMenu FrmMainMenu
+		{
+			get
+			{
+				return m_frmMainMenu;
 			}
 		}
 
@@ -217,6 +226,10 @@ namespace SelsaTo
 			Util.jsonBoardList();
 			Util.jsonShopBoardList();
 			Util.jsonShopWinVer(WindowVersion, "");
+			m_frmMainCustomer.RefreshCustomerList();
+			m_frmMainCustomer.FrmEventMemoList.SetCbxReqTime();
+			m_frmMainCustomer.FrmEventMemoList.SetBtnTime();
+			m_frmMainMenu.RefreshMenuClassList();
 			m_timerHeader.Start();
 		}
 

@@ -60,6 +60,26 @@ namespace SelsaTo
 			pnlTop.Controls.Add(ctrl);
 		}
 
+		protected Button AddButton(string strText, EventHandler handler)
+		{
+			Button btn = new Button();
+			btn.AutoSize = true;
+			btn.Text = strText;
+			btn.Click += handler;
+			pnlTop.Controls.Add(btn);
+			return btn;
+		}
+
+		/// <summary>
+		/// 목록이 arrList 의 차례로 그려졌을 때 고른 줄의 항목. 고른 줄이 없으면 null.
+		/// </summary>
+		protected object SelectedItem(ArrayList arrList)
+		{
+			if (lvList.SelectedIndices.Count < 1 || lvList.SelectedIndices[0] >= arrList.Count)
+				return null;
+			return arrList[lvList.SelectedIndices[0]];
+		}
+
 		/// <summary>
 		/// 요청시간 선택과 빠른 시간 버튼 셋 (Define.InitReqTime / InitBtnTime 이 채운다).
 		/// </summary>

@@ -1,16 +1,16 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace SelsaTo.Entity
 {
 	/// <summary>
-	/// 홀 테이블 하나. 클릭과 마우스 누름을 테이블과 함께 알린다.
+	/// 홀 테이블 하나와 그 주문들. 클릭과 마우스 누름을 테이블과 함께 알린다.
 	/// </summary>
 	public class HoleTable : UserControl
 	{
-		public string m_strTableNo = "";
-		public SOrderList m_order = null;
+		public int m_nTable = 0;
 
 		public event MyParentEventHandler HoleClick;
 		public event MyHoleEventHandler HoleMouseDown;
@@ -45,12 +45,26 @@ namespace SelsaTo.Entity
 			}
 		}
 
-		public void SetOrder(SOrderList order)
+		/// <summary>
+		/// 테이블 번호와 그 주문들 (OrderListTbl.SelectListbyTable): 첫 주문의 상태, 주문서들, 합계.
+		/// </summary>
+		public void SetTable(int nTable, ArrayList arrOrder)
 		{
-			m_order = order;
-			m_strTableNo = order.m_strTableNo;
-			lblTable.Text = "테이블 " + m_strTableNo;
-			lblOrder.Text = Define.ConvertHallStateToText(order.m_strLocalState) + "\n" + order.m_strOrderPaper + "\n" + Define.setComma(order.m_strOrderMoney) + "원";
+			m_nTable = nTable;
+			lblTable.Text = "테이블 " + nTable.ToString();
+			string strText = "";
+			int nSum = 0;
+			foreach (SOrderList order in arrOrder)
+			{
+				if (strText == "")
+					strText = Define.ConvertHallStateToText(order.m_strLocalState);
+				strText += "\n" + order.m_strOrderPaper;
+				nSum += Define.atoi(order.m_strOrderMoney);
+			}
+			if (arrOrder.Count > 0)
+				strText += "\n" + Define.setComma(nSum.ToString()) + "원";
+			lblOrder.Text = strText;
+			this.BackColor = arrOrder.Count > 0 ? Color.LightYellow : Color.White;
 		}
 
 		private void HoleTable_Click(object sender, EventArgs e)

@@ -79,6 +79,20 @@ namespace SelsaTo
                         Util.jsonShopHallTableList();
                     }
                     break;
+                case QuickProtocol.REQUEST_SHOP_CUSTOMER_DB:
+                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    {
+                        Util.jsonShopCustomerList();
+                        MainManager.Instance.FrmMain.FrmMainCustomer.RefreshCustomerList();
+                    }
+                    break;
+                case QuickProtocol.REQUEST_PDA_SHOP_PRODUCT_DB:
+                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    {
+                        Util.jsonShopProductList();
+                        MainManager.Instance.FrmMain.FrmMainMenu.RefreshProductList();
+                    }
+                    break;
                 case QuickProtocol.ANSWER_SHOP_LAT_ADDR_LIST:
                     OnAnswerLatAddrList(temp);
                     break;

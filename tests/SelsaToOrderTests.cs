@@ -18,7 +18,7 @@ namespace Tests
 
         T Field<T>(string strName)
         {
-            return (T)typeof(FrmMainOrder).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Order);
+            return Field<T>(typeof(FrmMainOrder), Order, strName);
         }
 
         /// <summary>Types an order into the entry panel and presses 배달접수, confirming the fee dialog and the

@@ -1,10 +1,12 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Hippo.Controls.Form;
 using SelsaTo;
 using Xunit;
 
@@ -42,9 +44,14 @@ namespace Tests
             Assert.True(ShopServerFixture.Pump(() => m_manager.SpCode != "" && m_manager.OrderCrc != 0));
         }
 
+        static T Field<T>(Type type, object obj, string strField)
+        {
+            return (T)type.GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+        }
+
         string LabelText(string strField)
         {
-            return ((Label)typeof(frmMain).GetField(strField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_main)).Text;
+            return Field<Label>(typeof(frmMain), m_main, strField).Text;
         }
 
         [Fact]
@@ -168,6 +175,34 @@ namespace Tests
             Assert.Equal(strPrice, order.m_strOrderMoney);
             Assert.Equal(strAccept, order.m_strAcceptName);
             Assert.Equal("서울특별시 강남구 역삼동 825,강남대로 396/3층", order.m_strAddrMemo);
+        }
+
+        [Fact]
+        public void ReportFormChartsTheDaySumOfOrdersSentByTheProgram()
+        {
+            LoginShop();
+            using (var form = new FrmOrderReport())
+            {
+                form.Show();
+                string strToday = DateTime.Today.Day + "일";
+                Func<int> load = () =>
+                {
+                    Field<Button>(typeof(FrmOrderReport), form, "btnSearch").PerformClick();
+                    DataTable table = Field<hHippoChart>(typeof(FrmOrderReport), form, "chartOrder").DataSource;
+                    return int.Parse((string)table.Select("기간 = '" + strToday + "'")[0]["매출"]);
+                };
+                int iBefore = load();
+
+                EnterOrder("01081000001", "역삼동 825");
+                EnterOrder("01081000002", "역삼동 825");
+                WaitForRow("010-8100-0002");
+
+                Assert.Equal(iBefore + 36000, load());
+                var rows = Field<ListView>(typeof(FrmSubList), form, "lvList").Items.Cast<ListViewItem>()
+                    .Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text)));
+                Assert.Contains("010-8100-0001 " + strToday + " 18,000", rows);
+                Assert.Contains("010-8100-0002 " + strToday + " 18,000", rows);
+            }
         }
 
         public void Dispose()

@@ -79,6 +79,11 @@ namespace SelsaTo
 			FlowLayoutPanel pnlFlow = new FlowLayoutPanel();
 			pnlFlow.Dock = DockStyle.Fill;
 			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime });
+			Button btnReport = new Button();
+			btnReport.Text = "매출 통계";
+			btnReport.Size = new Size(90, 40);
+			btnReport.Click += delegate { new FrmOrderReport().Show(this); };
+			pnlFlow.Controls.Add(btnReport);
 			pnlHeader = new Panel();
 			pnlHeader.Dock = DockStyle.Top;
 			pnlHeader.Height = 50;

@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using System.Net.Json;
 using Microsoft.Win32;
 using SolraVik;
+using Hippo;
 
 namespace SelsaTo
 {

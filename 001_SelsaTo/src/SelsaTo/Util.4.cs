@@ -8,6 +8,7 @@ using System.Web;
 using System.Drawing.Text;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
+using Hippo;
 
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net.Json;
 using System.Collections;
 using Microsoft.Office.Interop.Excel;
+using Hippo.Controls.Form;
 
 namespace SelsaTo
 {

@@ -4,6 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Mono's file dialogs start in the desktop folder and fail where it is missing.
+mkdir -p "$HOME/Desktop"
 run() { if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi; }
 build() { dotnet build "$1" -c Release -nologo -v q >/dev/null; }
 case "${1:-}" in

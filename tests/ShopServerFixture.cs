@@ -25,8 +25,8 @@ namespace Tests
     /// collection: its web API and Quick server on free ports, its order server on port 5000, which
     /// MainManager.ConnectOrderServer fixes (while another run holds 5000 it waits and retries, up to
     /// four minutes). SelsaTo is pointed at it: Define.sServerIP, Define.sServerPHP,
-    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url, web_ip and push_url
-    /// (restored at the end, when the server is stopped).
+    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url, web_ip, push_url and
+    /// pg_url (restored at the end, when the server is stopped).
     /// </summary>
     public class ShopServerFixture : IDisposable
     {
@@ -54,6 +54,7 @@ namespace Tests
             ini.IniWriteValue("server", "geo_url", "http://127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "web_ip", "127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "push_url", "http://127.0.0.1:" + HttpPort);
+            ini.IniWriteValue("server", "pg_url", "http://127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.Define", "sServerIP", "127.0.0.1");
             SetStatic("SelsaTo.Define", "sServerPHP", "127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.QuickProtocol", "SERVER_PORT", QuickPort);
@@ -189,6 +190,59 @@ namespace Tests
         public static void Click(Button button)
         {
             typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>A new main window (its handle made, for the sockets' BeginInvoke) with MainManager logged out.</summary>
+        public static frmMain NewMain()
+        {
+            var main = new frmMain();
+            IntPtr handle = main.Handle;
+            Manager.SpCode = "";
+            Manager.OrderCrc = 0;
+            return main;
+        }
+
+        /// <summary>Logs out: both sockets closed, both keep-alive timers stopped, the window disposed.</summary>
+        public static void CloseMain(frmMain main)
+        {
+            foreach (ClientSocket socket in new[] { Manager.SocketQuick, Manager.SocketOrder })
+            {
+                if (socket != null)
+                    socket.DisConnet(false);
+            }
+            Manager.QuickTimer.Stop();
+            Manager.OrderTimer.Stop();
+            main.Dispose();
+        }
+
+        /// <summary>What the login window does for the shop of shop.json (shop01 / 1111): frmMain.ConnectServer, then both servers' answers.</summary>
+        public static void LoginShop(frmMain main)
+        {
+            Manager.AdminConfig.m_strSpID = "shop01";
+            Manager.AdminConfig.m_strPwd = "1111";
+            Assert.True((bool)typeof(frmMain).GetMethod("ConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null));
+            Assert.True(Pump(() => Manager.SpCode != "" && Manager.OrderCrc != 0));
+        }
+
+        /// <summary>
+        /// Runs action while a timer hands each form of type T that opens to answer, once, after the tick
+        /// (so a modal dialog that the answer opens runs its own loop); waits until none is open.
+        /// </summary>
+        public static void Answering<T>(Action action, Action<T> answer) where T : Form
+        {
+            var answered = new HashSet<Form>();
+            using (var timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += delegate
+                {
+                    foreach (T form in Application.OpenForms.OfType<T>().Where(f => f.IsHandleCreated && answered.Add(f)).ToList())
+                        form.BeginInvoke((MethodInvoker)delegate { answer(form); });
+                };
+                timer.Start();
+                action();
+                Pump(() => !Application.OpenForms.OfType<T>().Any(), 2000);
+            }
         }
 
         public void Dispose()

@@ -27,11 +27,13 @@ namespace ShopServer
             + "card_auth_date card_auth_num member_name pay_type sp_memo accept_name is_card_auth is_tel_order is_extra extra_cost c_code lat lng "
             + "is_ready o_account sp_vat is_vat vat_rate vat_calc sp_call_cost o_agent_id").Split(' ');
 
-        public static void Run(int port)
+        /// <summary>Serves the port; logs the line once it listens (a waiting test reads it).</summary>
+        public static void Run(int port, string started)
         {
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
+            Program.Log(started);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();

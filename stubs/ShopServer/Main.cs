@@ -32,8 +32,7 @@ namespace ShopServer
             State.Load(data);
             Listen(quickPort, c => new QuickSession(c));
             Listen(orderPort, c => new OrderSession(c));
-            Log("listening on 127.0.0.1: http " + httpPort + ", quick " + quickPort + ", order " + orderPort + "; shop " + State.Shop["id"]);
-            HttpServer.Run(httpPort);
+            HttpServer.Run(httpPort, "listening on 127.0.0.1: http " + httpPort + ", quick " + quickPort + ", order " + orderPort + "; shop " + State.Shop["id"]);
         }
 
         /// <summary>Ends the stand-in when the process that started it (a test run) is gone.</summary>

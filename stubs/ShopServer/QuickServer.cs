@@ -45,8 +45,9 @@
 //  69 addresses (to 4/68)       page of 10 rows [T key, T group, T short address, T address, T zip code,
 //                       T sido, T dong, T lat, T lng, T road address, T building] (SAddrNew)
 //  43 addresses with coordinates (to 4/42)  page of 10 rows [T address, T lat, T lng] (SAgencyAddrLatLng)
-//  77 driver message (to 4/76)  B result, I uid
-//  80 driver messages (to 4/79) I uid, B count, count rows [T date, T from ("shop" or the driver), TS text]
+//  77 driver message (to 4/76)  B result, I the order's key as sent (its local uid, or the agent's uid)
+//  80 driver messages (to 4/79) I key as sent, B count, count rows [T date, T from ("shop" or the driver), TS text];
+//                       kept by the order's uid (the order whose local uid is the key)
 //  90, 91 transfers (to 4/90, 4/91)  I ret_code (SVirtualLog: 0 done, 1 balance too low), I amount, I balance
 //  92 password (to 4/92), 93 PIN (to 4/93)  B result (FAIL_UPDATE when empty)
 //  101 card result (to 4/101)   B FAIL_RESULT (the card service refuses; nothing is recorded as paid), I command
@@ -351,17 +352,17 @@ namespace ShopServer
                     }
                 case 76:
                     {
-                        int uid = r.Int();
+                        int key = r.Int();
                         r.Text();
-                        State.DriverMsgs.Add(new Row { ["uid"] = uid.ToString(), ["date"] = State.Now(), ["from"] = "shop", ["text"] = r.TextShort(), ["agent"] = r.Int().ToString() });
-                        Answer(process, 77, new PacketWriter().Byte(SUCCESS).Int(uid), "driver message");
+                        State.DriverMsgs.Add(new Row { ["uid"] = OrderUid(key), ["date"] = State.Now(), ["from"] = "shop", ["text"] = r.TextShort(), ["agent"] = r.Int().ToString() });
+                        Answer(process, 77, new PacketWriter().Byte(SUCCESS).Int(key), "driver message");
                         break;
                     }
                 case 79:
                     {
-                        int uid = r.Int();
-                        List<Row> rows = State.DriverMsgs.Where(m => m.Int("uid") == uid).ToList();
-                        PacketWriter w = new PacketWriter().Int(uid).Byte(rows.Count);
+                        int key = r.Int();
+                        List<Row> rows = State.DriverMsgs.Where(m => m["uid"] == OrderUid(key)).ToList();
+                        PacketWriter w = new PacketWriter().Int(key).Byte(rows.Count);
                         foreach (Row m in rows)
                             w.Text(m["date"]).Text(m["from"]).TextShort(m["text"]);
                         Answer(process, 80, w, "driver messages " + rows.Count);
@@ -407,6 +408,13 @@ namespace ShopServer
                     m_answer = " unknown request";
                     break;
             }
+        }
+
+        /// <summary>Driver messages are kept by order uid: the program names the order by its local uid (the agent's uid when it has none).</summary>
+        static string OrderUid(int key)
+        {
+            Row order = key == 0 ? null : State.Find(State.Orders, "local_uid", key.ToString());
+            return order != null ? order["uid"] : key.ToString();
         }
 
         /// <summary>A new delivery order row, with a uid, in the state "accepted".</summary>

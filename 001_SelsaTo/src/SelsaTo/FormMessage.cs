@@ -76,6 +76,19 @@ namespace SelsaTo
 				Math.Min(Math.Max(this.ClientSize.Height, sizeText.Height + RowsHeight() + 60), rcScreen.Height - 40));
 		}
 
+		/// <summary>
+		/// 확인, 취소 말고 다른 일을 하는 버튼 (창을 닫지 않는다).
+		/// </summary>
+		protected Button AddButton(string strText, EventHandler handler)
+		{
+			Button btn = new Button();
+			btn.Text = strText;
+			btn.Size = btnOK.Size;
+			btn.Click += handler;
+			pnlButton.Controls.Add(btn);
+			return btn;
+		}
+
 		protected void AddCancelButton()
 		{
 			btnCancel = new Button();

@@ -41,6 +41,8 @@ namespace SelsaTo
 		private FrmAgencyCostList m_frmAgencyCostList = new FrmAgencyCostList();
 		private FormCostArea m_formCostArea = new FormCostArea();
 		private FrmShopCostList m_frmShopCostList = new FrmShopCostList();
+		private FrmShopPoint m_frmShopPoint = new FrmShopPoint();
+		private FrmBoardList m_frmBoardList = new FrmBoardList();
 
 		public frmMain()
 		{
@@ -75,10 +77,14 @@ namespace SelsaTo
 			lblDelayTime = new Label();
 			lblDelayTime.AutoSize = true;
 			lblDelayTime.Margin = new Padding(10, 14, 10, 0);
+			Button btnConfig = new Button();
+			btnConfig.Size = new Size(90, 40);
+			btnConfig.Text = "환경설정";
+			btnConfig.Click += delegate { new frmConfig().ShowDialog(this); };
 
 			FlowLayoutPanel pnlFlow = new FlowLayoutPanel();
 			pnlFlow.Dock = DockStyle.Fill;
-			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime });
+			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime, btnConfig });
 			Button btnReport = new Button();
 			btnReport.Text = "매출 통계";
 			btnReport.Size = new Size(90, 40);
@@ -92,7 +98,7 @@ namespace SelsaTo
 			tabMain = new TabControl();
 			tabMain.Dock = DockStyle.Fill;
 			foreach (Form frm in new Form[] { m_frmMainOrder, m_frmMainCustomer, m_frmHoleTable, m_frmMainMenu, m_frmOrderMain,
-				m_frmAgencyCostList, m_formCostArea, m_frmShopCostList })
+				m_frmAgencyCostList, m_formCostArea, m_frmShopCostList, m_frmShopPoint, m_frmBoardList })
 			{
 				TabPage page = new TabPage(frm.Text);
 				tabMain.TabPages.Add(page);
@@ -182,6 +188,22 @@ namespace SelsaTo
 			}
 		}
 
+		public FrmShopPoint FrmShopPoint
+		{
+			get
+			{
+				return m_frmShopPoint;
+			}
+		}
+
+		public FrmBoardList FrmBoardList
+		{
+			get
+			{
+				return m_frmBoardList;
+			}
+		}
+
 		public string WindowVersion
 		{
 			get
@@ -229,12 +251,14 @@ namespace SelsaTo
 			Util.jsonShopOrderApiList("");
 			Util.jsonShopDeliveryList();
 			Util.jsonBoardList();
-			Util.jsonShopBoardList();
+			m_frmBoardList.LoadBoardList(Util.jsonShopBoardList());
 			Util.jsonShopWinVer(WindowVersion, "");
 			m_frmMainCustomer.RefreshCustomerList();
 			m_frmMainCustomer.FrmEventMemoList.SetCbxReqTime();
 			m_frmMainCustomer.FrmEventMemoList.SetBtnTime();
 			m_frmMainMenu.RefreshMenuClassList();
+			QuickServerPacketManager.SendSaveCardPayment();
+			m_frmShopPoint.RequestPointList(1);
 			m_timerHeader.Start();
 		}
 

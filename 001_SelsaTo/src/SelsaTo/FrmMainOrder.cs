@@ -72,6 +72,10 @@ namespace SelsaTo
 			btnWait = AddButton("대기 0건", new EventHandler(btnWait_Click));
 			lblLoading = AddLabel("");
 			lvList.ItemActivate += new EventHandler(lvList_ItemActivate);
+			AddButton("카드결제", new EventHandler(btnCard_Click));
+			AddButton("기사 메시지", new EventHandler(btnDriverMsg_Click));
+			AddButton("CSV 저장", new EventHandler(btnCsv_Click));
+			AddButton("엑셀 저장", new EventHandler(btnExcel_Click));
 			m_printDocument.PrintPage += new PrintPageEventHandler(m_printDocument_PrintPage);
 		}
 
@@ -260,6 +264,34 @@ namespace SelsaTo
 			{
 				e.Graphics.DrawString(m_strPrint, font, Brushes.Black, e.MarginBounds.Location);
 			}
+		}
+
+		private void btnCard_Click(object sender, EventArgs e)
+		{
+			SOrderList order = SelectedOrder();
+			if (order != null)
+			{
+				new frmCardPayment(order).ShowDialog(this);
+			}
+		}
+
+		private void btnDriverMsg_Click(object sender, EventArgs e)
+		{
+			SOrderList order = SelectedOrder();
+			if (order != null)
+			{
+				new frmDriverMsg(order).Show(this);
+			}
+		}
+
+		private void btnCsv_Click(object sender, EventArgs e)
+		{
+			Util.ListViewToCSV(lvList);
+		}
+
+		private void btnExcel_Click(object sender, EventArgs e)
+		{
+			Util.ListViewToExcel(lvList);
 		}
 
 		public void InitControlAddr()

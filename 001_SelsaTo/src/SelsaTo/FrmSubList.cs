@@ -116,10 +116,12 @@ namespace SelsaTo
 		protected void FillOrders(params ArrayList[] arrList)
 		{
 			ArrayList arrRow = new ArrayList();
+			ArrayList arrOrder = new ArrayList();
 			foreach (ArrayList list in arrList)
 			{
 				foreach (SOrderList order in list)
 				{
+					arrOrder.Add(order);
 					arrRow.Add(new string[] {
 						order.m_strAcceptDate,
 						Define.ConvertStateToText(order.m_strLocalState, order.m_strAcceptName),
@@ -130,6 +132,23 @@ namespace SelsaTo
 				}
 			}
 			FillList(arrRow);
+			for (int i = 0; i < arrOrder.Count; i++)
+			{
+				lvList.Items[i].Tag = arrOrder[i];
+			}
+		}
+
+		/// <summary>
+		/// 목록에서 고른 주문. 고르지 않았으면 알리고 null.
+		/// </summary>
+		protected SOrderList SelectedOrder()
+		{
+			if (lvList.SelectedItems.Count == 0)
+			{
+				Util.MessageBoxShow("주문을 선택해주세요.", this.Text);
+				return null;
+			}
+			return (SOrderList)lvList.SelectedItems[0].Tag;
 		}
 	}
 }

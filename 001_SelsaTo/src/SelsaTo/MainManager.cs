@@ -2664,9 +2664,9 @@ namespace SelsaTo
 		/// <param name="ProgramPath"></param>
 		public void RegistrySetStartUp(string ProgramName, string ProgramPath)
 		{
-			// Writes under HKLM, which needs administrator rights. OpenSubKey returns null when
-			// access is denied or the key is missing.
-			RegistryKey Key = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+			// Writes under HKLM, which needs administrator rights. Mono keeps its own registry, where
+			// the key may not exist yet, so it is created when missing.
+			RegistryKey Key = Registry.LocalMachine.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
 			Key.SetValue(ProgramName, ProgramPath);
 			Key.Close();
 		}

@@ -106,8 +106,64 @@ namespace SelsaTo
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_NOTIFY_POINT:
-                case QuickProtocol.ANSWER_SHOP_POINT_LIST:
                     MainManager.Instance.SpPoints = temp.GetInt();
+                    break;
+                case QuickProtocol.ANSWER_SHOP_POINT_LIST:
+                    OnAnswerPointList(temp);
+                    break;
+                case QuickProtocol.SHOP_VIRTUAL_TO_VIRTUAL:
+                case QuickProtocol.SHOP_VIRTUAL_TO_REAL:
+                    OnAnswerVirtual(temp);
+                    break;
+                case QuickProtocol.ANSWER_SHOP_UPDATE_SHOP_INFO:
+                    // 비밀번호 변경: 지금 비밀번호가 맞으면 새 비밀번호를 보낸다.
+                    if (temp.GetByte() == QuickProtocol.SUCCESS_UPDATE && MainManager.Instance.ChangePwd != "")
+                    {
+                        QuickServerPacketManager.SendPassword(MainManager.Instance.ChangePwd);
+                    }
+                    else
+                    {
+                        MainManager.Instance.ChangePwd = "";
+                        Util.MessageBoxShow("비밀번호가 틀렸습니다.", "비밀번호 변경");
+                    }
+                    break;
+                case QuickProtocol.SHOP_CHANGE_PASSWORD:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "비밀번호를 변경하지 못하였습니다."))
+                    {
+                        MainManager.Instance.AdminConfig.m_strPwd = MainManager.Instance.ChangePwd;
+                        Util.ShowMsgBox("비밀번호를 변경하였습니다.", "비밀번호 변경");
+                    }
+                    MainManager.Instance.ChangePwd = "";
+                    break;
+                case QuickProtocol.SHOP_PIN_NUMBER:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "PIN 번호를 변경하지 못하였습니다."))
+                    {
+                        Util.ShowMsgBox("PIN 번호를 변경하였습니다.", "PIN 번호 변경");
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_SEND_MSG:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "대리점에 메시지를 보내지 못하였습니다."))
+                    {
+                        Util.ShowMsgBox("대리점에 메시지를 보냈습니다.", "메시지");
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_ORDER_MSG:
+                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "기사에게 메시지를 보내지 못하였습니다."))
+                    {
+                        frmDriverMsg.RequestMsgList();
+                    }
+                    break;
+                case QuickProtocol.ANSWER_SHOP_ORDER_MSG_LIST:
+                    {
+                        int iKey = temp.GetInt();
+                        byte byCount = temp.GetByte();
+                        ArrayList arrMsg = new ArrayList();
+                        for (int i = 0; i < byCount; i++)
+                        {
+                            arrMsg.Add(temp.GetText() + " " + temp.GetText() + ": " + temp.GetTextShort());
+                        }
+                        frmDriverMsg.LoadMsgList(iKey, arrMsg);
+                    }
                     break;
                 case QuickProtocol.NOTIFY_PICKUP_REMAIN_SECOND:
                     {
@@ -317,6 +373,56 @@ namespace SelsaTo
             else if (byNext > 0)
             {
                 QuickServerPacketManager.SendGetOrderList(byNext);
+            }
+        }
+
+        /// <summary>
+        /// 적립금 내역 한 쪽: 적립금, 출금 계좌 (은행 코드, 은행, 예금주), 내역 줄들. 적립금 화면이 다음 쪽을 묻는다.
+        /// </summary>
+        private void OnAnswerPointList(PacketMake temp)
+        {
+            FrmShopPoint frm = MainManager.Instance.FrmMain.FrmShopPoint;
+            MainManager.Instance.SpPoints = temp.GetInt();
+            string strBankCode = temp.GetText();
+            string strBank = temp.GetText();
+            frm.SetBankInfo(strBankCode, strBank, temp.GetText());
+            byte byCount = 0;
+            byte byNext = GetPage(temp, frm.PointList, ref byCount);
+            for (int i = 0; i < byCount; i++)
+            {
+                SShopPointLog log = new SShopPointLog();
+                log.m_strDate = temp.GetText();
+                log.m_strMsg = temp.GetText();
+                log.m_iNowPoint = temp.GetInt();
+                log.m_iPoint = temp.GetInt();
+                log.m_iEndPoint = temp.GetInt();
+                frm.PointList.Add(log);
+            }
+            frm.LoadPointList(byNext);
+        }
+
+        /// <summary>
+        /// 송금/출금 결과 (SVirtualLog.ret_code): 0 이면 적립금 내역을 다시 받고, 아니면 그 까닭을 보여준다.
+        /// </summary>
+        private void OnAnswerVirtual(PacketMake temp)
+        {
+            int iRet = temp.GetInt();
+            temp.GetInt();
+            MainManager.Instance.SpPoints = temp.GetInt();
+            switch (iRet)
+            {
+                case 0:
+                    MainManager.Instance.FrmMain.FrmShopPoint.RequestPointList(1);
+                    return;
+                case 1:
+                    Util.MessageBoxShow("적립금이 부족합니다.", "적립금");
+                    break;
+                case 2:
+                    Util.MessageBoxShow("인증에 실패하였습니다.", "적립금");
+                    break;
+                default:
+                    Util.MessageBoxShow("송금하지 못하였습니다.", "적립금");
+                    break;
             }
         }
 

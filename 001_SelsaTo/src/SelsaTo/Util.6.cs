@@ -922,7 +922,7 @@ namespace SelsaTo
             card.http_ok = 0;
             try
             {             
-                String request = "http://pg.paynuri.com/paymentgateway/cancelPayment.do?STOREID=YOUR_STORE_ID" +
+                String request = new INIFile("call.ini").IniReadValue("server", "pg_url", "http://pg.paynuri.com") + "/paymentgateway/cancelPayment.do?STOREID=YOUR_STORE_ID" +
 "&TRAN_TYPE=MNUL&KIND=0420" +
                                 "&TID=" + card.tid +
                                 "&CANCEL_ID=YOUR_CANCEL_ID" +
@@ -932,6 +932,7 @@ namespace SelsaTo
                 HttpWebRequest hwRequest = (HttpWebRequest)WebRequest.Create(request);
                 hwRequest.ContentType = "application/x-www-form-urlencoded;charset=euc-kr";
                 hwRequest.Method = "POST";
+                hwRequest.ContentLength = 0;    // Mono 는 본문 없는 POST 에 길이를 붙이지 않는다
                 hwRequest.Credentials = System.Net.CredentialCache.DefaultCredentials;
                 WebResponse hwResponse = hwRequest.GetResponse();
                 

@@ -223,7 +223,7 @@ namespace SelsaTo
                             writer.WriteRow(row);
                         }
                     }
-                    System.Diagnostics.Process.Start(frmSave.FileName);
+                    Util.ProcessStart(frmSave.FileName);
                 }
                 catch (System.Exception e)
                 {
@@ -285,7 +285,8 @@ namespace SelsaTo
                                         Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, oMiss, oMiss, oMiss,
                                         oMiss, oMiss);
                     xlApp.Visible = true;
-                    Marshal.ReleaseComObject(xlApp);
+                    if (Marshal.IsComObject(xlApp))
+                        Marshal.ReleaseComObject(xlApp);
                 }
                 catch (COMException ex)
                 {

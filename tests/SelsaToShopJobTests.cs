@@ -15,7 +15,7 @@ namespace Tests
 {
     /// <summary>The shop's own jobs against the ShopServer stand-in: card payment, points, settings, driver messages, notices.</summary>
     [Collection("ShopServer")]
-    public class SelsaToShopJobTests : IDisposable
+    public partial class SelsaToShopJobTests : IDisposable
     {
         readonly ShopServerFixture m_server;
         readonly MainManager m_manager = ShopServerFixture.Manager;
@@ -188,13 +188,16 @@ namespace Tests
             });
         }
 
+        /// <summary>Saving reopens the ports, as the start does: those that are not there (printer COM3, caller ID COM7)
+        /// are reported and the program goes on, OpenCid's failure wiping the caller ID rows.</summary>
         [Fact]
-        public void SettingsSavedAreReadBackAtTheNextStart()
+        public void SettingsSavedReopenThePortsAndAreReadBackAtTheNextStart()
         {
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string[] files = { Path.Combine(bin, "adminconfig.ini"), Path.Combine(bin, "CidTbl.ini") };
             string[] saved = files.Select(f => File.Exists(f) ? File.ReadAllText(f) : null).ToArray();
             frmMain next = null;
+            string strPortMsg = "포트 연결 COM3 포트를 열지 못하였습니다.\n환경설정에서 단말기가 연결되어있는지 확인해주세요.";
             try
             {
                 LoginShop();
@@ -208,7 +211,11 @@ namespace Tests
                 Field<ComboBox>(config, "cbxMapSelect").SelectedIndex = 2;
                 Field<CheckBox>(config, "chkIsOrderSound").Checked = false;
                 Field<CheckBox>(config, "chkSkipBell").Checked = true;
-                Call(config, "btnOK_Click");
+                var shown = ShopServerFixture.Closing<FormMessageDialog>(() => Call(config, "btnOK_Click"));
+                Assert.Equal(2, shown.Count);
+                Assert.StartsWith("Main Manager CID가 연결이 되지 않았습니다.", shown[0]);
+                Assert.Equal(strPortMsg, shown[1]);
+                Assert.Equal(DialogResult.OK, config.DialogResult);
                 Assert.Equal(new[] { "시작 프로그램 윈도우를 시작할 때 프로그램이 실행되도록 등록하였습니다." },
                     ShopServerFixture.Closing<FormMessage>(() => Call(config, "btnStartUp_Click")));
 
@@ -218,7 +225,8 @@ namespace Tests
                     new[] { read.m_strSerialPort, read.m_strSerialKind, read.m_strBaudRate, read.m_strSerialVirtual, read.m_strViewKind,
                         read.m_strFontSize, read.m_strMapSelect, read.m_strTimeView, read.m_strIsOrderSound });
                 m_manager.LoadCidList();
-                Assert.Equal(new[] { "없음", "COM7", "없음" }, m_manager.ArrCid.Cast<SCid>().Select(c => c.m_strCidPort));
+                Assert.Equal(new[] { "", "", "" }, m_manager.ArrCid.Cast<SCid>().Select(c => c.m_strCidPort));
+                Assert.Equal(new[] { strPortMsg }, ShopServerFixture.Closing<FormMessageDialog>(next.StartShop));
                 Assert.True(m_manager.SkipAcceptBell(false));
                 using (RegistryKey run = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                 {

@@ -25,8 +25,8 @@ namespace Tests
     /// collection: its web API and Quick server on free ports, its order server on port 5000, which
     /// MainManager.ConnectOrderServer fixes (while another run holds 5000 it waits and retries, up to
     /// four minutes). SelsaTo is pointed at it: Define.sServerIP, Define.sServerPHP,
-    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url, web_ip, push_url and
-    /// pg_url (restored at the end, when the server is stopped).
+    /// QuickProtocol.SERVER_PORT and call.ini's [server] ip, quick_ip, php, geo_url, web_ip, push_url,
+    /// pg_url and parse_url (restored at the end, when the server is stopped).
     /// </summary>
     public class ShopServerFixture : IDisposable
     {
@@ -55,6 +55,7 @@ namespace Tests
             ini.IniWriteValue("server", "web_ip", "127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "push_url", "http://127.0.0.1:" + HttpPort);
             ini.IniWriteValue("server", "pg_url", "http://127.0.0.1:" + HttpPort);
+            ini.IniWriteValue("server", "parse_url", "http://127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.Define", "sServerIP", "127.0.0.1");
             SetStatic("SelsaTo.Define", "sServerPHP", "127.0.0.1:" + HttpPort);
             SetStatic("SelsaTo.QuickProtocol", "SERVER_PORT", QuickPort);

@@ -988,21 +988,20 @@ namespace SelsaTo
             for (i = start; i < len; i++)
             {
                 // Unlike the one-argument atoi, a space ends the number here, so "12 34" gives 12.
-                // nNumberStyle is not read.
+                // nNumberStyle is the base: atoi("0B", 16) gives 11.
                 if (ch[i] == ' ') break;
                 if (ch[i] == ',')
                 {
                     continue;
                 }
-                if ((ch[i] < '0') || (ch[i] > '9'))
+                if (!Uri.IsHexDigit(ch[i]) || Uri.FromHex(ch[i]) >= nNumberStyle)
                 {
                     break;
                 }
-                it = ch[i];
-                it -= 48;
+                it = Uri.FromHex(ch[i]);
                 if (i > 0)
                 {
-                    itemp *= 10;
+                    itemp *= nNumberStyle;
                 }
                 itemp += it;
             }

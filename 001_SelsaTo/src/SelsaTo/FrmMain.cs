@@ -260,6 +260,41 @@ namespace SelsaTo
 			QuickServerPacketManager.SendSaveCardPayment();
 			m_frmShopPoint.RequestPointList(1);
 			m_timerHeader.Start();
+			OpenDevices();
+		}
+
+		/// <summary>
+		/// 발신장치 (CidTbl 의 포트들), 가상 포트 (영수증 받기), 프린터나 단말기를 (다시) 연다.
+		/// 열지 못한 포트는 알리고 넘어간다.
+		/// </summary>
+		internal void OpenDevices()
+		{
+			MainManager manager = MainManager.Instance;
+			SolraVik.SAdminConfig config = manager.AdminConfig;
+			manager.CloseCid();
+			manager.LoadCidList();
+			manager.OpenCid();
+			if (manager.OpenSerialVirtual(config.m_strSerialVirtual, config.m_strSerialKind, config.m_strBaudRate) == false)
+			{
+				ShowPortMessage(config.m_strSerialVirtual);
+			}
+			if (MainManager.IsSerialComport() && manager.OpenSerial(config.m_strSerialPort, config.m_strSerialKind, config.m_strBaudRate) == false)
+			{
+				ShowPortMessage(config.m_strSerialPort);
+			}
+		}
+
+		internal static void ShowPortMessage(string strPort)
+		{
+			Util.MessageBoxShow(strPort + " 포트를 열지 못하였습니다.\n환경설정에서 단말기가 연결되어있는지 확인해주세요.", "포트 연결");
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			MainManager.Instance.CloseSerial();
+			MainManager.Instance.CloseSerialVirtual();
+			MainManager.Instance.CloseCid();
+			base.OnFormClosed(e);
 		}
 
 		/// <summary>
@@ -328,7 +363,7 @@ namespace SelsaTo
 			RunOnUi(new MethodInvoker(MainManager.Instance.DisConnectOrderEvent));
 		}
 
-		private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
+		internal void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
 			MainManager.Instance.RecvSerialEvent();
 		}

@@ -76,6 +76,7 @@ namespace SelsaTo
 			AddButton("기사 메시지", new EventHandler(btnDriverMsg_Click));
 			AddButton("CSV 저장", new EventHandler(btnCsv_Click));
 			AddButton("엑셀 저장", new EventHandler(btnExcel_Click));
+			AddButton("영수증 출력", new EventHandler(btnPrint_Click));
 			m_printDocument.PrintPage += new PrintPageEventHandler(m_printDocument_PrintPage);
 		}
 
@@ -228,14 +229,37 @@ namespace SelsaTo
 		}
 
 		/// <summary>
-		/// 발신번호를 전화번호 칸에 (발신장치의 수신 스레드에서 불린다).
+		/// 발신번호를 전화번호 칸에, 고객 목록에 있는 번호면 그 주소도 (발신장치의 수신 스레드에서 불린다).
+		/// bPopup 이면 발신번호 알림창을 화면 오른쪽 아래에 쌓아 띄운다.
 		/// </summary>
 		public void SetCustomerMainOrderTel(string strTel, bool bPopup = true)
 		{
 			MainManager.Instance.FrmMain.RunOnUi(delegate
 			{
+				SCustomer customer = null;
+				foreach (SCustomer item in MainManager.Instance.CustomerList ?? new ArrayList())
+				{
+					if (item.m_strTel.Replace("-", "") == strTel || item.m_strPhone.Replace("-", "") == strTel)
+					{
+						customer = item;
+						break;
+					}
+				}
 				txtTel.Text = strTel;
 				txtTel.TextVer();
+				cbxAddr.Text = customer != null ? customer.m_strAddrBuildingRoad.Split(',')[0] : "";
+				txtAddr2.Text = customer != null ? customer.m_strAddrExtra : "";
+				if (bPopup)
+				{
+					frmMsgBox popup = new frmMsgBox(Define.SetTelText(strTel) + "\n" + (customer != null ? cbxAddr.Text + " " + txtAddr2.Text : "새 고객"), "발신번호");
+					Rectangle rcScreen = Screen.PrimaryScreen.WorkingArea;
+					popup.TopMost = true;
+					popup.StartPosition = FormStartPosition.Manual;
+					popup.Location = new Point(rcScreen.Right - popup.Width, rcScreen.Bottom - popup.Height * (MainManager.Instance.CidPopupCount + 1));
+					MainManager.Instance.CidPopupCount++;
+					popup.FormClosed += delegate { MainManager.Instance.CidCountMinus(); };
+					popup.Show();
+				}
 			});
 		}
 
@@ -281,6 +305,40 @@ namespace SelsaTo
 			if (order != null)
 			{
 				new frmDriverMsg(order).Show(this);
+			}
+		}
+
+		/// <summary>
+		/// 고른 주문의 영수증을 단말기 (R800, T100: SendTrans) 나 프린터 (ESC/POS: SendPrintMsgReal) 로,
+		/// 프린터 포트가 없으면 윈도우 프린터로.
+		/// </summary>
+		private void btnPrint_Click(object sender, EventArgs e)
+		{
+			SOrderList order = SelectedOrder();
+			if (order == null)
+			{
+				return;
+			}
+			string strMsg = "배달 주문서  " + order.m_strAcceptDate + "\n전화번호: " + Define.SetTelText(order.m_strCustomerTel)
+				+ "\n주소: " + order.m_strAddrMemo + "\n주문: " + order.m_strOrderPaper + "\n요청: " + order.m_strShopMemo
+				+ "\n결제: " + Define.ServerPayTypeToString(order.m_byPayType) + "\n합계: " + Define.setComma(order.m_strOrderMoney) + "원\n";
+			MainManager manager = MainManager.Instance;
+			SAdminConfig config = manager.AdminConfig;
+			if (MainManager.IsSerialComport() == false)
+			{
+				PrintString(strMsg, null);
+			}
+			else if (manager.IsSerial() == false && manager.OpenSerial(config.m_strSerialPort, config.m_strSerialKind, config.m_strBaudRate) == false)
+			{
+				frmMain.ShowPortMessage(config.m_strSerialPort);
+			}
+			else if (config.m_strSerialKind == "R800" || config.m_strSerialKind == "T100")
+			{
+				manager.SendTrans(strMsg);
+			}
+			else
+			{
+				manager.SendPrintMsgReal(strMsg);
 			}
 		}
 

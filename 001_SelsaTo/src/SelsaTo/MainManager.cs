@@ -2740,6 +2740,31 @@ namespace SelsaTo
 				m_serialVirtual = null;
 			}
 		}
+
+		/// <summary>
+		/// 테스트용 시리얼 포트를 닫는다.
+		/// </summary>
+		public void CloseSerialTest()
+		{
+			if(m_serialTest != null && m_serialTest.IsOpen == true)
+			{
+				m_serialTest.Close();
+			}
+		}
+
+		/// <summary>
+		/// CID 포트들을 닫는다.
+		/// </summary>
+		public void CloseCid()
+		{
+			foreach(SerialPort port in m_serialCid)
+			{
+				if(port != null && port.IsOpen == true)
+				{
+					port.Close();
+				}
+			}
+		}
 		/// <summary>
 		/// 시리얼 포트를 연다.
 		/// </summary>
@@ -2763,6 +2788,7 @@ namespace SelsaTo
 			try
 			{
 				m_serialPort = new SerialPort();
+				m_serialPort.DataReceived += new SerialDataReceivedEventHandler(m_frmMain.serialPort_DataReceived);
 				if (m_serialPort != null && m_serialPort.IsOpen == false)
 				{
 					m_serialPort.PortName	= strSerialPort;
@@ -3207,9 +3233,9 @@ namespace SelsaTo
 			byteArray[byteArray.Length - 2] = 0x1b;
 			byteArray[byteArray.Length - 1] = 0x69;	// Cutter
 			
-			if(m_serialPort != null)
+			if(m_serialTest != null)
 			{
-				m_serialPort.Write (byteArray, 0, byteArray.Length);
+				m_serialTest.Write (byteArray, 0, byteArray.Length);
 				return true;
 			}
 			return false;

@@ -39,7 +39,7 @@ namespace SelsaTo
 			    // "&" into "and" first because a raw "&" would start a new form field and cut
 			    // order_data short.
 			    JsonArrayCollection arJson = PhpToJson("POST",
-				    "https://" + Define.sServerPHP + "/Shop/Post/jsonShopOrderParsing1.php",
+				    new INIFile("call.ini").IniReadValue("server", "parse_url", "https://" + Define.sServerPHP) + "/Shop/Post/jsonShopOrderParsing1.php",
 				    "shop_code=" + MainManager.Instance.SpCode + "&partner_code=" + strPartner + "&order_data=" + strBill);
 			    if (arJson.Count > 0)
 			    {

@@ -8,7 +8,7 @@ namespace SelsaTo
 {
 	/// <summary>
 	/// 환경설정: 프린터(단말기)와 가상 포트, 발신장치(CID) 세 개, 화면, 지도, 시간 표시, 주문 알림.
-	/// 확인하면 AdminConfigTbl 과 CidTbl 에 저장한다 (포트는 다음 시작 때 열린다).
+	/// 확인하면 AdminConfigTbl 과 CidTbl 에 저장하고 포트들을 다시 연다.
 	/// 시작 프로그램 등록, 비밀번호와 PIN 번호 바꾸기도 여기서 한다.
 	/// </summary>
 	public class frmConfig : FormMessage
@@ -31,7 +31,7 @@ namespace SelsaTo
 		private ArrayList m_arrCid;
 
 		public frmConfig()
-			: base("환경설정", "포트는 프로그램을 다시 시작할 때 열립니다.", 0)
+			: base("환경설정", "확인하면 포트를 다시 엽니다.", 0)
 		{
 			SAdminConfig config = MainManager.Instance.AdminConfig;
 			string[] arrPort = SerialPort.GetPortNames();
@@ -39,7 +39,7 @@ namespace SelsaTo
 			cbxSerialPort = NewPortCombo(config.m_strSerialPort, arrPort);
 			cbxSerialKind = NewCombo(config.m_strSerialKind, 80, "R800", "T100", "일반");
 			cbxBaudRate = NewCombo(config.m_strBaudRate, 80, "9600", "19200", "38400", "57600", "115200");
-			AddRow("단말기", cbxSerialPort, cbxSerialKind, cbxBaudRate);
+			AddRow("단말기", cbxSerialPort, cbxSerialKind, cbxBaudRate, NewButton("테스트 출력", new EventHandler(btnTest_Click)));
 			cbxSerialVirtual = NewPortCombo(config.m_strSerialVirtual, arrPort);
 			AddRow("가상 포트", cbxSerialVirtual);
 
@@ -145,7 +145,7 @@ namespace SelsaTo
 			{
 				Util.jsonOrderApiUse(chkIsOrder.Checked ? 1 : 0);
 			}
-			config.m_strSerialPort = cbxSerialPort.Text;
+			config.m_strSerialPort = cbxSerialPort.Text == "없음" ? "" : cbxSerialPort.Text;
 			config.m_strSerialKind = cbxSerialKind.Text;
 			config.m_strBaudRate = cbxBaudRate.Text;
 			config.m_strSerialVirtual = cbxSerialVirtual.Text;
@@ -165,7 +165,25 @@ namespace SelsaTo
 				tbl.Update((SCid)m_arrCid[i]);
 			}
 			MainManager.Instance.SkipAcceptBell(chkSkipBell.Checked);
+			MainManager.Instance.FrmMain.OpenDevices();
 			this.DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// 고른 포트를 테스트용으로 열어 시험 문구를 출력한다.
+		/// </summary>
+		private void btnTest_Click(object sender, EventArgs e)
+		{
+			MainManager manager = MainManager.Instance;
+			if (manager.OpenSerialTest(cbxSerialPort.Text, cbxSerialKind.Text, cbxBaudRate.Text) && manager.SendPrintMsgTest("프린터 테스트 출력입니다.\n" + manager.SpName + "\n"))
+			{
+				Util.ShowMsgBox(cbxSerialPort.Text + " 포트로 테스트 문구를 출력하였습니다.", "테스트 출력");
+			}
+			else
+			{
+				frmMain.ShowPortMessage(cbxSerialPort.Text);
+			}
+			manager.CloseSerialTest();
 		}
 
 		private void btnStartUp_Click(object sender, EventArgs e)

@@ -81,15 +81,14 @@ namespace SelsaTo
 			btnConfig.Size = new Size(90, 40);
 			btnConfig.Text = "환경설정";
 			btnConfig.Click += delegate { new frmConfig().ShowDialog(this); };
+			Button btnReport = new Button();
+			btnReport.Size = new Size(90, 40);
+			btnReport.Text = "매출 통계";
+			btnReport.Click += delegate { new FrmOrderReport().Show(this); };
 
 			FlowLayoutPanel pnlFlow = new FlowLayoutPanel();
 			pnlFlow.Dock = DockStyle.Fill;
-			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime, btnConfig });
-			Button btnReport = new Button();
-			btnReport.Text = "매출 통계";
-			btnReport.Size = new Size(90, 40);
-			btnReport.Click += delegate { new FrmOrderReport().Show(this); };
-			pnlFlow.Controls.Add(btnReport);
+			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime, btnConfig, btnReport });
 			pnlHeader = new Panel();
 			pnlHeader.Dock = DockStyle.Top;
 			pnlHeader.Height = 50;

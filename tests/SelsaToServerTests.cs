@@ -18,30 +18,23 @@ namespace Tests
     {
         readonly ShopServerFixture m_server;
         readonly MainManager m_manager = ShopServerFixture.Manager;
-        readonly frmMain m_main = new frmMain();
+        readonly frmMain m_main = ShopServerFixture.NewMain();
 
         public SelsaToServerTests(ShopServerFixture server)
         {
             m_server = server;
-            IntPtr handle = m_main.Handle;
-            m_manager.SpCode = "";
-            m_manager.OrderCrc = 0;
             m_manager.QuickTimer.Stop();
             m_manager.OrderTimer.Stop();
         }
 
-        /// <summary>What the login window does: the id and password into AdminConfig, then frmMain.ConnectServer.</summary>
         void Login(string strID, string strPwd)
         {
-            m_manager.AdminConfig.m_strSpID = strID;
-            m_manager.AdminConfig.m_strPwd = strPwd;
-            Assert.True((bool)typeof(frmMain).GetMethod("ConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_main, null));
+            ShopServerFixture.Login(m_main, strID, strPwd);
         }
 
         void LoginShop()
         {
-            Login("shop01", "1111");
-            Assert.True(ShopServerFixture.Pump(() => m_manager.SpCode != "" && m_manager.OrderCrc != 0));
+            ShopServerFixture.LoginShop(m_main);
         }
 
         static T Field<T>(Type type, object obj, string strField)

@@ -15,17 +15,13 @@ namespace Tests
         const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;
         readonly ShopServerFixture m_server;
         readonly MainManager m_manager = ShopServerFixture.Manager;
-        readonly frmMain m_main = new frmMain();
+        readonly frmMain m_main = ShopServerFixture.NewMain();
 
         public SelsaToShopDataTests(ShopServerFixture server)
         {
             m_server = server;
-            IntPtr handle = m_main.Handle;
-            m_manager.SpCode = "";
-            m_manager.AdminConfig.m_strSpID = "shop01";
-            m_manager.AdminConfig.m_strPwd = "1111";
-            Assert.True((bool)typeof(frmMain).GetMethod("ConnectServer", Field).Invoke(m_main, null));
-            Assert.True(ShopServerFixture.Pump(() => m_manager.SpCode != "" && m_main.Text.Contains(m_manager.SpName)));
+            ShopServerFixture.LoginShop(m_main);
+            Assert.True(ShopServerFixture.Pump(() => m_main.Text.Contains(m_manager.SpName)));
         }
 
         static T Get<T>(object form, Type type, string name)

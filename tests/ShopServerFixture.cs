@@ -219,10 +219,16 @@ namespace Tests
         /// <summary>What the login window does for the shop of shop.json (shop01 / 1111): frmMain.ConnectServer, then both servers' answers.</summary>
         public static void LoginShop(frmMain main)
         {
-            Manager.AdminConfig.m_strSpID = "shop01";
-            Manager.AdminConfig.m_strPwd = "1111";
-            Assert.True((bool)typeof(frmMain).GetMethod("ConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null));
+            Login(main, "shop01", "1111");
             Assert.True(Pump(() => Manager.SpCode != "" && Manager.OrderCrc != 0));
+        }
+
+        /// <summary>What the login window does: the id and password into AdminConfig, then frmMain.ConnectServer.</summary>
+        public static void Login(frmMain main, string strID, string strPwd)
+        {
+            Manager.AdminConfig.m_strSpID = strID;
+            Manager.AdminConfig.m_strPwd = strPwd;
+            Assert.True((bool)typeof(frmMain).GetMethod("ConnectServer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null));
         }
 
         /// <summary>

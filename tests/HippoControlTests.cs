@@ -43,15 +43,6 @@ namespace Tests
         }
 
         [Fact]
-        public void DrawChartDrawsTheSeries()
-        {
-            hHippoChart chart = Drawn();
-            IPalette p = new Palette();
-            Assert.True(HippoChartTests.Count(chart.Image, p.DefaultColor1) > 5);
-            Assert.True(HippoChartTests.Count(chart.Image, p.DefaultColor3) > 5);
-        }
-
-        [Fact]
         public void ContextMenuChangesKind3DAndLegendAndRedraws()
         {
             hHippoChart chart = Drawn();

@@ -40,6 +40,8 @@ namespace Tests
             object result = type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
             if (call.MethodName == "Write")
                 Written.AddRange(((byte[])args[0]).Skip((int)args[1]).Take((int)args[2]));
+            else if (call.MethodName == "get_BytesToRead")
+                result = m_toRead.Count;
             else if (call.MethodName == "Read" && m_toRead.Count == 0)
                 return new ReturnMessage(new TimeoutException(), call);
             else if (call.MethodName == "Read")
@@ -210,7 +212,7 @@ namespace Tests
             return shown;
         }
 
-        /// <summary>A POS's print job as the virtual port captures it goes to the server's parser and is registered as an
+        /// <summary>A POS's print job as the virtual port receives it goes to the server's parser and is registered as an
         /// app order (the confirmation opens); a 요기요 receipt is read by ParseYogiyo2 itself.</summary>
         [Fact]
         public void ACapturedReceiptIsReadAndRegisteredAsAnOrder()
@@ -219,9 +221,9 @@ namespace Tests
             byte[] job = new byte[] { 0x1B, 0x40, 0x1B, 0x21, 0x10 }.Concat(Encoding.Default.GetBytes(
                 "주문번호: POS-77\n주소: 서울특별시 강남구 역삼동 736-1 12층\n전화: 010-2468-1357\n------------\n후라이드치킨 1  18,000\n"
                 + "------------\n합계: 18,000원\n")).Concat(new byte[] { 0x1D, 0x56, 0x00 }).ToArray();
-            string strPrint = Encoding.Default.GetString(Util.ByteToPrintableNew(job, job.Length));
-            string strResult = "";
-            Assert.Single(Confirmed(() => Assert.True(Util.ParseBillServer(strPrint, ref strResult))));
+            SerialPort port = new SerialWire(job).Port;
+            MethodInfo received = typeof(MainManager).GetMethod("portVirtual_DataReceived", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Single(Confirmed(() => Received(() => received.Invoke(m_manager, new object[] { port, null }))));
             string strApi = m_server.Get("/Shop/jsonShopDeliveryApiList.php?sp_code=SLT0010001");
             Assert.Contains("\"customer_tel\":\"010-2468-1357\"", strApi);
             Assert.Contains("\"o_addr\":\"서울특별시 강남구 역삼동 736-1 12층,", strApi);

@@ -110,22 +110,27 @@ namespace Tests
         }
 
         /// <summary>The fee of an order at 삼성동 159 (3.2 km from the shop, in the area 삼성역권 whose fee adds to
-        /// the base) by each fee kind: default 3000, dong 4000, distance band 5000, area 3000 + 4000, and the
-        /// mixes: distance then area, dong then area.</summary>
+        /// the base) as SendInsertOrderList prices it by each fee kind, the map off: default 3000, dong 4000, area
+        /// 3000 + 4000, and the mixes: distance then area, dong then area. On the map path (the map on, its dialog
+        /// passed) kind 1 keeps the order's own cost.</summary>
         [Theory]
-        [InlineData(0, 3000)]
-        [InlineData(1, 4000)]
-        [InlineData(2, 5000)]
-        [InlineData(3, 7000)]
-        [InlineData(4, 9000)]
-        [InlineData(7, 8000)]
-        public void EachFeeKindPricesByItsRule(int iKind, int iCost)
+        [InlineData(0, "0", 3000)]
+        [InlineData(1, "0", 4000)]
+        [InlineData(1, "1", 2500)]
+        [InlineData(3, "0", 7000)]
+        [InlineData(4, "0", 9000)]
+        [InlineData(7, "0", 8000)]
+        public void EachFeeKindPricesByItsRule(int iKind, string strIsMap, int iCost)
         {
+            m_server.Get("/admin/points?amount=10000");     // the order's fee, so that the balance of later tests stays
             LoginShop();
             m_manager.ShopCostKind = iKind;
-            var order = new SOrderList { m_strAddr1 = "삼성동 159", m_dLat = 37.5115, m_dLng = 127.0595 };
+            m_manager.AdminConfig.m_strIsMap = strIsMap;
+            var order = new SOrderList { m_strCustomerTel = "01022223333", m_strAddr1 = "삼성동 159", m_dLat = 37.5115, m_dLng = 127.0595, m_iCostShop = 2500 };
 
-            typeof(MainManager).Assembly.GetType("SelsaTo.QuickServerPacketManager").GetMethod("SetOrderCost").Invoke(null, new object[] { order });
+            Assert.True((bool)typeof(MainManager).Assembly.GetType("SelsaTo.QuickServerPacketManager").GetMethod("SendInsertOrderList",
+                new[] { typeof(SOrderList), typeof(bool), typeof(string), typeof(string), typeof(bool) })
+                .Invoke(null, new object[] { order, false, "", "", true }));
             Assert.Equal(iCost, order.m_iCostShop);
         }
     }

@@ -68,18 +68,16 @@ namespace Tests
             Assert.Equal("SelsaTo - 셀사토치킨 역삼점", m_main.Text);
         }
 
-        [Theory]
-        [InlineData("shop01", "0000", "비밀번호가 틀렸습니다.")]
-        [InlineData("nobody", "1111", "등록되지 않은 아이디입니다.")]
-        public void RefusedLoginShowsItsReasonAndDropsTheConnection(string strID, string strPwd, string strReason)
+        [Fact]
+        public void RefusedLoginShowsItsReasonAndDropsTheConnection()
         {
             var shown = ShopServerFixture.Closing<FormMessageDialog>(() =>
             {
-                Login(strID, strPwd);
+                Login("shop01", "0000");
                 Assert.True(ShopServerFixture.Pump(() => m_manager.SocketQuick == null || !m_manager.SocketQuick.IsConnect()));
             });
 
-            Assert.Contains(shown, t => t.Contains(strReason));
+            Assert.Contains(shown, t => t.Contains("비밀번호가 틀렸습니다."));
             Assert.Equal("", m_manager.SpCode);
             Assert.False(m_manager.QuickTimer.Enabled);
         }

@@ -89,16 +89,6 @@ namespace SelsaTo
 			return chk;
 		}
 
-		private Button AddButton(string strText, EventHandler handler)
-		{
-			Button btn = new Button();
-			btn.Text = strText;
-			btn.Size = new Size(80, 26);
-			btn.Click += handler;
-			pnlTop.Controls.Add(btn);
-			return btn;
-		}
-
 		public void setLoadingText(string strText)
 		{
 			lblLoading.Text = strText;
@@ -132,7 +122,7 @@ namespace SelsaTo
 				InitControl();
 			}
 
-			SOrderList orderSelect = SelectedOrder();
+			SOrderList orderSelect = lvList.SelectedItems.Count > 0 ? (SOrderList)lvList.SelectedItems[0].Tag : null;
 			lvList.BeginUpdate();
 			lvList.Items.Clear();
 			foreach (SOrderList order in new OrderListTbl().SelectListOrder(M_STR_LIST_STATE, "", true))
@@ -186,15 +176,6 @@ namespace SelsaTo
 		private static string TimeText(string strDate)
 		{
 			return strDate.Length >= 16 ? strDate.Substring(11, 5) : strDate;
-		}
-
-		private SOrderList SelectedOrder()
-		{
-			if (lvList.SelectedItems.Count < 1)
-			{
-				return null;
-			}
-			return (SOrderList)lvList.SelectedItems[0].Tag;
 		}
 
 		/// <summary>

@@ -6,14 +6,13 @@ using System.Windows.Forms;
 namespace SelsaTo.Entity
 {
 	/// <summary>
-	/// 홀 테이블 하나와 그 주문들. 클릭과 마우스 누름을 테이블과 함께 알린다.
+	/// 홀 테이블 하나와 그 주문들. 클릭을 테이블과 함께 알린다.
 	/// </summary>
 	public class HoleTable : UserControl
 	{
 		public int m_nTable = 0;
 
 		public event MyParentEventHandler HoleClick;
-		public event MyHoleEventHandler HoleMouseDown;
 
 		private Label lblTable;
 		private Label lblOrder;
@@ -39,10 +38,7 @@ namespace SelsaTo.Entity
 			this.Controls.Add(lblOrder);
 			this.Controls.Add(lblTable);
 			foreach (Control ctrl in new Control[] { this, lblTable, lblOrder })
-			{
 				ctrl.Click += new EventHandler(HoleTable_Click);
-				ctrl.MouseDown += new MouseEventHandler(HoleTable_MouseDown);
-			}
 		}
 
 		/// <summary>
@@ -71,12 +67,6 @@ namespace SelsaTo.Entity
 		{
 			if (HoleClick != null)
 				HoleClick(sender, e, this);
-		}
-
-		private void HoleTable_MouseDown(object sender, MouseEventArgs e)
-		{
-			if (HoleMouseDown != null)
-				HoleMouseDown(sender, e, this);
 		}
 	}
 }

@@ -66,10 +66,14 @@ namespace SelsaTo
             }
             else if (NetworkDef.FAIL_UPDATE == byErrCode)
             {
+                Util.MessageBoxShow("프로그램 업데이트를 하기위해서 프로그램을 종료합니다.", "서버 연결");
                 // Launches BranoVia.exe from the executable's folder and tries
                 // UpdateSelsaTo.exe only if that start fails. The main form closes either
                 // way.
-                MainManager.Instance.FrmMain.UpdateStart("프로그램 업데이트를 하기위해서 프로그램을 종료합니다.");
+                if (!Util.ProcessStart(System.IO.Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + @"\BranoVia.exe"))
+                    Util.ProcessStart(System.IO.Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory) + @"\UpdateSelsaTo.exe");
+
+                MainManager.Instance.FrmMain.Close();
             }
             else
             {

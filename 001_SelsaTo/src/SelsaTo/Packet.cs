@@ -278,43 +278,11 @@ namespace SelsaTo
 	class PacketT100 : Packet
 	{
 		/// <summary>
-		/// Returns 1 after a good frame has been acknowledged, otherwise -1.
+		/// Nothing reads a frame of the terminal's own: SendPacket reads its answer. Always -1.
 		/// </summary>
 		public override int GetPacket(SerialPort serialport, ref int iRefLength, byte[] byData)
 		{
-			try
-			{
-				while(serialport.ReadByte() != STX)
-				{
-				}
-
-				byte[] byHead = new byte[3];
-				for(int i = 0; i < byHead.Length; i++)
-					byHead[i] = (byte)serialport.ReadByte();
-				iRefLength = byHead[1] | (byHead[2] << 8);
-				if(iRefLength > MAX_DATA)
-					return -1;
-
-				for(int i = 0; i < iRefLength; i++)
-					byData[i] = (byte)serialport.ReadByte();
-
-				byte byEtx = (byte)serialport.ReadByte();
-				byte byBcc = (byte)serialport.ReadByte();
-				if(byEtx != ETX || byBcc != (byte)(GetBcc(byHead, 0, byHead.Length) ^ GetBcc(byData, 0, iRefLength) ^ ETX))
-					return -1;
-
-				serialport.Write(new byte[] { ACK }, 0, 1);
-			}
-			catch(Exception e)
-			{
-				Util.Output(e.ToString());
-				return -1;
-			}
-			finally
-			{
-				serialport.DiscardOutBuffer();
-			}
-			return 1;
+			return -1;
 		}
 
 		/// <summary>

@@ -69,10 +69,6 @@ namespace SelsaTo
                     }
                     MainManager.Instance.FrmMain.FrmMainOrder.RefreshOrderList(false, false);
                     break;
-                case QuickProtocol.ANSWER_SHOP_ORDER_LIST_04:
-                case QuickProtocol.ANSWER_SHOP_INSERT_ORDER_LIST_NEW_03:
-                    OnAnswerOrderList(temp, byType);
-                    break;
                 case QuickProtocol.REQUEST_PDA_SHOP_HALL_TABLE_DB:
                     if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
                     {
@@ -92,9 +88,6 @@ namespace SelsaTo
                         Util.jsonShopProductList();
                         MainManager.Instance.FrmMain.FrmMainMenu.RefreshProductList();
                     }
-                    break;
-                case QuickProtocol.ANSWER_SHOP_LAT_ADDR_LIST:
-                    OnAnswerLatAddrList(temp);
                     break;
                 case QuickProtocol.NOTIFY_SHOP_MSG:
                     {
@@ -348,34 +341,6 @@ namespace SelsaTo
             return byPage < byPages ? (byte)(byPage + 1) : (byte)0;
         }
 
-        private void OnAnswerOrderList(PacketMake temp, byte byType)
-        {
-            byte byCount = 0;
-            byte byNext = GetPage(temp, MainManager.Instance.OrderAllList, ref byCount);
-            for (int i = 0; i < byCount; i++)
-            {
-                SOrderList order = new SOrderList();
-                order.m_uid = temp.GetInt();
-                order.local_uid = temp.GetInt();
-                order.m_strLocalState = temp.GetByte().ToString();
-                order.m_strAcceptDate = temp.GetText();
-                order.m_strCustomerTel = temp.GetText();
-                order.m_strAddrMemo = temp.GetText();
-                order.m_strOrderMoney = temp.GetInt().ToString();
-                order.m_iCostShop = temp.GetInt();
-                order.m_byPayType = temp.GetByte();
-                MainManager.Instance.OrderAllList.Add(order);
-            }
-            if (byNext > 0 && byType == QuickProtocol.ANSWER_SHOP_ORDER_LIST_04)
-            {
-                QuickServerPacketManager.SendOrderList(byNext);
-            }
-            else if (byNext > 0)
-            {
-                QuickServerPacketManager.SendGetOrderList(byNext);
-            }
-        }
-
         /// <summary>
         /// 적립금 내역 한 쪽: 적립금, 출금 계좌 (은행 코드, 은행, 예금주), 내역 줄들. 적립금 화면이 다음 쪽을 묻는다.
         /// </summary>
@@ -423,24 +388,6 @@ namespace SelsaTo
                 default:
                     Util.MessageBoxShow("송금하지 못하였습니다.", "적립금");
                     break;
-            }
-        }
-
-        private void OnAnswerLatAddrList(PacketMake temp)
-        {
-            byte byCount = 0;
-            byte byNext = GetPage(temp, MainManager.Instance.AddrLatList, ref byCount);
-            for (int i = 0; i < byCount; i++)
-            {
-                SAgencyAddrLatLng addr = new SAgencyAddrLatLng();
-                addr.m_strAddrMemo = temp.GetText();
-                addr.m_strLat = temp.GetText();
-                addr.m_strLng = temp.GetText();
-                MainManager.Instance.AddrLatList.Add(addr);
-            }
-            if (byNext > 0)
-            {
-                QuickServerPacketManager.SendShopAddrLatList(byNext);
             }
         }
     }

@@ -370,7 +370,7 @@ namespace SelsaTo
         }
 
         /// <summary>
-        /// 배달요금: 가게에서 주문 위치까지의 거리 (m_iDist) 와 가게의 요금 형태 (ShopCostKind) 에 따른
+        /// 배달요금: 가게에서 주문 위치까지의 거리 (m_iDist) 와 거리/지역/동 요금 형태 (ShopCostKind 2-9) 에 따른
         /// 요금 (m_iCostShop). 요금 확인창 (frmOrderCostInfo) 도 이것으로 요금을 매긴다.
         /// </summary>
         public static void SetOrderCost(SOrderList orderList)
@@ -404,15 +404,6 @@ namespace SelsaTo
                 // the base before the area lookup.
                 orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, MainManager.Instance.CostDefault);
                 orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
-            }
-            else if (MainManager.Instance.ShopCostKind == 1)
-            {
-                // Kind 1 falls back to the order's own existing cost, not CostDefault.
-                orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, orderList.m_iCostShop);
-            }
-            else
-            {
-                orderList.m_iCostShop = MainManager.Instance.CostDefault;
             }
         }
 
@@ -485,9 +476,14 @@ namespace SelsaTo
                     SetOrderCost(orderList);
                 }
             }
+            else if (MainManager.Instance.ShopCostKind == 1)
+            {
+                // Kind 1 falls back to the order's own existing cost, not CostDefault.
+                orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, orderList.m_iCostShop);
+            }
             else
             {
-                SetOrderCost(orderList);
+                orderList.m_iCostShop = MainManager.Instance.CostDefault;
             }
 
             // The points balance is checked only for direct orders, not waiting ones. Example:

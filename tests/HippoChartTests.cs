@@ -58,6 +58,9 @@ namespace Tests
             }
             Assert.True(Count(chart.Image, p.DefaultColor1) > 5, "first series");
             Assert.True(Count(chart.Image, p.DefaultColor3) > 5, "second series");
+            // Combination: the first series in bars, the second as a line (as a column it fills thousands).
+            if (kind == ChartKind.Combination)
+                Assert.True(Count(chart.Image, p.DefaultColor1) > 4000 && Count(chart.Image, p.DefaultColor3) < 3000, "bars and a line");
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace Tests
         [Fact]
         public void ProviderInitFindsItsConnectionPointAndDisposeReleasesIt()
         {
-            Assert.Equal(12, Providers().Count());
+            Assert.Equal(13, Providers().Count());
             foreach (Type t in Providers())
             {
                 var ev = t.GetInterfaces().Select(i => i.GetCustomAttribute<ComEventInterfaceAttribute>()).Single(a => a != null);
@@ -73,6 +73,26 @@ namespace Tests
                 Assert.Empty(cp.m_htSink);
                 Assert.Null(cpField.GetValue(provider));
             }
+        }
+
+        [Fact]
+        public void EventCIDHandlerAddedThroughTheProviderGetsTheNumberRaised()
+        {
+            var phone = new KtPhone(typeof(_IKTPCBizXEvents).GUID);
+            Guid iid = typeof(_IKTPCBizXEvents).GUID;
+            System.Runtime.InteropServices.ComTypes.IConnectionPoint cp;
+            phone.FindConnectionPoint(ref iid, out cp);
+            var got = new List<string>();
+            _IKTPCBizXEvents_EventCIDEventHandler handler = (rSrcTel, rDstTel, rTime, rName, rDSTWSec) => got.Add(rSrcTel + " " + rDstTel);
+            _IKTPCBizXEvents_Event provider = new _IKTPCBizXEvents_EventProvider(phone);
+
+            provider.EventCID += handler;
+            Assert.Single(((KtConnectionPoint)cp).m_htSink.Values);
+            phone.Ring("01099998888", "0311234567");
+            provider.EventCID -= handler;
+            Assert.Empty(((KtConnectionPoint)cp).m_htSink);
+            phone.Ring("0212345678", "0311234567");
+            Assert.Equal(new[] { "01099998888 0311234567" }, got);
         }
 
         [Fact]

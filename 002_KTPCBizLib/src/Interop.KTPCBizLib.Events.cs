@@ -240,6 +240,164 @@ namespace KTPCBizLib
 	public delegate void _IKTPCBizXEvents_EventFaxRecvDetailEventHandler(short wFaxSendIndex, int lFaxIndex, int lFaxSendState, int lFaxFailReason, string rFaxAnyIndex, string rSrcName, string rDstFaxNum, int lDstFaxIndex, int lDstResult, string rDstResult2);
 	public delegate void _IKTPCBizXEvents_EventChangePasswdEventHandler(string rMsg);
 
+	[ComEventInterface(typeof(_IKTPCBizXEvents), typeof(_IKTPCBizXEvents_EventProvider))]
+	public interface _IKTPCBizXEvents_Event
+	{
+		event _IKTPCBizXEvents_EventConnectEventHandler EventConnect;
+		event _IKTPCBizXEvents_EventCIDEventHandler EventCID;
+		event _IKTPCBizXEvents_EventSMSEventHandler EventSMS;
+		event _IKTPCBizXEvents_EventCTCEventHandler EventCTC;
+		event _IKTPCBizXEvents_EventLoginEventHandler EventLogin;
+		event _IKTPCBizXEvents_EventCONEventHandler EventCON;
+		event _IKTPCBizXEvents_EventSyncCallMemoEventHandler EventSyncCallMemo;
+		event _IKTPCBizXEvents_EventSyncAddressGroupEventHandler EventSyncAddressGroup;
+		event _IKTPCBizXEvents_EventSyncAddressDataEventHandler EventSyncAddressData;
+		event _IKTPCBizXEvents_EventAddinCallEventHandler EventAddinCall;
+		event _IKTPCBizXEvents_EventFaxRecvEventHandler EventFaxRecv;
+		event _IKTPCBizXEvents_EventFaxSendDetailEventHandler EventFaxSendDetail;
+		event _IKTPCBizXEvents_EventFaxRecvDetailEventHandler EventFaxRecvDetail;
+		event _IKTPCBizXEvents_EventChangePasswdEventHandler EventChangePasswd;
+	}
+
+	/// <summary>
+	/// Each handler added gets its own sink helper advised on the container's _IKTPCBizXEvents
+	/// connection point; removing the handler unadvises that helper.
+	/// </summary>
+	internal sealed class _IKTPCBizXEvents_EventProvider : _IKTPCBizXEvents_Event, IDisposable
+	{
+		IConnectionPointContainer m_ConnectionPointContainer;
+		ArrayList m_aEventSinkHelpers;
+		IConnectionPoint m_ConnectionPoint;
+
+		void Init()
+		{
+			IConnectionPoint tmp = null;
+			Guid g = typeof(_IKTPCBizXEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
+			m_ConnectionPoint = tmp;
+			m_aEventSinkHelpers = new ArrayList();
+		}
+
+		public _IKTPCBizXEvents_EventProvider(Object container)
+		{
+			m_ConnectionPointContainer = (IConnectionPointContainer)container;
+		}
+
+		void Add(Action<_IKTPCBizXEvents_SinkHelper> setDelegate)
+		{
+			lock (this)
+			{
+				if (m_ConnectionPoint == null) Init();
+				_IKTPCBizXEvents_SinkHelper helper = new _IKTPCBizXEvents_SinkHelper();
+				setDelegate(helper);
+				m_ConnectionPoint.Advise(helper, out helper.m_dwCookie);
+				m_aEventSinkHelpers.Add(helper);
+			}
+		}
+
+		/// <summary>
+		/// Unadvises the first helper holding the handler; with the last one gone the connection
+		/// point is released, and the next handler added looks it up again.
+		/// </summary>
+		void Remove(Delegate handler, Converter<_IKTPCBizXEvents_SinkHelper, Delegate> getDelegate)
+		{
+			lock (this)
+			{
+				if (m_ConnectionPoint == null) return;
+				foreach (_IKTPCBizXEvents_SinkHelper helper in m_aEventSinkHelpers)
+				{
+					if (getDelegate(helper) == null || !getDelegate(helper).Equals(handler)) continue;
+					m_aEventSinkHelpers.Remove(helper);
+					m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					if (m_aEventSinkHelpers.Count == 0) Finalize();
+					return;
+				}
+			}
+		}
+
+		public event _IKTPCBizXEvents_EventConnectEventHandler EventConnect
+		{
+			add { Add(h => h.m_EventConnectDelegate = value); }
+			remove { Remove(value, h => h.m_EventConnectDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventCIDEventHandler EventCID
+		{
+			add { Add(h => h.m_EventCIDDelegate = value); }
+			remove { Remove(value, h => h.m_EventCIDDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventSMSEventHandler EventSMS
+		{
+			add { Add(h => h.m_EventSMSDelegate = value); }
+			remove { Remove(value, h => h.m_EventSMSDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventCTCEventHandler EventCTC
+		{
+			add { Add(h => h.m_EventCTCDelegate = value); }
+			remove { Remove(value, h => h.m_EventCTCDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventLoginEventHandler EventLogin
+		{
+			add { Add(h => h.m_EventLoginDelegate = value); }
+			remove { Remove(value, h => h.m_EventLoginDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventCONEventHandler EventCON
+		{
+			add { Add(h => h.m_EventCONDelegate = value); }
+			remove { Remove(value, h => h.m_EventCONDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventSyncCallMemoEventHandler EventSyncCallMemo
+		{
+			add { Add(h => h.m_EventSyncCallMemoDelegate = value); }
+			remove { Remove(value, h => h.m_EventSyncCallMemoDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventSyncAddressGroupEventHandler EventSyncAddressGroup
+		{
+			add { Add(h => h.m_EventSyncAddressGroupDelegate = value); }
+			remove { Remove(value, h => h.m_EventSyncAddressGroupDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventSyncAddressDataEventHandler EventSyncAddressData
+		{
+			add { Add(h => h.m_EventSyncAddressDataDelegate = value); }
+			remove { Remove(value, h => h.m_EventSyncAddressDataDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventAddinCallEventHandler EventAddinCall
+		{
+			add { Add(h => h.m_EventAddinCallDelegate = value); }
+			remove { Remove(value, h => h.m_EventAddinCallDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventFaxRecvEventHandler EventFaxRecv
+		{
+			add { Add(h => h.m_EventFaxRecvDelegate = value); }
+			remove { Remove(value, h => h.m_EventFaxRecvDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventFaxSendDetailEventHandler EventFaxSendDetail
+		{
+			add { Add(h => h.m_EventFaxSendDetailDelegate = value); }
+			remove { Remove(value, h => h.m_EventFaxSendDetailDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventFaxRecvDetailEventHandler EventFaxRecvDetail
+		{
+			add { Add(h => h.m_EventFaxRecvDetailDelegate = value); }
+			remove { Remove(value, h => h.m_EventFaxRecvDetailDelegate); }
+		}
+		public event _IKTPCBizXEvents_EventChangePasswdEventHandler EventChangePasswd
+		{
+			add { Add(h => h.m_EventChangePasswdDelegate = value); }
+			remove { Remove(value, h => h.m_EventChangePasswdDelegate); }
+		}
+
+		public void Finalize()
+		{
+			EventProviderTeardown.Release(this, ref m_ConnectionPoint, m_aEventSinkHelpers, o => ((_IKTPCBizXEvents_SinkHelper)o).m_dwCookie);
+		}
+
+		public void Dispose()
+		{
+			Finalize();
+			GC.SuppressFinalize(this);
+		}
+	}
+
 	/// <summary>
 	/// The teardown of every EventProvider's Finalize(): unadvises each sink helper from the connection
 	/// point, then releases the point. Nothing to do when Init has not run.

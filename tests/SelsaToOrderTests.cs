@@ -65,6 +65,12 @@ namespace Tests
 
             ListViewItem row = WaitForRow("010-2222-3333");
             Assert.Contains(shown, t => t.StartsWith("주문 요금 확인") && t.Contains("거리: 3,1"));
+            // its own local number, which the server learns and the list brings back
+            int iLocal = m_manager.RegistDeliveryLocalId;
+            Assert.True(iLocal > 0);
+            Assert.True(ShopServerFixture.Pump(() => ((SOrderList)WaitForRow("010-2222-3333").Tag).local_uid == iLocal));
+            Assert.Single(m_manager.OrderDeliveryList.Cast<SOrderList>(), o => o.local_uid == iLocal);
+            row = WaitForRow("010-2222-3333");
             Assert.Equal(m_manager.RegistDeliveryUid.ToString(), Cell(row, "주문번호"));
             Assert.Equal("5,000", Cell(row, "수수료"));
             Assert.Equal("접수", Cell(row, "상태"));
@@ -126,7 +132,7 @@ namespace Tests
             LoginShop();
             m_manager.ShopCostKind = iKind;
             m_manager.AdminConfig.m_strIsMap = strIsMap;
-            var order = new SOrderList { m_strCustomerTel = "01022223333", m_strAddr1 = "삼성동 159", m_dLat = 37.5115, m_dLng = 127.0595, m_iCostShop = 2500 };
+            var order = new SOrderList { m_strCustomerTel = "01099990000", m_strAddr1 = "삼성동 159", m_dLat = 37.5115, m_dLng = 127.0595, m_iCostShop = 2500 };
 
             Assert.True((bool)typeof(MainManager).Assembly.GetType("SelsaTo.QuickServerPacketManager").GetMethod("SendInsertOrderList",
                 new[] { typeof(SOrderList), typeof(bool), typeof(string), typeof(string), typeof(bool) })

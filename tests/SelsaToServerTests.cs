@@ -107,6 +107,7 @@ namespace Tests
                 m_manager.CostList.Select(c => c.m_iDist1 + "-" + c.m_iDist2 + ":" + c.m_iCost));
         }
 
+        /// <summary>An internet order paid by card, its menus as the order paper; the new-order sound (to the terminal) is off.</summary>
         [Fact]
         public void InternetOrderPushedByTheOrderServerLandsInTheOrderList()
         {
@@ -114,22 +115,33 @@ namespace Tests
             // frmMain on screen, its login window answered, as in the running program.
             ShopServerFixture.Closing<frmLogin>(() => { m_main.Show(); Application.DoEvents(); }, login => login.DialogResult = DialogResult.OK);
             string strCodID = "";
-
-            var shown = ShopServerFixture.Closing<FormMessage>(() =>
+            m_manager.AdminConfig.m_strIsOrderSound = "0";
+            SerialWire terminal = SerialWire.AsPrinter(true);
+            try
             {
-                string reply = m_server.Get("/admin/internet-order?tel=010-4444-5555&price=21000&addr=" + Uri.EscapeDataString("서울특별시 강남구 역삼동 825")
-                    + "&menus=" + Uri.EscapeDataString("후라이드치킨:1:18000,콜라:1:2000"));
-                strCodID = Regex.Match(reply, "\"cod_id\":\"(\\d+)\"").Groups[1].Value;
-                Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryList.Cast<SOrderList>().Any(o => o.m_strCodID == strCodID)));
-            });
+                var shown = ShopServerFixture.Closing<FormMessage>(() =>
+                {
+                    string reply = m_server.Get("/admin/internet-order?tel=010-4545-5656&price=21000&kind=" + Uri.EscapeDataString("카드") + "&addr="
+                        + Uri.EscapeDataString("서울특별시 강남구 역삼동 825") + "&menus=" + Uri.EscapeDataString("후라이드치킨:1:18000,콜라:1:2000"));
+                    strCodID = Regex.Match(reply, "\"cod_id\":\"(\\d+)\"").Groups[1].Value;
+                    Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryList.Cast<SOrderList>().Any(o => o.m_strCodID == strCodID)));
+                });
+                Assert.Contains("주문번호: " + strCodID, Assert.Single(shown));
+                Assert.Empty(terminal.Written);
+            }
+            finally
+            {
+                m_manager.CloseSerial();
+            }
 
             SOrderList order = m_manager.OrderDeliveryList.Cast<SOrderList>().Single(o => o.m_strCodID == strCodID);
-            Assert.Equal("010-4444-5555", order.m_strCustomerTel);
+            Assert.Equal("010-4545-5656", order.m_strCustomerTel);
             Assert.Equal("21000", order.m_strOrderMoney);
             Assert.Equal(37.4980, order.m_dLat);
-            Assert.Contains("주문번호: " + strCodID, Assert.Single(shown));
+            Assert.Equal("후라이드치킨 1개 18000원\n콜라 1개 2000원\n", order.m_strOrderPaper);
+            Assert.Equal("카드", Cell(WaitForRow("010-4545-5656"), "결제방법"));
             ListView list = (ListView)typeof(FrmSubList).GetField("lvList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_main.FrmOrderMain);
-            Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[5].Text == "21,000");
+            Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[5].Text == "21,000" && i.SubItems[0].Text == order.m_strAcceptDate && i.SubItems[0].Text != "");
         }
 
         /// <summary>What a partner program sends with WM_COPYDATA reaches frmMain.WndProc; the order it registers comes back as an app order.</summary>
@@ -168,6 +180,7 @@ namespace Tests
             Assert.Equal("서울특별시 강남구 역삼동 825,강남대로 396/3층", order.m_strAddrMemo);
         }
 
+        /// <summary>The day chart and customer list of two orders; a year with no orders charts as zero.</summary>
         [Fact]
         public void ReportFormChartsTheDaySumOfOrdersSentByTheProgram()
         {
@@ -176,12 +189,13 @@ namespace Tests
             {
                 form.Show();
                 string strToday = DateTime.Today.Day + "일";
-                Func<int> load = () =>
+                Func<string, int> sum = strCol =>
                 {
                     Field<Button>(typeof(FrmOrderReport), form, "btnSearch").PerformClick();
                     DataTable table = Field<hHippoChart>(typeof(FrmOrderReport), form, "chartOrder").DataSource;
-                    return int.Parse((string)table.Select("기간 = '" + strToday + "'")[0]["매출"]);
+                    return int.Parse((string)table.Select("기간 = '" + strCol + "'")[0]["매출"]);
                 };
+                Func<int> load = () => sum(strToday);
                 int iBefore = load();
 
                 EnterOrder("01081000001", "역삼동 825");
@@ -193,6 +207,11 @@ namespace Tests
                     .Select(item => string.Join(" ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(sub => sub.Text)));
                 Assert.Contains("010-8100-0001 " + strToday + " 18,000", rows);
                 Assert.Contains("010-8100-0002 " + strToday + " 18,000", rows);
+
+                Field<DateTimePicker>(typeof(FrmOrderReport), form, "dtpStart").Value = new DateTime(2000, 1, 1);
+                Field<DateTimePicker>(typeof(FrmOrderReport), form, "dtpEnd").Value = new DateTime(2000, 12, 31);
+                Field<ComboBox>(typeof(FrmOrderReport), form, "cbxUnit").SelectedIndex = 0;
+                Assert.Equal(0, sum("2000년"));
             }
         }
 

@@ -132,6 +132,12 @@ namespace Tests
             }, f => { shown.Add(Field<Label>(f, "lblMsg").Text); f.Close(); });
             Assert.Equal(new[] { "적립금이 부족합니다." }, shown);
             Assert.Equal(iBefore - 1000, ServerPoints());
+
+            // A charge from outside (notice 26) shows at once.
+            m_server.Get("/admin/points?amount=3000&msg=" + Uri.EscapeDataString("적립금 충전"));
+            string strCharged = (iBefore + 2000).ToString("#,##0");
+            Assert.True(ShopServerFixture.Pump(() => Field<Label>(points, "lblPoint").Text == "적립금 " + strCharged + "원"
+                && Rows(points).Any(r => r.EndsWith("|적립금 충전|" + strAfter + "|3,000|" + strCharged))));
         }
 
         [Fact]
@@ -208,9 +214,7 @@ namespace Tests
                 Field<ComboBox[]>(config, "m_arrCidPort")[1].Text = "COM7";
                 Field<ComboBox>(config, "cbxViewKind").SelectedIndex = 1;
                 Field<ComboBox>(config, "cbxFontSize").Text = "12";
-                Field<ComboBox>(config, "cbxMapSelect").SelectedIndex = 2;
                 Field<CheckBox>(config, "chkIsOrderSound").Checked = false;
-                Field<CheckBox>(config, "chkSkipBell").Checked = true;
                 var shown = ShopServerFixture.Closing<FormMessageDialog>(() => Call(config, "btnOK_Click"));
                 Assert.Equal(2, shown.Count);
                 Assert.StartsWith("Main Manager CID가 연결이 되지 않았습니다.", shown[0]);
@@ -221,13 +225,12 @@ namespace Tests
 
                 next = new frmMain();
                 SAdminConfig read = m_manager.AdminConfig;
-                Assert.Equal(new[] { "COM3", "T100", "19200", "없음", "CUSTOMER", "12", "2", "0", "0" },
+                Assert.Equal(new[] { "COM3", "T100", "19200", "없음", "CUSTOMER", "12", "0", "0" },
                     new[] { read.m_strSerialPort, read.m_strSerialKind, read.m_strBaudRate, read.m_strSerialVirtual, read.m_strViewKind,
-                        read.m_strFontSize, read.m_strMapSelect, read.m_strTimeView, read.m_strIsOrderSound });
+                        read.m_strFontSize, read.m_strTimeView, read.m_strIsOrderSound });
                 m_manager.LoadCidList();
                 Assert.Equal(new[] { "", "", "" }, m_manager.ArrCid.Cast<SCid>().Select(c => c.m_strCidPort));
                 Assert.Equal(new[] { strPortMsg }, ShopServerFixture.Closing<FormMessageDialog>(next.StartShop));
-                Assert.True(m_manager.SkipAcceptBell(false));
                 using (RegistryKey run = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
                 {
                     Assert.Equal(Application.ExecutablePath, run.GetValue("SelsaTo"));
@@ -268,7 +271,6 @@ namespace Tests
                     Assert.True(ShopServerFixture.Pump(() => Application.OpenForms.OfType<frmMsgBox>().Any()));
                 });
                 Assert.Equal(new[] { "김기사 기사 메시지 도착했습니다" }, shown);
-                frmDriverMsg.RequestMsgList();
                 Assert.True(ShopServerFixture.Pump(() => list.Items.Cast<string>().Any(m => m.EndsWith(" 김기사: 도착했습니다"))));
 
                 shown = ShopServerFixture.Closing<FormDriverArrive>(() =>
@@ -299,22 +301,52 @@ namespace Tests
             });
             Assert.Equal(new[] { "메시지 대리점에 메시지를 보냈습니다." }, shown);
 
-            shown = ShopServerFixture.Closing<FormMessage>(() =>
+            // The agency's message is answered (4/40) when confirmed, not when it closes on its own timer.
+            int iAnswered = m_server.Logged(" 4/40");
+            shown = ShopServerFixture.Answering<FormMessage>("확인", () =>
             {
                 m_server.Get("/admin/msg?msg=비가 와서 배달이 늦어집니다&sec=60");
-                Assert.True(ShopServerFixture.Pump(() => Application.OpenForms.OfType<FormMessage>().Any()));
+                Assert.True(ShopServerFixture.Pump(() => m_server.Logged(" 4/40") == iAnswered + 1));
             });
             Assert.Equal(new[] { "알림 비가 와서 배달이 늦어집니다" }, shown);
+            m_server.Get("/admin/msg?msg=" + Uri.EscapeDataString("곧 비가 그칩니다") + "&sec=1");
+            Assert.True(ShopServerFixture.Pump(() => Application.OpenForms.OfType<FormMessage>().Any()));
+            Assert.True(ShopServerFixture.Pump(() => !Application.OpenForms.OfType<FormMessage>().Any()));
+            Assert.False(ShopServerFixture.Pump(() => m_server.Logged(" 4/40") > iAnswered + 1, 1000));
+        }
+
+        /// <summary>The header poll's agency delay shows its notice (with its sound, which cannot play here) and the program goes on;
+        /// its surcharge code and dispatch link show on the order entry.</summary>
+        [Fact]
+        public void HeaderPollShowsTheAgencysDelaySurchargeCodeAndDispatchLink()
+        {
+            LoginShop();
+            try
+            {
+                var shown = ShopServerFixture.Closing<FormMessage>(() =>
+                {
+                    m_server.Get("/admin/agency-state?order_delay=10&code_extra=2&jalririx_link=1");
+                    m_manager.SetHeaderText();
+                    ShopServerFixture.Pump(() => false, 1000);
+                });
+                Assert.Equal(new[] { "알림 10분 콜처리 지연 알림" }, shown);
+                Assert.Equal("할증 코드 2", Entry<Label>("lblCodeExtra").Text);
+                Assert.Equal("대리점 배차 연동", Entry<Label>("lblJalririx").Text);
+            }
+            finally
+            {
+                m_server.Get("/admin/agency-state?order_delay=0&code_extra=0&jalririx_link=0");
+                ShopServerFixture.Closing<FormMessage>(() => m_manager.SetHeaderText());
+            }
         }
 
         public void Dispose()
         {
-            m_manager.SkipAcceptBell(false);
             ShopServerFixture.CloseMain(m_main);
         }
     }
 
-    /// <summary>The order list's export to a file chosen in the save dialog (answered as a user would).</summary>
+    /// <summary>The order list: its export to a file chosen in the save dialog (answered as a user would), the settings it follows.</summary>
     public class SelsaToExportTests : IDisposable
     {
         readonly MainManager m_manager = ShopServerFixture.Manager;
@@ -372,6 +404,22 @@ namespace Tests
                 Func<int, string> line = r => string.Join("|", sheet.GetRow(r).Cells.Select(c => c.StringCellValue));
                 Assert.Equal(new[] { header }.Concat(rows), Enumerable.Range(0, sheet.LastRowNum + 1).Select(line));
             }
+        }
+
+        /// <summary>The font size and the time view of 환경설정: 차감 counts down to the request time.</summary>
+        [Fact]
+        public void TheOrderListFollowsTheFontSizeAndTimeView()
+        {
+            m_manager.OrderDeliveryList.Clear();
+            m_manager.OrderDeliveryList.Add(new SOrderList { m_strAcceptDate = DateTime.Now.AddMinutes(-5).ToString("yyyy-MM-dd HH:mm:ss"), m_byReqTime = 20,
+                m_strLocalState = "2", m_strHallorDelivery = "배달", m_strCustomerTel = "010-1111-2222", m_strOrderMoney = "20000" });
+            m_manager.AdminConfig.m_strFontSize = "14";
+            m_manager.AdminConfig.m_strTimeView = "1";
+            m_main.FrmMainOrder.RefreshOrderList(false, false);
+            ListView list = SelsaToShopJobTests.Field<ListView>(m_main.FrmMainOrder, "lvList");
+            int iColumn = list.Columns.Cast<ColumnHeader>().First(c => c.Text == "경과시간").Index;
+            Assert.Equal("15분", list.Items[0].SubItems[iColumn].Text);
+            Assert.Equal(14f, list.Font.Size);
         }
 
         public void Dispose()

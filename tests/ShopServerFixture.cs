@@ -36,6 +36,7 @@ namespace Tests
         readonly Process m_server;
         readonly string m_callIni = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "call.ini");
         readonly string m_callIniSaved;
+        readonly List<string> m_log = new List<string>();
 
         public ShopServerFixture()
         {
@@ -70,7 +71,7 @@ namespace Tests
             info.RedirectStandardOutput = true;
             info.RedirectStandardError = true;
             Process server = Process.Start(info);
-            server.OutputDataReceived += delegate { };
+            server.OutputDataReceived += (sender, e) => { lock (m_log) m_log.Add(e.Data); };
             server.ErrorDataReceived += delegate { };
             server.BeginOutputReadLine();
             server.BeginErrorReadLine();
@@ -103,6 +104,13 @@ namespace Tests
         static void SetStatic(string type, string field, object value)
         {
             typeof(MainManager).Assembly.GetType(type).GetField(field).SetValue(null, value);
+        }
+
+        /// <summary>How many lines of the stand-in's log end with strEnd (a Quick packet it got: " 4/40").</summary>
+        public int Logged(string strEnd)
+        {
+            lock (m_log)
+                return m_log.Count(l => l != null && l.EndsWith(strEnd));
         }
 
         /// <summary>A reply of the stand-in's web API, as text.</summary>

@@ -481,7 +481,7 @@ namespace ShopServer
                         return Ok(DeliveryRow(order));
                     }
                 case "agency-state":
-                    foreach (string key in new[] { "agency_state", "extra_state", "extra_cost", "order_delay", "agents" })
+                    foreach (string key in new[] { "agency_state", "extra_state", "extra_cost", "order_delay", "agents", "code_extra", "jalririx_link" })
                         if (q.ContainsKey(key))
                             shop[key] = q[key];
                     QuickSession.Notify(37, new PacketWriter().Byte(shop.Int("agency_state")).Byte(shop.Int("extra_state")).Int(shop.Int("extra_cost")));

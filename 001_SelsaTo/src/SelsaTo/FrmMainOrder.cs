@@ -31,6 +31,8 @@ namespace SelsaTo
 		private CheckBox chkWait;
 		private Button btnWait;
 		private Label lblLoading;
+		private Label lblCodeExtra;
+		private Label lblJalririx;
 		private ArrayList m_arrAddr;
 		private ArrayList m_arrColumn;
 		private PrintDocument m_printDocument = new PrintDocument();
@@ -71,6 +73,8 @@ namespace SelsaTo
 			AddButton("금액변경", new EventHandler(btnCostUpdate_Click));
 			btnWait = AddButton("대기 0건", new EventHandler(btnWait_Click));
 			lblLoading = AddLabel("");
+			lblCodeExtra = AddLabel("");
+			lblJalririx = AddLabel("");
 			lvList.ItemActivate += new EventHandler(lvList_ItemActivate);
 			AddButton("카드결제", new EventHandler(btnCard_Click));
 			AddButton("기사 메시지", new EventHandler(btnDriverMsg_Click));
@@ -123,6 +127,7 @@ namespace SelsaTo
 			}
 
 			SOrderList orderSelect = lvList.SelectedItems.Count > 0 ? (SOrderList)lvList.SelectedItems[0].Tag : null;
+			SetOrderFont();
 			lvList.BeginUpdate();
 			lvList.Items.Clear();
 			foreach (SOrderList order in new OrderListTbl().SelectListOrder(M_STR_LIST_STATE, "", true))
@@ -145,6 +150,11 @@ namespace SelsaTo
 		private static string[] OrderValues(SOrderList order)
 		{
 			int iElapsed = (int)(DateTime.Now - Util.DateTimeParse(order.m_strAcceptDate)).TotalMinutes;
+			// 시간 보기 차감 (1): 요청시간까지 남은 분
+			if (MainManager.Instance.AdminConfig.m_strTimeView == "1")
+			{
+				iElapsed = order.m_byReqTime - iElapsed;
+			}
 			return new string[] {
 				order.m_uid.ToString(),
 				order.m_strAddrMemo,
@@ -191,12 +201,21 @@ namespace SelsaTo
 			RefreshOrderList(false, false);
 		}
 
+		/// <summary>
+		/// 대리점의 할증 코드 (MainManager.CodeExtra, 0 이면 없음).
+		/// </summary>
 		public void SetCodeExtra()
 		{
+			lblCodeExtra.Text = MainManager.Instance.CodeExtra != 0 ? "할증 코드 " + MainManager.Instance.CodeExtra.ToString() : "";
 		}
 
+		/// <summary>
+		/// 대리점 배차 연동 (JalririxLink): 연동이면 보이고, 아니면 bShow 일 때만 "연동 안 함" 으로 보인다.
+		/// </summary>
 		public void ShowJalririxAPI(int iLink, bool bShow)
 		{
+			lblJalririx.Text = iLink != 0 ? "대리점 배차 연동" : "대리점 배차 연동 안 함";
+			lblJalririx.Visible = iLink != 0 || bShow;
 		}
 
 		public void SetCbxReqTime()
@@ -415,6 +434,11 @@ namespace SelsaTo
 			order.m_strLocalState = chkReserve.Checked ? Define.M_ORDER_RESERVE_STATE : Define.M_ORDER_ACCEPT_STATE;
 			order.m_strServerState = "-1";
 			order.m_strAcceptDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			// 로컬 번호: 목록의 어느 주문도 갖지 않은 번호
+			OrderListTbl orderListTbl = new OrderListTbl();
+			for (order.local_uid = orderListTbl.SelectMaxUID() + 1; orderListTbl.IsExist(order.local_uid.ToString()) > 0; order.local_uid++)
+			{
+			}
 
 			string strBuilding = "";
 			string strRoad = "";

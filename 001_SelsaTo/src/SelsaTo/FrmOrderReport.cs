@@ -74,6 +74,11 @@ namespace SelsaTo
 				{
 					table.Rows.Add(ColText(iUnit, (string)list[i]), list[i + 1]);
 				}
+				// 주문이 없는 기간은 시작 년도의 0 으로 그린다.
+				if (table.Rows.Count == 0)
+				{
+					table.Rows.Add(ColText(iUnit, dtpStart.Value.Year.ToString()), "0");
+				}
 			}
 			else
 			{

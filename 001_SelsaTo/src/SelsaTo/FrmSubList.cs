@@ -113,8 +113,21 @@ namespace SelsaTo
 			lvList.EndUpdate();
 		}
 
+		/// <summary>
+		/// 주문 목록의 글자 크기: 환경설정의 글자 크기 (m_strFontSize).
+		/// </summary>
+		protected void SetOrderFont()
+		{
+			float fSize = Define.atoi(MainManager.Instance.AdminConfig.m_strFontSize);
+			if (fSize > 0 && lvList.Font.Size != fSize)
+			{
+				lvList.Font = new Font(lvList.Font.FontFamily, fSize);
+			}
+		}
+
 		protected void FillOrders(params ArrayList[] arrList)
 		{
+			SetOrderFont();
 			ArrayList arrRow = new ArrayList();
 			ArrayList arrOrder = new ArrayList();
 			foreach (ArrayList list in arrList)

@@ -3092,10 +3092,14 @@ namespace SelsaTo
 		}
 		
 		/// <summary>
-		/// 시리얼 단말의 사운드 부분. 현금영수증일 시에 처리.
+		/// 시리얼 단말의 사운드 부분. 현금영수증일 시에 처리. 주문 알림음 설정이 꺼져 있으면 울리지 않는다.
 		/// </summary>
 		public void SendSound()
 		{
+			if (m_adminConfig.m_strIsOrderSound != "1")
+			{
+				return;
+			}
 			byte[] byMsg = new byte[1];
 
 			byMsg[0] = (byte)TIMERAL_SERIAL_SOUND;
@@ -3528,6 +3532,7 @@ namespace SelsaTo
                 orderList.m_strShopMemo = (string)obj["memo"].GetValue();
                 orderList.m_strOrderMoney = (string)obj["price"].GetValue();
                 orderList.m_strNumClientPayType = Util.ClientPayTypeToNumString((string)obj["kind"].GetValue());
+                orderList.m_byPayType = (byte)Define.NumStringClientPayTypeToServerNum(orderList.m_strNumClientPayType);
                 orderList.m_strCodID = strCodID;
                 orderList.m_strOrderKind1 = "즉시";
                 orderList.m_strHallorDelivery = "배달";
@@ -3540,6 +3545,7 @@ namespace SelsaTo
                 orderList.m_strDiscountAmt = "0";
                 orderList.m_bPay = 0;
                 orderList.m_strTimeReserve = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                orderList.m_strAcceptDate = orderList.m_strTimeReserve;
                 orderList.m_strCustomerName = "인터넷주문자";
                 orderList.m_strPoint = "0";
 
@@ -3552,6 +3558,11 @@ namespace SelsaTo
                 JsonArrayCollection orderListTemp = (JsonArrayCollection)strTemp;
 
                 orderList.m_strOrderPaper = "";
+                for (int i = 0; i < orderListTemp.Count; ++i)
+                {
+                    JsonObjectCollection menu = (JsonObjectCollection)orderListTemp[i];
+                    orderList.m_strOrderPaper += (string)menu["name"].GetValue() + " " + (string)menu["count"].GetValue() + "개 " + (string)menu["price"].GetValue() + "원\n";
+                }
 
                 /////////////////////////////////////////////////////////
                 // 위도, 경도

@@ -43,6 +43,9 @@ namespace SelsaTo
                 case QuickProtocol.ANSWER_SHOP_CANCEL_ORDER_LIST:
                     OnAnswerCancelOrder(temp);
                     break;
+                case QuickProtocol.ANSWER_SHOP_UPDATE_LOCALUID:
+                    Util.jsonShopDeliveryList();
+                    break;
                 case QuickProtocol.ANSWERT_SHOP_ORDER_COST_UPDATE:
                 case QuickProtocol.ANSWERT_SHOP_ORDER_ADDR_UPDATE:
                     if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "주문을 변경하지 못하였습니다."))
@@ -94,12 +97,17 @@ namespace SelsaTo
                         int iKey = temp.GetInt();
                         byte bySecond = temp.GetByte();
                         FormMessage frm = new FormMessage(temp.GetTextShort(), bySecond);
-                        frm.FormClosed += delegate { QuickServerPacketManager.SendMsgOK(iKey); };
+                        frm.FormClosed += delegate
+                        {
+                            if (frm.DialogResult == System.Windows.Forms.DialogResult.OK)
+                                QuickServerPacketManager.SendMsgOK(iKey);
+                        };
                         frm.Show();
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_NOTIFY_POINT:
                     MainManager.Instance.SpPoints = temp.GetInt();
+                    MainManager.Instance.FrmMain.FrmShopPoint.RequestPointList(1);
                     break;
                 case QuickProtocol.ANSWER_SHOP_POINT_LIST:
                     OnAnswerPointList(temp);
@@ -178,6 +186,7 @@ namespace SelsaTo
                         temp.GetInt();
                         string strDriver = temp.GetText();
                         Util.ShowMsgBox(temp.GetTextShort(), strDriver + " 기사 메시지");
+                        frmDriverMsg.RequestMsgList();
                     }
                     break;
                 case QuickProtocol.SHOP_CARD_PAYMENT:

@@ -191,18 +191,21 @@ namespace SelsaTo
         }
 
         /// <summary>
-        /// 실행 파일 폴더의 wav 파일을 재생한다.
+        /// 실행 파일 폴더의 wav 파일을 제 스레드에서 재생한다: 재생하지 못해도 (파일, 소리 장치) 알리기만 한다.
         /// </summary>
         public static void CallPlaySound(string strFile)
         {
-            try
+            System.Threading.ThreadPool.QueueUserWorkItem(delegate
             {
-                new System.Media.SoundPlayer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strFile)).Play();
-            }
-            catch (Exception e)
-            {
-                Output(e.ToString());
-            }
+                try
+                {
+                    new System.Media.SoundPlayer(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strFile)).PlaySync();
+                }
+                catch (Exception e)
+                {
+                    Output(e.ToString());
+                }
+            });
         }
 
         public static bool ProcessStart(string strPath)

@@ -7,7 +7,7 @@ using SolraVik;
 namespace SelsaTo
 {
 	/// <summary>
-	/// 환경설정: 프린터(단말기)와 가상 포트, 발신장치(CID) 세 개, 화면, 지도, 시간 표시, 주문 알림.
+	/// 환경설정: 프린터(단말기)와 가상 포트, 발신장치(CID) 세 개, 화면과 시간 표시, 주문 알림.
 	/// 확인하면 AdminConfigTbl 과 CidTbl 에 저장하고 포트들을 다시 연다.
 	/// 시작 프로그램 등록, 비밀번호와 PIN 번호 바꾸기도 여기서 한다.
 	/// </summary>
@@ -22,12 +22,10 @@ namespace SelsaTo
 		private ComboBox[] m_arrCidPort;
 		private ComboBox cbxViewKind;
 		private ComboBox cbxFontSize;
-		private ComboBox cbxMapSelect;
 		private ComboBox cbxTimeView;
 		private CheckBox chkIsOrder;
 		private CheckBox chkIsOrderSound;
 		private CheckBox chkIsMap;
-		private CheckBox chkSkipBell;
 		private ArrayList m_arrCid;
 
 		public frmConfig()
@@ -53,17 +51,13 @@ namespace SelsaTo
 
 			cbxViewKind = NewList(Array.IndexOf(M_STR_VIEW_KIND, config.m_strViewKind), "배달 접수", "고객 관리");
 			cbxFontSize = NewCombo(config.m_strFontSize, 60, "9", "10", "11", "12", "14");
-			AddRow("화면", cbxViewKind, cbxFontSize);
-			cbxMapSelect = NewList(Define.atoi(config.m_strMapSelect), Define.M_MAP_SELECT);
 			cbxTimeView = NewList(Define.atoi(config.m_strTimeView), Define.M_TIME_VIEWITEM);
-			AddRow("지도, 시간", cbxMapSelect, cbxTimeView);
+			AddRow("화면, 시간", cbxViewKind, cbxFontSize, cbxTimeView);
 
 			chkIsOrder = NewCheck("주문앱 연동", config.m_strIsOrder == "1");
 			chkIsOrderSound = NewCheck("주문 알림음", config.m_strIsOrderSound == "1");
 			chkIsMap = NewCheck("지도 확인", config.m_strIsMap == "1");
-			chkSkipBell = NewCheck("신규주문 벨소리 끄기", MainManager.Instance.SkipAcceptBell(false));
-			MainManager.Instance.SkipAcceptBell(chkSkipBell.Checked);
-			AddRow("주문", chkIsOrder, chkIsOrderSound, chkIsMap, chkSkipBell);
+			AddRow("주문", chkIsOrder, chkIsOrderSound, chkIsMap);
 
 			AddRow("", NewButton("시작 프로그램 등록", new EventHandler(btnStartUp_Click)),
 				NewButton("비밀번호 변경", new EventHandler(btnPassword_Click)),
@@ -151,7 +145,6 @@ namespace SelsaTo
 			config.m_strSerialVirtual = cbxSerialVirtual.Text;
 			config.m_strViewKind = M_STR_VIEW_KIND[cbxViewKind.SelectedIndex];
 			config.m_strFontSize = cbxFontSize.Text;
-			config.m_strMapSelect = cbxMapSelect.SelectedIndex.ToString();
 			config.m_strTimeView = cbxTimeView.SelectedIndex.ToString();
 			config.m_strIsOrder = strIsOrder;
 			config.m_strIsOrderSound = chkIsOrderSound.Checked ? "1" : "0";
@@ -164,7 +157,6 @@ namespace SelsaTo
 				((SCid)m_arrCid[i]).m_strCidPort = m_arrCidPort[i].Text;
 				tbl.Update((SCid)m_arrCid[i]);
 			}
-			MainManager.Instance.SkipAcceptBell(chkSkipBell.Checked);
 			MainManager.Instance.FrmMain.OpenDevices();
 			this.DialogResult = DialogResult.OK;
 		}

@@ -76,12 +76,14 @@ namespace Tests
             var shown = ShopServerFixture.Closing<FormMessageDialog>(() =>
             {
                 Login(strID, strPwd);
-                Assert.True(ShopServerFixture.Pump(() => m_manager.SocketQuick == null || !m_manager.SocketQuick.IsConnect()));
+                Assert.True(ShopServerFixture.Pump(() => m_manager.SocketQuick == null && m_manager.SocketOrder == null));
             });
 
             Assert.Contains(shown, t => t.Contains(strReason));
+            Assert.Contains(shown, t => t.Contains("웹투웹 서버에 접속하지 못했습니다."));
             Assert.Equal("", m_manager.SpCode);
             Assert.False(m_manager.QuickTimer.Enabled);
+            Assert.False(m_manager.OrderTimer.Enabled);
         }
 
         [Fact]

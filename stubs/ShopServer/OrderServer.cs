@@ -1,9 +1,12 @@
 // Stand-in for the order server (TCP port 5000, OrderServerPacketManager / OrderPacketProcess): the
-// login (answer TYPE.MEMBER / MEMBER.LOGIN: byte SUCCESS, int crc; an unknown id gets 255), the
-// keep-alive, the NEW_ORDER / SEND push (int type 1, int cod id) of an internet order posted to
-// /admin/internet-order, and the program's result for it (int cod id, byte state; 9 = accepted).
+// login (answer TYPE.MEMBER / MEMBER.LOGIN: byte SUCCESS, int crc; 255 for an id not logged in on the
+// Quick server, unknown or refused for its password), the keep-alive, the NEW_ORDER / SEND push (int
+// type 1, int cod id) of an internet order posted to /admin/internet-order, and the program's result
+// for it (int cod id, byte state; 9 = accepted).
 using System;
+using System.Linq;
 using System.Net.Sockets;
+using System.Threading;
 
 namespace ShopServer
 {
@@ -38,7 +41,11 @@ namespace ShopServer
             {
                 int version = r.Short();
                 string id = r.Text();
-                byte result = id != State.Shop["id"] ? OrderDef.FAIL : version < State.Shop.Int("order_min_version") ? OrderDef.FAIL_UPDATE : OrderDef.SUCCESS;
+                // The program sends the order server a fixed password, not the shop's: the shop's is checked by its Quick
+                // login, which the program sends just before (waited for a little).
+                for (int i = 0; i < 20 && !State.QuickSessions.Any(s => s.Id == id); i++)
+                    Monitor.Wait(State.Lock, 100);
+                byte result = !State.QuickSessions.Any(s => s.Id == id) ? OrderDef.FAIL : version < State.Shop.Int("order_min_version") ? OrderDef.FAIL_UPDATE : OrderDef.SUCCESS;
                 PacketWriter w = new PacketWriter().Byte(result);
                 if (result == OrderDef.SUCCESS)
                 {

@@ -73,6 +73,8 @@ namespace ShopServer
 
         public QuickSession(TcpClient client) : base(client) { }
 
+        public string Id { get { return m_id; } }
+
         static readonly List<KeyValuePair<byte, PacketWriter>> s_notices = new List<KeyValuePair<byte, PacketWriter>>();
 
         /// <summary>A notice (process 4) for every logged-in program, sent by Flush after the request's answer.</summary>

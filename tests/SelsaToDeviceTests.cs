@@ -211,14 +211,14 @@ namespace Tests
         }
 
         /// <summary>A POS's print job as the virtual port captures it goes to the server's parser and is registered as an
-        /// app order (the confirmation opens); a 요기요 receipt is read by ParseYogiyo2 itself.</summary>
+        /// app order (the confirmation opens) with its pay type (card); a 요기요 receipt is read by ParseYogiyo2 itself.</summary>
         [Fact]
         public void ACapturedReceiptIsReadAndRegisteredAsAnOrder()
         {
             LoginShop();
             byte[] job = new byte[] { 0x1B, 0x40, 0x1B, 0x21, 0x10 }.Concat(Encoding.Default.GetBytes(
                 "주문번호: POS-77\n주소: 서울특별시 강남구 역삼동 736-1 12층\n전화: 010-2468-1357\n------------\n후라이드치킨 1  18,000\n"
-                + "------------\n합계: 18,000원\n")).Concat(new byte[] { 0x1D, 0x56, 0x00 }).ToArray();
+                + "------------\n합계: 18,000원\n결제: 카드\n")).Concat(new byte[] { 0x1D, 0x56, 0x00 }).ToArray();
             string strPrint = Encoding.Default.GetString(Util.ByteToPrintableNew(job, job.Length));
             string strResult = "";
             Assert.Single(Confirmed(() => Assert.True(Util.ParseBillServer(strPrint, ref strResult))));
@@ -226,6 +226,7 @@ namespace Tests
             Assert.Contains("\"customer_tel\":\"010-2468-1357\"", strApi);
             Assert.Contains("\"o_addr\":\"서울특별시 강남구 역삼동 736-1 12층,", strApi);
             Assert.Contains("\"order_cost\":\"18000\"", strApi);
+            Assert.Equal(1, m_manager.OrderDeliveryApiList.Cast<SOrderList>().Last(o => o.m_strCustomerTel == "010-2468-1357").m_byPayType);
 
             ArrayList orders = null;
             Assert.Single(Confirmed(() => orders = Util.ParseYogiyo2("요기요 주문\n주문번호: YGY-12\n현금 결제\n배달 주소 서울특별시 강남구 논현동 202\n"

@@ -71,6 +71,21 @@ namespace Tests
             Assert.Equal("강남구 삼성동 159,강남구 영동대로 513/", Cell(row, "고객주소"));
         }
 
+        /// <summary>An order for a customer of the list (kept with dashes) counts in its order count and last order date; cancelled after.</summary>
+        [Fact]
+        public void AnOrderEnteredCountsForItsCustomer()
+        {
+            LoginShop();
+            EnterOrder("01055556666", "삼성동 159");
+            WaitForRow("010-5555-6666");
+
+            Util.jsonShopCustomerList();
+            m_main.FrmMainCustomer.RefreshCustomerList();
+            string[] row = SelsaToShopJobTests.Rows(m_main.FrmMainCustomer).Single(r => r.StartsWith("010-5555-6666|")).Split('|');
+            Assert.Equal(new[] { "1", DateTime.Today.ToString("yyyy-MM-dd") }, new[] { row[3], row[7] });
+            m_server.Get("/admin/order-state?uid=" + m_manager.RegistDeliveryUid + "&state=51");   // the header's open orders as they were
+        }
+
         [Fact]
         public void ACancelledOrderShowsCancelled()
         {

@@ -348,7 +348,8 @@ namespace ShopServer
         }
 
         /// <summary>The app-order scripts: ins (a new app order, notice 8), inswait (a held order),
-        /// set (registered), wait (held), can (cancelled); varint is the order's uid except for inswait.</summary>
+        /// set (registered), wait (held), can (cancelled); varint is the order's uid, but the pay type for
+        /// ins and inswait (pay_type, where sent, comes first).</summary>
         static object ApiOrder(Row q, string paper, string memo, ref int code)
         {
             string cmd = q["cmd"];
@@ -357,7 +358,7 @@ namespace ShopServer
             {
                 order = new Row { ["uid"] = State.NewUid().ToString(), ["o_date"] = State.Now(), ["time_reserve"] = "0" };
                 order["o_state"] = cmd == "ins" ? "3" : "5";
-                order["pay_type"] = q.ContainsKey("pay_type") ? q["pay_type"] : "0";
+                order["pay_type"] = q.ContainsKey("pay_type") ? q["pay_type"] : q.Int("varint").ToString();
                 order["order_no"] = q["order_no"];
                 State.ApiOrders.Add(order);
             }

@@ -143,10 +143,11 @@ namespace ShopServer
             Records.Add(new Row { ["kind"] = kind, ["date"] = Now(), ["text"] = text });
         }
 
-        /// <summary>Orders of one customer phone number that were not cancelled, for the list's counts.</summary>
+        /// <summary>Orders of one customer phone number (its digits: the program sends it without dashes) that were not cancelled, for the list's counts.</summary>
         public static IEnumerable<Row> OrdersOf(string tel)
         {
-            return Orders.Where(o => o["customer_tel"] == tel && o.Int("o_state") < 51);
+            Func<string, string> digits = t => new string((t ?? "").Where(char.IsDigit).ToArray());
+            return Orders.Where(o => digits(o["customer_tel"]) == digits(tel) && o.Int("o_state") < 51);
         }
     }
 }

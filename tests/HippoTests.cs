@@ -103,13 +103,14 @@ namespace Tests
             string path = Path.Combine(Path.GetTempPath(), "hippo-" + Path.GetRandomFileName() + ".xlsx");
             XSSFWorkbook book = new XSSFWorkbook();
             NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("매출");
-            string[] names = { "월", "1월", "", "3월" };
+            string[] names = { "월", "1월", "", "3월", "합계" };
             double[] values = { 0, 100, 40, 250 };
             for (int i = 0; i < names.Length; i++)
             {
                 NPOI.SS.UserModel.IRow row = sheet.CreateRow(i);
                 row.CreateCell(0).SetCellValue(names[i]);
                 if (i == 0) row.CreateCell(1).SetCellValue("금액");
+                else if (i == 4) row.CreateCell(1).SetCellFormula("B2+B4");
                 else row.CreateCell(1).SetCellValue(values[i]);
             }
             using (FileStream f = File.Create(path))
@@ -119,11 +120,12 @@ namespace Tests
                 SortedList<int, string> cols = new SortedList<int, string>();
                 cols.Add(0, "B");
                 DataTable t = new Hippo.Data.Excel().GetExcelData(path, "매출", "A", cols);
-                Assert.Equal(4, t.Rows.Count);
+                Assert.Equal(5, t.Rows.Count);
                 Assert.Equal("월", t.Rows[0]["A"]);
                 Assert.Equal("100", t.Rows[1]["B"]);
                 Assert.Equal("0", t.Rows[2]["B"]);
                 Assert.Equal("250", t.Rows[3]["B"]);
+                Assert.Equal("350", t.Rows[4]["B"]);
             }
             finally
             {

@@ -193,7 +193,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 ICell cell = GetCell(false);
-                return cell == null ? "" : new DataFormatter().FormatCellValue(cell);
+                return cell == null ? "" : new DataFormatter().FormatCellValue(cell, m_sheet.Workbook.GetCreationHelper().CreateFormulaEvaluator());
             }
         }
 

@@ -139,8 +139,6 @@ namespace ShopServer
                 case "/Shop/jsonOrderListApiNew.php":
                 case "/Shop/jsonOrderListApiBaemin.php":
                 case "/Shop/jsonOrderListCydaTo.php": return ApiOrder(q, q["shop_memo"], q["sp_memo"], ref code);
-                case "/Shop/jsonOrderListApi.php":
-                case "/Shop/jsonOrderListApiTest.php": return ApiOrder(q, q["sp_memo"], q["shop_memo"], ref code);
                 case "/Shop/jsonOrderListAngelSoft2.php": return ApiOrder(q, q["order_paper"], q["shop_memo"], ref code);
                 case "/Shop/jsonTableAccount.php":
                     {
@@ -178,16 +176,6 @@ namespace ShopServer
                             paper["_mirrored"] = State.Now();
                         return new Row { ["result"] = paper != null ? "1" : "-1" };
                     }
-                case "/Shop/jsonShopOrderPaper.php":
-                    {
-                        Row paper = State.Find(State.HallPapers, "local_uid", q["local_uid"]);
-                        Row order = State.Find(State.Orders, "local_uid", q["local_uid"]);
-                        if (paper != null)
-                            paper["order_list"] = q["order_paper"];
-                        if (order != null)
-                            order["order_paper"] = q["order_paper"];
-                        return new Row { ["result"] = paper != null || order != null ? "1" : "-1" };
-                    }
                 case "/Shop/jsonBoardList.php": return Ok(State.Boards);
                 case "/Shop/jsonBoardShopNotice.php":
                     return shop["sp_code"].StartsWith(q["agency_code"]) && q["agency_code"].Length > 0 ? Ok(State.Boards.Where(b => b["valid"] == "1")) : Refuse();
@@ -205,20 +193,9 @@ namespace ShopServer
                 case "/Shop/limit_card.php": return Ok(new Row { ["ret"] = "2" });
                 case "/paymentgateway/cancelPayment.do":
                     return new Row { ["REP_CODE"] = "9999", ["REP_MSG"] = "거래거절", ["REP_AUTH_NO"] = "", ["REP_BANK"] = "" };
-                case "/Shop/jsonShopServer.php":
-                    if (q["id"] != shop["id"] || q["pw"] != shop["pwd"])
-                        return Refuse();
-                    return Ok(new Row { ["ip"] = "127.0.0.1", ["counts"] = State.QuickSessions.Count.ToString() });
                 case "/Shop/jsonLog.php": State.Record("log", q["filename"] + ": " + q["log"]); return Status(ref code, 200);
                 case "/Shop/jsonShopWinVer.php": shop["win_ver"] = q["win_ver"]; return Status(ref code, 200);
                 case "/Shop/jsonOrderApiUse.php": shop["order_api_use"] = q["flag_link"]; return Status(ref code, 200);
-                case "/cona/delivery/cancelByAgent/":
-                    {
-                        Row order = State.Find(State.Orders, "uid", q["order_uid"]);
-                        if (order != null)
-                            QuickSession.SetState(order, "52", "");
-                        return Status(ref code, order != null ? 200 : 404);
-                    }
                 case "/trans/hellowd/Callback.php": return Status(ref code, State.Find(State.Orders, "uid", q["ORDER_UID"]) != null ? 200 : 404);
                 case "/api/pushOrderInfo.json":
                     State.Record("push", q["userId"] + " " + q["title"] + " " + q["message"] + " " + q["oState"]);

@@ -28,8 +28,6 @@
 //  10 order state (to 4/10, and a notice on every state change)  I uid, I local_uid, B o_state (Define's
 //                       codes; 100 unknown uid), T agent "id/tel", T time of that state
 //  8  new app order (notice)    I uid, T order_no
-//  63 (to 4/62) and 73 (to 4/72), order list: page of 20 rows [I uid, I local_uid, B o_state, T accept date,
-//                       T phone, T address, I order price, I shop cost, B pay type]
 //  75 local uid (to 4/74)       B result, I uid, I local_uid
 //  33 cost update (to 4/32)     B result, I uid
 //  32 address update (to 4/33)  B result, I uid
@@ -42,9 +40,6 @@
 //  25 shop message (to 4/24)    B result, I message key
 //  28 points (to 4/27)  I balance, T bank code, T bank, T bank holder, then a page of 20 rows
 //                       [T date, T text, I balance before, I change, I balance after] (SShopPointLog)
-//  69 addresses (to 4/68)       page of 10 rows [T key, T group, T short address, T address, T zip code,
-//                       T sido, T dong, T lat, T lng, T road address, T building] (SAddrNew)
-//  43 addresses with coordinates (to 4/42)  page of 10 rows [T address, T lat, T lng] (SAgencyAddrLatLng)
 //  77 driver message (to 4/76)  B result, I the order's key as sent (its local uid, or the agent's uid)
 //  80 driver messages (to 4/79) I key as sent, B count, count rows [T date, T from ("shop" or the driver), TS text];
 //                       kept by the order's uid (the order whose local uid is the key)
@@ -184,15 +179,6 @@ namespace ShopServer
                 case 8:
                     Cancel(process, r.Int());
                     break;
-                case 62:
-                case 72:
-                    {
-                        PacketWriter w = new PacketWriter();
-                        Page(w, State.Orders, r.Byte(), 20, (o, p) => p.Int(o.Int("uid")).Int(o.Int("local_uid")).Byte(o.Int("o_state"))
-                            .Text(o["o_date"]).Text(o["customer_tel"]).Text(o["o_addr"]).Int(o.Int("order_cost")).Int(o.Int("o_cost")).Byte(o.Int("pay_type")));
-                        Answer(process, (byte)(type + 1), w, "order list");
-                        break;
-                    }
                 case 10:
                     Send(process, 10, StateOf(r.Int(), null));
                     break;
@@ -328,21 +314,6 @@ namespace ShopServer
                         List<Row> rows = State.PointLog.Where(p => InRange(p["date"], from, to)).ToList();
                         Page(w, rows, r.Byte(), 20, (p, x) => x.Text(p["date"]).Text(p["msg"]).Int(p.Int("now_point")).Int(p.Int("point")).Int(p.Int("end_point")));
                         Answer(process, 28, w, "points " + rows.Count);
-                        break;
-                    }
-                case 68:
-                    {
-                        PacketWriter w = new PacketWriter();
-                        Page(w, State.Addresses, r.Byte(), 10, (a, x) => x.Text(a["key"]).Text(a["group"]).Text(a["simple_addr"]).Text(a["addr"])
-                            .Text(a["zip"]).Text(a["sido"]).Text(a["dong"]).Text(a["lat"]).Text(a["lng"]).Text(a["road"]).Text(a["building"]));
-                        Answer(process, 69, w, "addresses");
-                        break;
-                    }
-                case 42:
-                    {
-                        PacketWriter w = new PacketWriter();
-                        Page(w, State.Addresses, r.Byte(), 10, (a, x) => x.Text(a["addr"]).Text(a["lat"]).Text(a["lng"]));
-                        Answer(process, 43, w, "addresses with coordinates");
                         break;
                     }
                 case 40:

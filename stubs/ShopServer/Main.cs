@@ -3,6 +3,7 @@
 // from shop.json; this file also holds the TCP framing and PacketMake's wire format shared by the
 // two TCP servers (8-byte header: int16 body size LE, process, type, int32 code; then the body).
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -29,6 +30,7 @@ namespace ShopServer
                     case "--parent": ExitWith(int.Parse(args[i + 1])); break;
                 }
             }
+            new Thread(WriteLog) { IsBackground = true }.Start();
             State.Load(data);
             Listen(quickPort, c => new QuickSession(c));
             Listen(orderPort, c => new OrderSession(c));
@@ -53,9 +55,24 @@ namespace ShopServer
             }) { IsBackground = true }.Start();
         }
 
+        static readonly BlockingCollection<string> s_log = new BlockingCollection<string>();
+
+        /// <summary>
+        /// A line to standard output, written by a thread of its own: where nothing reads the output (a full
+        /// pipe), the log waits, not the answers (the callers log while they hold State.Lock).
+        /// </summary>
         public static void Log(string line)
         {
-            Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + line);
+            s_log.Add(DateTime.Now.ToString("HH:mm:ss") + " " + line);
+        }
+
+        static void WriteLog()
+        {
+            foreach (string line in s_log.GetConsumingEnumerable())
+            {
+                try { Console.WriteLine(line); }
+                catch (IOException) { }
+            }
         }
 
         static void Listen(int port, Func<TcpClient, Session> make)

@@ -298,7 +298,8 @@ namespace SelsaTo
         }
 
         /// <summary>
-        /// 배달 접수 응답: 서버 주문번호를 마지막 접수 주문의 것으로 두고, 그 주문의 로컬 번호를 서버에 알린 뒤 목록을 다시 받는다.
+        /// 배달 접수 응답: 서버 주문번호를 마지막 접수 주문의 것으로 두고, 그 주문의 로컬 번호를 서버에 알린다 (목록은 그 응답 75 에
+        /// 다시 받는다). 로컬 번호가 없으면 바로 목록을 다시 받는다.
         /// </summary>
         private void OnAnswerInsertOrder(PacketMake temp)
         {
@@ -311,7 +312,10 @@ namespace SelsaTo
             {
                 QuickServerPacketManager.SendUpdateLocalUid(MainManager.Instance.RegistDeliveryUid, MainManager.Instance.RegistDeliveryLocalId);
             }
-            Util.jsonShopDeliveryList();
+            else
+            {
+                Util.jsonShopDeliveryList();
+            }
         }
 
         private void OnAnswerCancelOrder(PacketMake temp)

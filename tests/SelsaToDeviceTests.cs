@@ -123,7 +123,7 @@ namespace Tests
 
         /// <summary>A caller ID box's "I&lt;number&gt; " fills the entry without a popup; the terminal's frame (after "02", the digit
         /// count and each digit's code, in hex) also shows a popup, counted while it is open; an unknown number
-        /// leaves the address empty.</summary>
+        /// leaves the address empty. A box's text without a space after the number is dropped.</summary>
         [Fact]
         public void ACallersNumberFillsTheOrderEntryFromTheCustomerList()
         {
@@ -135,6 +135,8 @@ namespace Tests
             Assert.Equal("서울특별시 강남구 역삼동 736-1", Entry<ComboBox>("cbxAddr").Text);
             Assert.Equal("12층", Entry<TextBox>("txtAddr2").Text);
             Assert.Empty(Application.OpenForms.OfType<frmMsgBox>());
+            cidReceived.Invoke(m_manager, new object[] { new SerialWire(Encoding.Default.GetBytes("I01033334444\r\n")).Port, null });
+            Assert.Equal("01011112222", Entry<TextBox>("txtTel").Text);
 
             try
             {

@@ -23,11 +23,11 @@ namespace Tests
 
         /// <summary>Types an order into the entry panel and presses 배달접수, confirming the fee dialog and the
         /// notices; the captions and texts of the dialogs and message boxes that it showed.</summary>
-        List<string> EnterOrder(string strTel, string strAddr)
+        List<string> EnterOrder(string strTel, string strAddr, string strPaper = "후라이드치킨 1")
         {
             Field<TextBox>("txtTel").Text = strTel;
             Field<ComboBox>("cbxAddr").Text = strAddr;
-            Field<TextBox>("txtPaper").Text = "후라이드치킨 1";
+            Field<TextBox>("txtPaper").Text = strPaper;
             Field<TextBox>("txtPrice").Text = "18000";
             var shown = new List<string>();
             shown.AddRange(ShopServerFixture.Answering<Form>("OK", () =>
@@ -118,6 +118,30 @@ namespace Tests
             ShopServerFixture.Answering<FormOrderConfirm>("접수", () =>
                 Assert.True(ShopServerFixture.Pump(() => btnWait.Text == strBefore)));
             Assert.Equal("접수(주문앱)", Cell(WaitForRow("010-6666-7777"), "상태"));
+        }
+
+        /// <summary>A waiting order goes to the server's API list and comes back to the waiting list, its paper whole ('&amp;' and all).</summary>
+        [Fact]
+        public void AWaitingOrderComesBackWithItsPaperWhole()
+        {
+            LoginShop();
+            Field<CheckBox>("chkWait").Checked = true;
+            EnterOrder("01012123434", "역삼동 825", "후라이드치킨 1 & 콜라 1");
+            Assert.True(ShopServerFixture.Pump(() => m_manager.OrderDeliveryWait.Cast<SOrderList>().Any(o => o.m_strOrderPaper == "후라이드치킨 1 & 콜라 1")));
+        }
+
+        /// <summary>An address memo without a slash (as a hall table's order has it) is the address itself, and the order is registered.</summary>
+        [Fact]
+        public void AnAddressMemoWithoutASlashIsTheAddress()
+        {
+            LoginShop();
+            var order = new SOrderList { m_strCustomerTel = "01077778888", m_strAddrMemo = "역삼동 825", m_strOrderMoney = "18000", m_strRestMoney = "18000", m_strServerState = "-1" };
+            bool bSent = false;
+            ShopServerFixture.Answering<Form>("OK", () => ShopServerFixture.Answering<FormMessage>("확인", () =>
+                bSent = Util.CallDelivery(order, false, "역삼동 825", "역삼동 825", false)));
+            Assert.True(bSent);
+            Assert.Equal("역삼동 825", order.m_strAddr1);
+            m_server.Get("/admin/order-state?uid=" + m_manager.RegistDeliveryUid + "&state=51");   // the header's open orders as they were
         }
 
         [Fact]

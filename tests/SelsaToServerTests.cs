@@ -146,14 +146,15 @@ namespace Tests
             Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[5].Text == "21,000" && i.SubItems[0].Text == order.m_strAcceptDate && i.SubItems[0].Text != "");
         }
 
-        /// <summary>What a partner program sends with WM_COPYDATA reaches frmMain.WndProc; the order it registers comes back as an app order.</summary>
+        /// <summary>What a partner program sends with WM_COPYDATA reaches frmMain.WndProc; the order it registers comes back as an app order,
+        /// its memo whole ('&amp;' and all).</summary>
         [Theory]
         [InlineData("OrderNo:B7001_._BuildingAddress:서울특별시 강남구 역삼동 825_._RoadNameAddress:강남대로 396_._AddressDetail:3층_._PhoneNo:010-3030-4040"
-            + "_._Latitude:37.4980_._Longitude:127.0276_._Title:양념치킨_._Quantity:2_._Amount:38000_._PT:카드_._AMemo:문 앞에 두세요", "010-3030-4040", "38000", "배민연동")]
+            + "_._Latitude:37.4980_._Longitude:127.0276_._Title:양념치킨_._Quantity:2_._Amount:38000_._PT:카드_._AMemo:문 앞에 두세요 & 벨", "010-3030-4040", "38000", "배민연동", "문 앞에 두세요 & 벨")]
         [InlineData("{\"comp_name\":\"엔젤소프트\",\"target_phone\":\"010-5050-6060\",\"target_addr\":\"서울특별시 강남구 역삼동 825\",\"target_doro_addr\":\"강남대로 396\","
             + "\"target_detail_addr\":\"3층\",\"target_gps_x\":\"127.0276\",\"target_gps_y\":\"37.4980\",\"order_amt\":\"21000\",\"order_payment\":\"현금\","
-            + "\"order_data\":\"후라이드치킨#18000#1/콜라#2000#1\",\"order_memo\":\"벨 누르지 마세요\"}", "010-5050-6060", "21000", "엔젤소프트")]
-        public void PartnerTextBecomesARegisteredOrder(string strText, string strTel, string strPrice, string strAccept)
+            + "\"order_data\":\"후라이드치킨#18000#1/콜라#2000#1\",\"order_memo\":\"벨 누르지 마세요 & 노크\"}", "010-5050-6060", "21000", "엔젤소프트", "벨 누르지 마세요 & 노크")]
+        public void PartnerTextBecomesARegisteredOrder(string strText, string strTel, string strPrice, string strAccept, string strMemo)
         {
             LoginShop();
             byte[] byText = Encoding.Default.GetBytes(strText);
@@ -179,6 +180,7 @@ namespace Tests
             SOrderList order = m_manager.OrderDeliveryApiList.Cast<SOrderList>().First(sent);
             Assert.Equal(strPrice, order.m_strOrderMoney);
             Assert.Equal(strAccept, order.m_strAcceptName);
+            Assert.Equal(strMemo, order.m_strShopMemo);
             Assert.Equal("서울특별시 강남구 역삼동 825,강남대로 396/3층", order.m_strAddrMemo);
         }
 

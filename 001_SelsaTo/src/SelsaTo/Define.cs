@@ -208,13 +208,11 @@ namespace SelsaTo
             {
                 string strDate;
                 // Mirrors START_DATE: before 06:00 the window ends today at 06:00, otherwise
-                // tomorrow at 06:00. This uses ToString() with the current culture, so
-                // Substring(0,10) yields a yyyy-MM-dd date only where the culture's short date has
-                // that shape.
+                // tomorrow at 06:00.
                 if (DateTime.Now.Hour < 6)
-                    strDate = DateTime.Today.ToString().Substring(0, 10);
+                    strDate = DateTime.Today.ToString("yyyy-MM-dd");
                 else
-                    strDate = DateTime.Today.AddDays(1).ToString().Substring(0, 10);
+                    strDate = DateTime.Today.AddDays(1).ToString("yyyy-MM-dd");
 
                 return (strDate + " " + M_STR_END_DATE);
             }

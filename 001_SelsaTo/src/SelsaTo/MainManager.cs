@@ -2292,7 +2292,7 @@ namespace SelsaTo
 
 		/// <summary>
 		/// Reads until Read returns 0 or throws. A 100 ms read timeout ends the loop by throwing.
-		/// The phone number is the text between the first 'I' and the first space.
+		/// The phone number is the text between the first 'I' and the first space after it.
 		/// </summary>
 		private void m_serialCid_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
 		{
@@ -2328,7 +2328,8 @@ namespace SelsaTo
 				return;
 			}
 			str2 = " ";
-			int length = str.IndexOf(str2, 0) - idx;
+			// Without a space after the marker, the number is empty and the input is dropped.
+			int length = Math.Max(str.IndexOf(str2, idx) - idx, 0);
 			string strTel = str.Substring(idx, length);
 			
 			if(strTel != "")

@@ -64,9 +64,9 @@ namespace SelsaTo
 				iRefLength = (int)byValue;
 				byCalc += (byte)byValue;
 
-				// The second length byte is added to the checksum only; the length comes from the
-				// first byte alone.
+				// The second length byte is the high byte, as SendPacketType writes it.
 				byValue = (byte)serialport.ReadByte();
+				iRefLength += (int)byValue << 8;
 				byCalc += (byte)byValue;
 				
 				// Checked before any data is read, so an oversized frame never writes into byData.

@@ -231,7 +231,7 @@ namespace SelsaTo
             Buffer.BlockCopy(bytesA, 0, m_byBuffer, m_sPacketEnd, (size8 - 1));
             // The zero goes one byte past the copied text, and the cursor then moves by the full
             // length, so each string takes its length byte plus length bytes.
-            m_byBuffer[m_sPacketEnd + size8] = 0;
+            m_byBuffer[m_sPacketEnd + size8 - 1] = 0;
             m_sPacketEnd += size8;
         }
         /// <summary>
@@ -244,7 +244,7 @@ namespace SelsaTo
             int size = bytes.Length + 1;
 
             Buffer.BlockCopy(bytes, 0, m_byBuffer, m_sPacketEnd, (size - 1));
-            m_byBuffer[m_sPacketEnd + size] = 0;
+            m_byBuffer[m_sPacketEnd + size - 1] = 0;
             m_sPacketEnd += (Int16)size;
 
             Util.Output(bytes.ToString());
@@ -259,7 +259,7 @@ namespace SelsaTo
             PutInt(size);
 
             Buffer.BlockCopy(bytes, 0, m_byBuffer, m_sPacketEnd, (size - 1));
-            m_byBuffer[m_sPacketEnd + size] = 0;
+            m_byBuffer[m_sPacketEnd + size - 1] = 0;
             m_sPacketEnd += (Int16)size;
         }
         /// <summary>
@@ -272,7 +272,7 @@ namespace SelsaTo
             PutShort(size);
 
             Buffer.BlockCopy(bytes, 0, m_byBuffer, m_sPacketEnd, (size - 1));
-            m_byBuffer[m_sPacketEnd + size] = 0;
+            m_byBuffer[m_sPacketEnd + size - 1] = 0;
             m_sPacketEnd += size;
         }
 
@@ -389,8 +389,7 @@ namespace SelsaTo
             strJson = strJson.Remove(0, nIndex);
 
             int nStartTag = strJson.IndexOf('[') + 1;
-            // The end is the ']' index measured after the "results" cut, plus the start offset.
-            int nEndTag = strJson.IndexOf(']') + nStartTag;
+            int nEndTag = strJson.IndexOf(']');
 
             if (nEndTag < 0)
                 return new string[0];

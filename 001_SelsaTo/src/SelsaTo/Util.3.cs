@@ -46,19 +46,17 @@ namespace SelsaTo
             
             string[] strAddrs = orderList.m_strAddrMemo.Trim().Split('/');
             // Only the first '/' splits the address. Everything after it, including any later
-            // slashes, goes into m_strAddr2. A slash at index 0 gives ndx 0, so it falls to the
-            // else branch.
+            // slashes, goes into m_strAddr2. A slash at index 0 leaves m_strAddr1 empty.
             int ndx = orderList.m_strAddrMemo.IndexOf('/');
-            if (ndx > 0)
+            if (ndx > -1)
             {
                 orderList.m_strAddr1 = orderList.m_strAddrMemo.Substring(0, ndx);
                 orderList.m_strAddr2 = orderList.m_strAddrMemo.Substring(ndx+1);
             }
             else
             {
-                // With no usable slash, m_strAddr2 is copied into m_strAddr1, so the byte check
-                // below tests that value.
-                orderList.m_strAddr1 = orderList.m_strAddr2;
+                // With no slash, the whole memo is the address, so the byte check below tests it.
+                orderList.m_strAddr1 = orderList.m_strAddrMemo;
             }
 
             // Fewer than 6 bytes means no address. For example, two Hangul characters (4 bytes)

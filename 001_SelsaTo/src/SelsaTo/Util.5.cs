@@ -803,6 +803,7 @@ namespace SelsaTo
                 else if (nRead == 3)
                 {
                     strTemp += strLine.Trim().TrimEnd('\r');
+                    strTemp22 = strLine.Replace(" ", "");
 
                     // Lines before the "상품명" or "메뉴명" header go into the shop memo. Once an "원산지"
                     // line is seen, bIgnoreMenu stays set and no further lines are added.

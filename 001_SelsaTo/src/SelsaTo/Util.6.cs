@@ -847,7 +847,7 @@ namespace SelsaTo
                 sCard = cardno.Substring(0, 4) + "********" + cardno.Substring(12, cardno.Length - 12);
             }
             String request = string.Format("http://" + Define.sServerPHP + "/Shop/limit_card.php?sp_code={0}&cardno={1}&date_valid={2}&sp_name={3}&sp_tel={4}&amount={5}&memo={6}"
-            ,MainManager.Instance.SpCode, sCard, dateValid, MainManager.Instance.SpName, MainManager.Instance.SpCmeTel, amount, memo);
+            ,MainManager.Instance.SpCode, sCard, dateValid, WebUtility.UrlEncode(MainManager.Instance.SpName), MainManager.Instance.SpCmeTel, amount, WebUtility.UrlEncode(memo));
 
             try
             {

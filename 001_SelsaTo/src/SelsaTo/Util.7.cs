@@ -23,7 +23,7 @@ namespace SelsaTo
                 // After ESC, the i++ inside the branch steps onto the command byte. Each command
                 // below that takes one parameter steps once more, so the loop's own i++ skips past
                 // that parameter.
-                if (bs[i] == 0x1B)//ESC
+                if (bs[i] == 0x1B && i + 1 < bs.Length)//ESC
                 {
                     i++;
                     // ESC '2' has no parameter, so only the command byte is consumed.
@@ -58,7 +58,7 @@ namespace SelsaTo
                         //[ESC] [M]
                     }
                 }
-                else if (bs[i] == 0x1D)//GS
+                else if (bs[i] == 0x1D && i + 1 < bs.Length)//GS
                 {
                     i++;
                     if (bs[i] == 0x42)

@@ -13,7 +13,7 @@ namespace SelsaTo
             string status = "-1";
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/requestMenuClass2.php?sp_code={0}&menu_name={1}&order_num={2}&menu_memo={3}&cmd={4}&color_r={5}&color_g={6}&color_b={7}"
-                , MainManager.Instance.SpCode, item.m_strMenuName, item.m_strOrderNum, item.m_strMenuMemo, item.m_strCommand, item.m_strColorR, item.m_strColorG, item.m_strColorB);
+                , MainManager.Instance.SpCode, WebUtility.UrlEncode(item.m_strMenuName), item.m_strOrderNum, WebUtility.UrlEncode(item.m_strMenuMemo), item.m_strCommand, item.m_strColorR, item.m_strColorG, item.m_strColorB);
 
             try
             {
@@ -209,7 +209,7 @@ namespace SelsaTo
             strAddr = strAddr.Replace("\\", "\\\\");
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonTableAccount.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&sp_memo={6}&o_account={7}",
-                                          strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount);
+                                          strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strOrderPaper), nAccount);
             try
             {
                 HttpWebRequest thisRequest;
@@ -269,7 +269,7 @@ namespace SelsaTo
             }
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonOrderListAngelSoft2.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&order_paper={6}&o_account={7}&shop_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
-                , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo);
+                , strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strOrderPaper), nAccount, WebUtility.UrlEncode(strShopMemo), WebUtility.UrlEncode(strAccept), sLat, sLng, WebUtility.UrlEncode(sOrderNo));
             try
             {
                 HttpWebRequest thisRequest;
@@ -337,7 +337,7 @@ namespace SelsaTo
             strShopMemo = strShopMemo.Replace("'", "`");
             
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/" + strPhp + "?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
-                , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo);
+                , strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strOrderPaper), nAccount, WebUtility.UrlEncode(strShopMemo), WebUtility.UrlEncode(strAccept), sLat, sLng, WebUtility.UrlEncode(sOrderNo));
            
             try
             {
@@ -391,7 +391,7 @@ namespace SelsaTo
             strShopMemo = strShopMemo.Replace("'", "`");
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonOrderListApiNew.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}&pay_type={13}"
-                , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strOrderPaper, nAccount, strShopMemo, strAccept, sLat, sLng, sOrderNo, pay_type);
+                , strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strOrderPaper), nAccount, WebUtility.UrlEncode(strShopMemo), WebUtility.UrlEncode(strAccept), sLat, sLng, WebUtility.UrlEncode(sOrderNo), pay_type);
 
             try
             {
@@ -445,7 +445,7 @@ namespace SelsaTo
             strShopMemo = strShopMemo.Replace("'", "`");
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonOrderListApi.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
-                , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strShopMemo, nAccount, strOrderPaper, strAccept, sLat, sLng, sOrderNo);
+                , strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strShopMemo), nAccount, WebUtility.UrlEncode(strOrderPaper), WebUtility.UrlEncode(strAccept), sLat, sLng, WebUtility.UrlEncode(sOrderNo));
 
             try
             {
@@ -498,7 +498,7 @@ namespace SelsaTo
             strShopMemo = strShopMemo.Replace("'", "`");
 
             string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonOrderListApiTest.php?cmd={0}&sp_code={1}&addr={2}&customer={3}&price={4}&varint={5}&shop_memo={6}&o_account={7}&sp_memo={8}&accept={9}&lat={10}&lng={11}&order_no={12}"
-                , strCmd, strShopCode, strAddr, strCustomer, nPrice, varint, strShopMemo, nAccount, strOrderPaper, strAccept, sLat, sLng, sOrderNo);
+                , strCmd, strShopCode, WebUtility.UrlEncode(strAddr), WebUtility.UrlEncode(strCustomer), nPrice, varint, WebUtility.UrlEncode(strShopMemo), nAccount, WebUtility.UrlEncode(strOrderPaper), WebUtility.UrlEncode(strAccept), sLat, sLng, WebUtility.UrlEncode(sOrderNo));
 
             try
             {
@@ -528,7 +528,7 @@ namespace SelsaTo
         public static bool jsonShopServer(string id, string pw)
         {
             string strIP = Define.sServerIP;
-            string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonShopServer.php?id={0}&pw={1}", id, pw);
+            string getUrl = string.Format("http://" + Define.sServerPHP + "/Shop/jsonShopServer.php?id={0}&pw={1}", WebUtility.UrlEncode(id), WebUtility.UrlEncode(pw));
 
             try
             {

@@ -41,7 +41,7 @@ namespace SelsaTo
             SLatLngAddr LatLng = null;
             try
             {
-                string url = "https://maps.googleapis.com/maps/api/place/textsearch/xml?query=" + strAddr + "&language=ko&key=##KEY##";
+                string url = "https://maps.googleapis.com/maps/api/place/textsearch/xml?query=" + WebUtility.UrlEncode(strAddr) + "&language=ko&key=##KEY##";
 
                 System.Net.WebRequest webReq = System.Net.WebRequest.Create(url);
                 webReq.Timeout = 1000;
@@ -596,7 +596,7 @@ namespace SelsaTo
                         order.m_iCostShop = MainManager.Instance.GetOrderDistCost(
                             order.m_iDist, MainManager.Instance.CostDefault, true);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            LatLngAddr.m_dLat, LatLngAddr.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
 
                     }
                     else if (MainManager.Instance.ShopCostKind == 7 ||
@@ -611,7 +611,7 @@ namespace SelsaTo
                         order.m_iCostShop = jsonShopDongCost(order.m_strAddr1,
                             MainManager.Instance.CostDefault);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            LatLngAddr.m_dLat, LatLngAddr.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
                     }
                     else if (MainManager.Instance.ShopCostKind == 1)
                     {
@@ -657,7 +657,7 @@ namespace SelsaTo
                     bool bReq = false;
                     if ((MainManager.Instance.ShopCostKind == 1) ||
                          (MainManager.Instance.ShopCostKind == 0) ||
-                         ((order.m_dLat > 0) && (order.m_dLat > 0)))
+                         ((order.m_dLat > 0) && (order.m_dLng > 0)))
                     {
                         order.m_strLocalState = "2".ToString();
                         bReq = true;

@@ -71,5 +71,15 @@ namespace Tests
             Assert.True(Count(chart.Image, Color.Black) > 50);
             Assert.Equal(0, Count(chart.Image, new Palette().DefaultColor1));
         }
+
+        [Fact]
+        public void TickOnTheLastRowStaysOnThatRow()
+        {
+            HippoChart chart = new HippoChart(ChartKind.Column, ThemeKind.Default, 400, 270);
+            chart.Coordinative.Ticks.Add(new AxisTick(3));
+            chart.DrawChart(Sales(), "Name", "A", "B");
+            // The next drawing backs this font up as the one of every row.
+            Assert.Equal(FontStyle.Regular, chart.Coordinative.X.Font.Style);
+        }
     }
 }

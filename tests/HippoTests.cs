@@ -1,7 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Threading.Tasks;
 using Hippo;
 using NPOI.XSSF.UserModel;
 using Xunit;
@@ -39,6 +41,30 @@ namespace Tests
         }
 
         [Fact]
+        public void AnalysisOfSmallDecimalsReachesABound()
+        {
+            CoordinateChart c = new CoordinateChart();
+            c.AnalisysDataSource(Table("a", "0.5", "0"), "A");
+            Assert.Equal(1, c.MaxUnitValue);
+            Assert.Equal(0.5, c.RepsntValue);
+
+            // 0.00001 prints as 1E-05.
+            Assert.True(Task.Run(() => c.AnalisysDataSource(Table("a", "0.00001", "0"), "A")).Wait(10000));
+            Assert.True(c.MaxUnitValue >= 0.00001);
+        }
+
+        [Fact]
+        public void AxisTickAddedAfterARemovalGetsItsOwnKey()
+        {
+            AxisTickList ticks = new AxisTickList();
+            ticks.Add(new AxisTick(0));
+            ticks.Add(new AxisTick(1));
+            ticks.RemoveAt(0);
+            ticks.Add(new AxisTick(2));
+            Assert.Equal(2, ticks.Values[1].ColumnIndex);
+        }
+
+        [Fact]
         public void AnalysisItemsKeepTheLastSelection()
         {
             CoordinateChart c = new CoordinateChart();
@@ -60,6 +86,10 @@ namespace Tests
             Assert.Equal("66.67", pct.Rows[0]["B"]);
             Assert.Equal("50", pct.Rows[1]["B"]);
             Assert.Equal("1", src.Rows[0]["A"]);
+
+            DataTable gaps = c.GetFullStackedDataSource(Table("a", "1", "", "b", "x", "3"), "A", "B");
+            Assert.Equal("100", gaps.Rows[0]["A"]);
+            Assert.Equal("100", gaps.Rows[1]["B"]);
         }
 
         [Fact]
@@ -79,8 +109,10 @@ namespace Tests
             items.Add(new GraphItem { DefaultColor = Color.Teal, ShadowColor = Color.Black, LineColor = Color.Black, OutlineColor = Color.Black });
             set.Add(items, false);
             Assert.Equal(7, set.BrushSetDefalut.Count);
+            Pen builtIn = set.PenSet[0];
             set.Add(items, true);
             Assert.Single(set.BrushSetDefalut);
+            Assert.Throws<ArgumentException>(() => builtIn.Width);
             Assert.Equal(Color.Teal.ToArgb(), set.BrushSetDefalut[0].Color.ToArgb());
             Assert.NotEqual(p.DefaultColor1, new PaletteFactory().GetPaletteInstance(ThemeKind.Purity).DefaultColor1);
         }

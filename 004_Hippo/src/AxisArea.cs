@@ -21,7 +21,7 @@ namespace Hippo
     {
         public void Add(AxisArea AxisArea)
         {
-            base.Add(Count, AxisArea);
+            base.Add(Count == 0 ? 0 : Keys[Count - 1] + 1, AxisArea);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Hippo
     {
         public void Add(AxisMarker AxisMarker)
         {
-            base.Add(Count, AxisMarker);
+            base.Add(Count == 0 ? 0 : Keys[Count - 1] + 1, AxisMarker);
         }
     }
 }

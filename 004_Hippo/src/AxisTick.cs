@@ -93,12 +93,11 @@ namespace Hippo
     public class AxisTickList : SortedList<int, AxisTick>
     {
         /// <summary>
-        /// The key is the current Count, giving keys 0, 1, 2 while nothing is removed. If key 0 is
-        /// removed from {0,1}, Count is 1, and the next Add throws because key 1 already exists.
+        /// The key follows the last key, giving keys 0, 1, 2 while nothing is removed.
         /// </summary>
         public void Add(AxisTick AxisTick)
         {
-            base.Add(Count, AxisTick);
+            base.Add(Count == 0 ? 0 : Keys[Count - 1] + 1, AxisTick);
 
         }
     }

@@ -551,8 +551,8 @@ namespace Hippo
 
         /// <summary>
         /// Does nothing unless the list is non-null and has at least one item, so a reset with an
-        /// empty list keeps the built-in slots. With isReset, the four lists are emptied and the
-        /// new series take keys from 0.
+        /// empty list keeps the built-in slots. With isReset, the brushes and pens of the four lists
+        /// are disposed, the lists emptied, and the new series take keys from 0.
         /// </summary>
         public void Add(GraphItemList brushPenList, bool isReset)
         {
@@ -560,6 +560,14 @@ namespace Hippo
             {
                 if (isReset)
                 {
+                    foreach (SolidBrush brush in BrushSetDefalut.Values)
+                        brush.Dispose();
+                    foreach (SolidBrush brush in BrushSetShadow.Values)
+                        brush.Dispose();
+                    foreach (Pen pen in PenSet.Values)
+                        pen.Dispose();
+                    foreach (Pen pen in PenOutline.Values)
+                        pen.Dispose();
                     BrushSetDefalut.Clear();
                     BrushSetShadow.Clear();
                     PenSet.Clear();

@@ -569,7 +569,8 @@ namespace Hippo
 				// in that case.
 				try
 				{
-					chartGraphic.DrawImage(new Bitmap(BackgroundImagePath), graphArea.Left, graphArea.Top, graphArea.Width, graphArea.Height);
+					using(Bitmap bgImage=new Bitmap(BackgroundImagePath))
+						chartGraphic.DrawImage(bgImage, graphArea.Left, graphArea.Top, graphArea.Width, graphArea.Height);
 				}catch
 				{
 					
@@ -795,6 +796,8 @@ namespace Hippo
 				}
 				#endregion
 			}
+			if(coordiType==CoordinateType.Horizon && Ticks.Count>0)
+				Y.Font=tempyStyle;
 			#endregion
 			float figxPos=0;		//주석표시 조각노드 위치 
 			float figyPos=YAxisminus.Y;		
@@ -950,6 +953,8 @@ namespace Hippo
 					}
 				}
 			}			
+			// A tick on the last row leaves its font behind; the next render would back it up.
+			X.Font=tempxStyle;
 			#endregion
 
 			#region Mark선 그리기
@@ -1447,7 +1452,7 @@ namespace Hippo
 
 					for(int k=0;k<ValueColumns.Length;k++)
 					{
-						totValue	+= float.Parse(source.Rows[i][ValueColumns[k]].ToString());
+						totValue	+= float.Parse(CommonUtil.CheckDataValidation(source.Rows[i][ValueColumns[k]].ToString()));
 					}
 					
 					for( int k=0;k<ValueColumns.Length;k++)
@@ -1461,7 +1466,7 @@ namespace Hippo
 								retSource.Rows[i][ValueColumns[k]] = CommonUtil.GetRound(100 - anzValue,2) ;
 							}else
 							{
-								double tmp=CommonUtil.GetRound(double.Parse(source.Rows[i][ValueColumns[k]].ToString())*100 / totValue,2);
+								double tmp=CommonUtil.GetRound(double.Parse(CommonUtil.CheckDataValidation(source.Rows[i][ValueColumns[k]].ToString()))*100 / totValue,2);
 								anzValue= anzValue + tmp;
 								retSource.Rows[i][ValueColumns[k]] = tmp;
 							}
@@ -1727,9 +1732,8 @@ namespace Hippo
 			}
 			
 
-			// The digit count comes from the default ToString of the double. A value that prints
-			// in exponent form would give a misleading length here.
-			Xtmp = lstV.ToString();
+			// The digit count comes from the double written out in full, never in exponent form.
+			Xtmp = lstV.ToString("0.###############");
 			if(Xtmp.IndexOf('.')>-1)
 			{
 				IsPoint=true;
@@ -1751,6 +1755,10 @@ namespace Hippo
 				decLenth = Xtmp.Split('.')[1].ToString().Length;
 
 				clcLenth +=decLenth-1;
+				// A single decimal below 1, such as 0.5, still gets Rt "10", so the loop below
+				// steps by whole units.
+				if(clcLenth==0)
+					clcLenth=1;
 
 				lstV	=lstV * (double)Math.Pow(10,decLenth);
 			}else
@@ -1773,7 +1781,7 @@ namespace Hippo
 			// The loop adds a tenth of Rt each pass until lstV hits an exact multiple of Rt.
 			double restlV=double.Parse(Rt)/10;
 
-			string bkpString = lstV.ToString();
+			string bkpString = lstV.ToString("0.###############");
 			string tStrAg="";
 			// Digits after the first (Length-clcLenth+1) positions are zeroed before the loop.
 			// Example: 237 becomes 230, then 240, 250 and so on up to 300.

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -83,6 +84,16 @@ namespace Tests
             {
                 File.Delete(chart.FileName);
             }
+        }
+
+        [Fact]
+        public void DisposeReleasesTheControlAndItsChart()
+        {
+            hHippoChart chart = Drawn();
+            Graphics graphic = chart.graphic;
+            chart.Dispose();
+            Assert.True(chart.IsDisposed);
+            Assert.Throws<ArgumentException>(() => graphic.DpiX);
         }
 
         [Fact]

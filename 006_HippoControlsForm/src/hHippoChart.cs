@@ -853,6 +853,10 @@ namespace Hippo.Controls.Form
         /// </summary>
         public void DrawDefault()
         {
+            if (chart != null && chart.graphic != null)
+            {
+                chart.Dispose();
+            }
             chart = new HippoChart(this.ChartKind, _themeKind, panel1.Width, panel1.Height);
             chart.ThreeDemention = Threedemention;
             chart.RankChart = this.RankingChart;
@@ -1665,7 +1669,6 @@ namespace Hippo.Controls.Form
                         DialogResult result = printPreviewDialog1.ShowDialog();
                         if (result == DialogResult.OK)
                         {
-                            printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
                             printDocument1.Print();
                         }
                     }
@@ -1684,7 +1687,6 @@ namespace Hippo.Controls.Form
                                 result = printPreviewDialog1.ShowDialog();
                                 if (result == DialogResult.OK)
                                 {
-                                    printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
                                     printDocument1.Print();
                                 }
                             }
@@ -1744,7 +1746,7 @@ namespace Hippo.Controls.Form
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(title))
                 {
                     Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.TitleFont, new SolidBrush(Color.Black),
+                    e.Graphics.DrawString(Text, this.PrintInfo.TitleFont, tcolor,
                     titleLeft, titleTop, new StringFormat());
                 }
                 // The image goes 10 units below the title and is centred the same way. The memo
@@ -1766,7 +1768,7 @@ namespace Hippo.Controls.Form
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(memo))
                 {
                     Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.MemoFont, new SolidBrush(Color.Black),
+                    e.Graphics.DrawString(Text, this.PrintInfo.MemoFont, mcolor,
                     rc, sf);
                 }
                 // Everything is laid out on a single page.
@@ -1833,12 +1835,12 @@ namespace Hippo.Controls.Form
             CopyToClipboard();
         }
         /// <summary>
-        /// Declared with new, so this runs only when called through an hHippoChart reference. Calls
-        /// through Control or IDisposable reach Dispose(bool) below and leave chart alone.
+        /// Declared with new, so this runs only when called through an hHippoChart reference; it
+        /// takes the same path as Control and IDisposable, through Dispose(bool) below.
         /// </summary>
         public new void Dispose() 
         {
-            chart.Dispose();
+            base.Dispose();
         }
         private void is3dToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -2022,6 +2024,10 @@ namespace Hippo.Controls.Form
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && chart != null)
+            {
+                chart.Dispose();
             }
             base.Dispose(disposing);
         }

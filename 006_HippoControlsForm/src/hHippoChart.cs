@@ -1669,6 +1669,8 @@ namespace Hippo.Controls.Form
                         DialogResult result = printPreviewDialog1.ShowDialog();
                         if (result == DialogResult.OK)
                         {
+                            printDocument1.PrintPage -= new PrintPageEventHandler(printDocument1_PrintPage);
+                            printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
                             printDocument1.Print();
                         }
                     }
@@ -1687,6 +1689,8 @@ namespace Hippo.Controls.Form
                                 result = printPreviewDialog1.ShowDialog();
                                 if (result == DialogResult.OK)
                                 {
+                                    printDocument1.PrintPage -= new PrintPageEventHandler(printDocument1_PrintPage);
+                                    printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
                                     printDocument1.Print();
                                 }
                             }

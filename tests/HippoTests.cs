@@ -132,5 +132,31 @@ namespace Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ExcelWithNoValueColumnsStopsAtTheFirstBlankName()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "hippo-" + Path.GetRandomFileName() + ".xlsx");
+            XSSFWorkbook book = new XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("a");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("b");
+            using (FileStream f = File.Create(path))
+                book.Write(f);
+            try
+            {
+                Hippo.Data.Excel excel = new Hippo.Data.Excel();
+                excel.ExcelPath = path;
+                System.Threading.Tasks.Task<DataTable> read = System.Threading.Tasks.Task.Run(() => excel.GetExcelData());
+                Assert.True(read.Wait(30000));
+                DataTable t = read.Result;
+                Assert.Equal(2, t.Rows.Count);
+                Assert.Equal("b", t.Rows[1]["A"]);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

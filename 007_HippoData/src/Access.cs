@@ -103,8 +103,14 @@ namespace Hippo.Data
             Connect();
             OleDbDataAdapter da = new OleDbDataAdapter(QueryString, conn);
             OleDbCommandBuilder cb = new OleDbCommandBuilder(da);
-            da.Fill(Table);
-            conn.Close();
+            try
+            {
+                da.Fill(Table);
+            }
+            finally
+            {
+                conn.Close();
+            }
 
             return Table;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
 
@@ -52,68 +53,79 @@ namespace Hippo.Data
             //打开指定的工作簿
             var excel = new ApplicationClass();
 
-            // The third argument opens the workbook read-only, so the "0" written into cells below
-            // changes only the open copy and is never saved to the file.
-            Workbook xBk = excel.Workbooks.Open(ExcelPath, 0, true, 5, "", "", false, XlPlatform.xlWindows, "", true, false, 0, true, false, false);
-            Sheets xSts = xBk.Worksheets;
-            //获取sheet
-            var xSt = (Worksheet)xSts[SheetName];
-            var dt = new DataTable();
-            // Table columns are named by the column letters themselves; a letter repeated in
-            // ValueCells, or equal to NameCell, makes Add throw.
-            dt.Columns.Add(NameCell);
-            foreach (string cell in ValueCells.Values)
+            try
             {
-                dt.Columns.Add(cell);
-            }
-            // Sheet rows are 1-based and row 1 is read like any other, so a header row becomes the
-            // first data row.
-            int num = 1;
+                // The third argument opens the workbook read-only, so the "0" written into cells below
+                // changes only the open copy and is never saved to the file.
+                Workbook xBk = excel.Workbooks.Open(ExcelPath, 0, true, 5, "", "", false, XlPlatform.xlWindows, "", true, false, 0, true, false, false);
+                Sheets xSts = xBk.Worksheets;
+                //获取sheet
+                var xSt = (Worksheet)xSts[SheetName];
+                var dt = new DataTable();
+                // Table columns are named by the column letters themselves; a letter repeated in
+                // ValueCells, or equal to NameCell, makes Add throw.
+                dt.Columns.Add(NameCell);
+                foreach (string cell in ValueCells.Values)
+                {
+                    dt.Columns.Add(cell);
+                }
+                // Sheet rows are 1-based and row 1 is read like any other, so a header row becomes the
+                // first data row.
+                int num = 1;
 
-            bool endRow = false;
-            while (true)
-            {
-                try
+                bool endRow = false;
+                while (true)
                 {
-                    DataRow dr = dt.NewRow();
-                    var range1 = (Range)xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
-                    dr[NameCell] = range1.Value2;
-                    foreach (string cell in ValueCells.Values)
+                    try
                     {
-                        var range2 = (Range)xSt.get_Range(cell + num.ToString(), cell + num.ToString());
-                        // When the key cell is blank, the first blank value cell ends the sheet;
-                        // any non-blank value cells before it are overwritten with "0".
-                        if (range1.Value2 == null || range1.Value2.ToString().Trim() == "")
+                        DataRow dr = dt.NewRow();
+                        var range1 = (Range)xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
+                        dr[NameCell] = range1.Value2;
+                        // With no value columns, a blank key cell itself ends the sheet.
+                        endRow = ValueCells.Count == 0 && (range1.Value2 == null || range1.Value2.ToString().Trim() == "");
+                        foreach (string cell in ValueCells.Values)
                         {
-                            if (range2.Value2 == null || range2.Value2.ToString().Trim() == "")
+                            var range2 = (Range)xSt.get_Range(cell + num.ToString(), cell + num.ToString());
+                            // When the key cell is blank, the first blank value cell ends the sheet;
+                            // any non-blank value cells before it are overwritten with "0".
+                            if (range1.Value2 == null || range1.Value2.ToString().Trim() == "")
                             {
-                                endRow = true;
-                                break;
+                                if (range2.Value2 == null || range2.Value2.ToString().Trim() == "")
+                                {
+                                    endRow = true;
+                                    break;
+                                }
+                                else
+                                    range2.Value2 = "0";
                             }
-                            else
-                                range2.Value2 = "0";
+                            // Values use the displayed text, while the key uses the raw Value2, so
+                            // numbers in value columns keep their cell formatting.
+                            dr[cell] = range2.Text;
                         }
-                        // Values use the displayed text, while the key uses the raw Value2, so
-                        // numbers in value columns keep their cell formatting.
-                        dr[cell] = range2.Text;
+                        // The row that ends reading is dropped, even if some of its value cells were
+                        // already filled.
+                        if (endRow) break;
+                        dt.Rows.Add(dr);
+                        num += 1;
                     }
-                    // The row that ends reading is dropped, even if some of its value cells were
-                    // already filled.
-                    if (endRow) break;
-                    dt.Rows.Add(dr);
-                    num += 1;
+                    catch
+                    {
+                        // Any error stops reading and is passed on to the caller.
+                        excel.Workbooks.Close();
+                        throw;
+                    }
                 }
-                catch
-                {
-                    // Any error stops reading; the rows read so far are still returned.
-                    excel.Workbooks.Close();
-                    break;
-                }
+                // Marks every row Unchanged, so the table reports no pending additions.
+                dt.AcceptChanges();
+                excel.Workbooks.Close();
+                return dt;
             }
-            // Marks every row Unchanged, so the table reports no pending additions.
-            dt.AcceptChanges();
-            excel.Workbooks.Close();
-            return dt;
+            finally
+            {
+                excel.Quit();
+                if (Marshal.IsComObject(excel))
+                    Marshal.ReleaseComObject(excel);
+            }
         }
 
         /// <summary>

@@ -21,14 +21,18 @@ namespace Hippo.Data
         public DataSet ExcuteDataSet(string sql)
         {
             var dataSet = new DataSet();
-            var sqlCon =
+            using (var sqlCon =
                 new SqlConnection(
-                    _ConnectionString);
-            sqlCon.Open();
-            var com = new SqlCommand(sql, sqlCon);
-            var adapter = new SqlDataAdapter(com);
-            // Fill adds one table per result set, in order; the SQL is executed exactly as passed.
-            adapter.Fill(dataSet);
+                    _ConnectionString))
+            {
+                sqlCon.Open();
+                using (var com = new SqlCommand(sql, sqlCon))
+                using (var adapter = new SqlDataAdapter(com))
+                {
+                    // Fill adds one table per result set, in order; the SQL is executed exactly as passed.
+                    adapter.Fill(dataSet);
+                }
+            }
             return dataSet;
         }
     }

@@ -21,6 +21,11 @@ namespace Microsoft.Office.Interop.Excel
         private readonly Workbooks m_workbooks = new Workbooks();
         public Workbooks Workbooks { get { return m_workbooks; } }
         public bool Visible { get; set; }
+
+        public void Quit()
+        {
+            m_workbooks.Close();
+        }
     }
 
     public class ApplicationClass : Application

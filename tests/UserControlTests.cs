@@ -79,5 +79,19 @@ namespace Tests
                 Assert.True(text.Focused);
             }
         }
+
+        [Fact]
+        public void ReadOnlyRichTextBoxShowsItsFont()
+        {
+            using (var ro = new ReadOnlyRichTextBox())
+            {
+                ro.Text = "abc";
+                ro.SelectAll();
+                Assert.Equal(10, ro.SelectionFont.Size);
+                ro.Font = new System.Drawing.Font(ro.Font.FontFamily, 14);
+                ro.SelectAll();
+                Assert.Equal(14, ro.SelectionFont.Size);
+            }
+        }
     }
 }

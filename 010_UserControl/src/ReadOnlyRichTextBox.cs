@@ -16,24 +16,26 @@ namespace User_Control
 
         public ReadOnlyRichTextBox()
         {
-            this.ReadOnly = true;
-            this.TabStop = false;
+            base.ReadOnly = true;
+            base.TabStop = false;
+            base.Font = _font;
 
             SetStyle(ControlStyles.Selectable, false);
         }
 
         /// <summary>
-        /// Reads and writes only _font, which defaults to Arial 10.
+        /// Defaults to Arial 10; a new font is kept in _font and shown by the base box.
         /// </summary>
         public override Font Font
         {
             get
             {
-                return _font;
+                return base.Font;
             }
             set
             {
                 _font = value;
+                base.Font = value;
             }
         }
 

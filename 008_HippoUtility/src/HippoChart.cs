@@ -219,8 +219,11 @@ namespace Hippo.Utility
 				sMsg = sMsg +  " (" + this._chartKind.ToString();
 				sMsg = sMsg + ")";
 				// Text is centred in the plot area and cut with an ellipsis when it does not fit.
-				this.Chart.ChartGraphic.DrawString(sMsg,new Font("굴림",9, FontStyle.Regular),new SolidBrush(Color.Black),this.Chart.InnerRectangle,sFormat);					
+				using(Font font = new Font("굴림",9, FontStyle.Regular))
+				using(SolidBrush brush = new SolidBrush(Color.Black))
+					this.Chart.ChartGraphic.DrawString(sMsg,font,brush,this.Chart.InnerRectangle,sFormat);
 			}			
+			sFormat.Dispose();
 		}
 
 		/// <summary>

@@ -110,10 +110,10 @@ namespace Hippo.Charts
                             }
                             else
                             {
-                                // Stacked bars keep the signed value as width, so the stack offset
-                                // accumulates negatives too.
-                                Length = new SizeF(value, width);
-                                x = Coordinative.Zero.X - iter + TempBackHeight[i - 1];
+                                // A negative stacked bar runs left from the end of the stack; the
+                                // stack offset accumulates negatives too.
+                                Length = new SizeF(value * iteminitem, width);
+                                x = Coordinative.Zero.X - iter + TempBackHeight[i - 1] + System.Math.Min(value, 0);
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) + Length.Height);
 
                                 // In 3D the stack offset grows only on the last depth step, so
@@ -139,8 +139,8 @@ namespace Hippo.Charts
                             }
                             else
                             {
-                                Length = new SizeF(value, width);
-                                x = Coordinative.Zero.X + TempBackHeight[i - 1];
+                                Length = new SizeF(value * iteminitem, width);
+                                x = Coordinative.Zero.X + TempBackHeight[i - 1] + System.Math.Min(value, 0);
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + (width * 1 / 2)) + width);
                                 // Without depth steps the offset grows on every pass, which here
                                 // runs once per series.

@@ -173,7 +173,7 @@ namespace Hippo.Charts
 						}
 						else
 						{
-							this.ChartGraphic.FillRectangle(lgb, DFF.X, CPF.Y, DFPosition.Width, columnHeight);
+							this.ChartGraphic.FillRectangle(lgb, DFF.X, Math.Min(DFF.Y, CPF.Y), DFPosition.Width, columnHeight * YSignal);
 						}
 						if (columnHeight != 0)
 						{
@@ -214,7 +214,7 @@ namespace Hippo.Charts
 							// Stacked columns share one centred position, and each one starts
 							// above the sum of earlier series.
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth / 2);
-							rs[i - 1] = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (columnHeight + CurrentHeights[i - 1])), szf);
+							rs[i - 1] = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
 							CurrentHeights[i - 1] += columnHeight;
 							
 						}
@@ -320,7 +320,7 @@ namespace Hippo.Charts
 						else
 						{
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth / 2);
-							ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (columnHeight + CurrentHeights[i - 1])), szf);
+							ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
 							rs.SetValue(ddd, i - 1);
 							CurrentHeights[i - 1] += columnHeight;
 						}

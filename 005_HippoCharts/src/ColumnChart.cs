@@ -69,9 +69,9 @@ namespace Hippo.Charts
                         // xUnitPixel.
                         float value = float.Parse(temp) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
                         int iteminitem = 1;
-                        // Only unstacked columns flip a negative value to positive height; stacked
-                        // columns keep the signed height.
-                        if (value < 0 && Coordinative.StackType == StackType.None)
+                        // A negative value is flipped to a positive height; a stacked one hangs
+                        // down from the top of the stack below it.
+                        if (value < 0)
                             iteminitem = -1;
 
                         SizeF Length = new SizeF(width, value * iteminitem);
@@ -100,7 +100,7 @@ namespace Hippo.Charts
                             else
                             {
                                 x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - iter - (Coordinative.xUnitPixel / 2 + width / 2);
-                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + value - iter)), Length);
+                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + Math.Max(value, 0) - iter)), Length);
                                 if (iter == ThreeDemetionLoopCount - 1)
                                     TempBackHeight[i - 1] += value + 1;
                             }
@@ -126,7 +126,7 @@ namespace Hippo.Charts
                             else
                             {
                                 x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - (Coordinative.xUnitPixel / 2 + width * 1 / 2);
-                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + value - iter)), Length);
+                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + Math.Max(value, 0) - iter)), Length);
                                 // Without depth the stack offset grows on every series pass.
                                 TempBackHeight[i - 1] += (value);
                             }
@@ -293,7 +293,7 @@ namespace Hippo.Charts
                         else
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - iter - (Coordinative.xUnitPixel / 2 + width / 2);
-                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + value - iter - ThreeLocationWidth)), Length);
+                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + Math.Max(value, 0) - iter - ThreeLocationWidth)), Length);
                             // In stacked 3D, each segment also reserves one depth width, so labels
                             // rise with the stack.
                             TempFullLeght[i - 1] += (value) + ThreeDemension.DivisionWidth;
@@ -318,7 +318,7 @@ namespace Hippo.Charts
                         else
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - (Coordinative.xUnitPixel / 2 + width * 1 / 2);
-                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + value - iter - ThreeLocationWidth)), Length);
+                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + Math.Max(value, 0) - iter - ThreeLocationWidth)), Length);
                             TempFullLeght[i - 1] += (value);
                         }
                         RectArrayText.SetValue(rect, i - 1);

@@ -76,7 +76,7 @@ namespace Hippo.Charts
             }
             // Steps through the value columns in start/end pairs; an odd final column is left out,
             // because i + 1 would be out of range.
-            for (var i = 0; i < ValueColumns.Length; i += 2)
+            for (var i = 0; i + 1 < ValueColumns.Length; i += 2)
             {
                 for (var z = 0; z<ThreeDemetionLoopCount; z++)
                 {
@@ -246,7 +246,7 @@ namespace Hippo.Charts
                 }
             }
 
-            for (var i = 0; i < ValueColumns.Length; i += 2)
+            for (var i = 0; i + 1 < ValueColumns.Length; i += 2)
             {
                 for (int j = 1; j < Coordinative.XitemCount + 1; j++)
                 {

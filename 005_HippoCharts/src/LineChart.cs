@@ -319,9 +319,8 @@ namespace Hippo.Charts
 
                     try
                     {
-                        // Both branches call DrawCurve with the same tension, so the LineType
-                        // setting does not change the stroke. Exceptions from drawing are
-                        // swallowed, so a column that fails to draw is skipped.
+                        // A curved line type draws a curve, the default straight lines. Exceptions
+                        // from drawing are swallowed, so a column that fails to draw is skipped.
                         if (this.Coordinative.LineType == LineType.Curved)
                         {
                             if (this.ThreeDemetionLoopCount != 1)
@@ -345,11 +344,11 @@ namespace Hippo.Charts
                                 {
                                     pen = this.BrushPenSets.PenOutline[i];
                                 }
-                                this.ChartGraphic.DrawCurve(pen, points, Figures.LineChartDefaultTention);
+                                this.ChartGraphic.DrawLines(pen, points);
                             }
                             else
                             {
-                                this.ChartGraphic.DrawCurve(pen, points, Figures.LineChartDefaultTention);
+                                this.ChartGraphic.DrawLines(pen, points);
                             }
                         }
                     }

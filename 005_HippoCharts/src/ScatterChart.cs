@@ -86,6 +86,8 @@ namespace Hippo.Charts
                             //Event END
                             ChartGraphic.FillEllipse(PGB, rec);
                             ChartGraphic.DrawEllipse(BrushPenSets.PenOutline[i], rec);
+                            PGB.Dispose();
+                            gPath.Dispose();
                         }
                         else
                         {

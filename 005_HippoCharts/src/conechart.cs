@@ -132,8 +132,8 @@ namespace Hippo.Charts
 							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y - variant), sz);
 						}
 
-						PointF outerstartPt = new PointF(dx, Coordinative.Zero.Y + dr.Height / 2 - mns);
-						PointF outerendPt = new PointF(dx + dr.Width, Coordinative.Zero.Y + dr.Height / 2 - mns);
+						PointF outerstartPt = new PointF(dx, Coordinative.Zero.Y);
+						PointF outerendPt = new PointF(dx + dr.Width, Coordinative.Zero.Y);
 						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - variant);
 
 						// Any design type other than Shadow or Flat draws no cone in 2D.

@@ -52,10 +52,9 @@ namespace Hippo.Charts
 
             if (ThreeDemension.Is3D)
             {
-                // The 3D path makes two passes. j is passed to GetDynamicRectangle, which may move
-                // the ellipse for each layer, and outlines are drawn only when j > 0 and j is not
-                // the label layer.
-                for (int j = 0; j < 2; j++)
+                // One pass per layer of Pie3DDepth, as for the pie: the bottom layer is filled with
+                // the shadow colours, the layers between are outlined and the top layer is filled.
+                for (int j = 0; j < RankingChart.Pie3DDepth; j++)
                 {
                     angle = 0;
 
@@ -88,31 +87,34 @@ namespace Hippo.Charts
 		                    double a = graphArea1.Width;
 		                    double b = graphArea1.Height;
 
-                            // This is the polar radius of an ellipse with axes a/2 and b/2 at this
-                            // angle. For a 100x50 area at 0 degrees it gives 50, and at 90 degrees
-                            // it gives 25.
-                            double distance = a * b / Math.Sqrt(4 * (Math.Pow(a, 2) * Math.Pow(Math.Sin(angle * Math.PI / 180), 2) + Math.Pow(b, 2) * Math.Pow(Math.Cos(angle * Math.PI / 180), 2)));
+                            // This is the polar radius of an ellipse with axes a/2 and b/2 at the
+                            // segment's end angle. For a 100x50 area at 0 degrees it gives 50, and at
+                            // 90 degrees it gives 25.
+                            float endAngle = angle + (float)RankingChart.Angles[i];
+                            double distance = a * b / Math.Sqrt(4 * (Math.Pow(a, 2) * Math.Pow(Math.Sin(endAngle * Math.PI / 180), 2) + Math.Pow(b, 2) * Math.Pow(Math.Cos(endAngle * Math.PI / 180), 2)));
                             /////////////////////////////////////////////////// 
 
 		                    //원의 중심좌표
                             PointF ePt = new PointF(graphArea1.Left + (graphArea1.Width/2),graphArea1.Top + (graphArea1.Height/2));
                             //파이조각의 gradient가 끝나는 좌표
-                            PointF E2Pt = new PointF((float)(ePt.X + distance * Math.Cos(angle * Math.PI / 180)), (float)(ePt.Y + distance * Math.Sin(angle * Math.PI / 180)));
+                            PointF E2Pt = new PointF((float)(ePt.X + distance * Math.Cos(endAngle * Math.PI / 180)), (float)(ePt.Y + distance * Math.Sin(endAngle * Math.PI / 180)));
 
-                            // The midpoint between the centre and the rim point at this angle is
-                            // used as the inner ring edge of the next segment, which starts there.
+                            // The midpoint between the centre and the rim point at the end angle is
+                            // the inner ring edge where this segment ends and the next one starts.
                             PointF secondstartPt = new PointF((ePt.X + E2Pt.X) / 2, (ePt.Y + E2Pt.Y) / 2);
                             //그리기
                             GraphicsPath Epath = new GraphicsPath();
                             Epath.AddLine(E1startPt, pec);
                             Epath.AddArc(graphArea1, angle, (float)RankingChart.Angles[i]);
                             Epath.AddLine(E2Pt, secondstartPt);
-                            Epath.AddArc(graphArea1.X + (graphArea1.Width / 4), graphArea1.Y + (graphArea1.Height / 4), graphArea1.Width / 2, graphArea1.Height / 2, angle, (float)RankingChart.Angles[i]);
+                            Epath.AddArc(graphArea1.X + (graphArea1.Width / 4), graphArea1.Y + (graphArea1.Height / 4), graphArea1.Width / 2, graphArea1.Height / 2, endAngle, -(float)RankingChart.Angles[i]);
 
-                            // On the label layer only the figures are drawn. Labels appear only
-                            // when Pie3DDepth - 1 equals 0 or 1, since j only reaches 1.
+                            if (j == 0)
+                                ChartGraphic.FillPath(BrushPenSets.BrushSetShadow[i], Epath);
+                            // The top layer is filled and carries the figures.
                             if(j == RankingChart.Pie3DDepth - 1)
                             {
+                                ChartGraphic.FillPath(BrushPenSets.BrushSetDefalut[i], Epath);
                                 if (IsDisplayFigures)
                                     ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.Doughnut);
                             }
@@ -123,8 +125,8 @@ namespace Hippo.Charts
 
                             // The end points of this segment become the start of the next, so
                             // neighbouring segments share edges.
-                            pec =  new PointF(secondstartPt.X, secondstartPt.Y);
-                            E1startPt = new PointF(E2Pt.X, E2Pt.Y);
+                            pec =  new PointF(E2Pt.X, E2Pt.Y);
+                            E1startPt = new PointF(secondstartPt.X, secondstartPt.Y);
 
                             // Any exception thrown for one item is swallowed here, so that item is
                             // skipped and the rest are still drawn. The path is not disposed when

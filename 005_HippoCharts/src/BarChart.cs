@@ -201,6 +201,7 @@ namespace Hippo.Charts
                                     // only that bar.
                                     Brush DesignIllustration = new System.Drawing.Drawing2D.LinearGradientBrush(RectArea[i], BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, BrushPenSets.PenOutline[dataColumnIndex].Color, 90f);
                                     ChartGraphic.FillRectangle(DesignIllustration, RectArea[i]);
+                                    DesignIllustration.Dispose();
                                 }
                                 catch { }
                             }
@@ -221,6 +222,7 @@ namespace Hippo.Charts
                                 {
                                     Brush DesignIllustration = new System.Drawing.Drawing2D.LinearGradientBrush(RectArea[i], BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, BrushPenSets.PenOutline[dataColumnIndex].Color, 90f);
                                     ChartGraphic.FillRectangle(DesignIllustration, RectArea[i]);
+                                    DesignIllustration.Dispose();
                                 }
                                 catch { }
                             }
@@ -231,18 +233,20 @@ namespace Hippo.Charts
                         // edge is drawn only when IsTransParent is set.
                         if (ThreeDemension.Is3D)
                         {
+                            Pen EdgePen = new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color);
                             for (int i = 0; i < Front_TopLeft.Length; i++)
                             {
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_TopLeft[i], Back_TopLeft[i]);
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_TopRight[i], Back_TopRight[i]);
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_BottomRight[i], Back_BottomRight[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_TopLeft[i], Back_TopLeft[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_TopRight[i], Back_TopRight[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_BottomRight[i], Back_BottomRight[i]);
 
                                 //還是需要透明/不透明時...
                                 if (IsTransParent)
                                 {
-                                    ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_BottomLeft[i], Back_BottomLeft[i]);
+                                    ChartGraphic.DrawLine(EdgePen, Front_BottomLeft[i], Back_BottomLeft[i]);
                                 }
                             }                            
+                            EdgePen.Dispose();
                         }
                     }
                     else
@@ -251,6 +255,7 @@ namespace Hippo.Charts
                     }
                 }
             }
+            Sol.Dispose();
         }
 
         /// <summary>

@@ -175,6 +175,7 @@ namespace Hippo.Charts
 						{
 							this.ChartGraphic.FillRectangle(lgb, DFF.X, Math.Min(DFF.Y, CPF.Y), DFPosition.Width, columnHeight * YSignal);
 						}
+						lgb.Dispose();
 						if (columnHeight != 0)
 						{
 							// The top cap is drawn after the body so that it sits over the body's
@@ -231,10 +232,12 @@ namespace Hippo.Charts
 						lgb.Blend = bd;
 
 						this.ChartGraphic.FillRectangle(lgb, rs[i - 1]);
+						lgb.Dispose();
 						this.ChartGraphic.DrawRectangle(this.BrushPenSets.PenSet[j], rs[i - 1].X, rs[i - 1].Y, rs[i - 1].Width, rs[i - 1].Height);
 					}
 				}
 			}
+			Sol.Dispose();
 		}
 		/// <summary>
 		/// Draws value labels. It follows the same position arithmetic as DrawGraph, so the labels

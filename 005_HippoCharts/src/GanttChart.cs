@@ -159,6 +159,7 @@ namespace Hippo.Charts
                                     // area, so zero-length bars go unfilled.
                                     LGB = new System.Drawing.Drawing2D.LinearGradientBrush(RecEx[j-1], BrushWithIdx.Color, BrushPenSets.PenOutline[j-1].Color, 90f);
                                     ChartGraphic.FillRectangle(LGB, RecEx[j-1]);
+                                    LGB.Dispose();
                                 }
                                 catch
                                 { }//Catch End
@@ -178,6 +179,7 @@ namespace Hippo.Charts
                                 {
                                     LGB = new System.Drawing.Drawing2D.LinearGradientBrush(RecEx[j-1], BrushWithIdx.Color, BrushPenSets.PenOutline[j-1].Color, 90f);
                                     ChartGraphic.FillRectangle(LGB, RecEx[j-1]);
+                                    LGB.Dispose();
                                 }
                                 catch
                                 { }//Catch End
@@ -220,6 +222,7 @@ namespace Hippo.Charts
                     }//j for
                 }//z FOR
             }//i: For
+            Sol.Dispose();
         }//DrawGraph
 
         /// <summary>

@@ -384,11 +384,13 @@ namespace Hippo.Charts
                                 // Markers use the integer line width, and integer halving puts the
                                 // offset one pixel off for odd widths. In 3D, only small dots are
                                 // drawn.
-                                this.ChartGraphic.FillEllipse(new SolidBrush(Color.White), new RectangleF(points[j].X - line / 2, points[j].Y - line / 2, line, line));
+                                using (SolidBrush MarkBrush = new SolidBrush(Color.White))
+                                    this.ChartGraphic.FillEllipse(MarkBrush, new RectangleF(points[j].X - line / 2, points[j].Y - line / 2, line, line));
                             }
                             else
                             {
-                                this.ChartGraphic.FillEllipse(new SolidBrush(BrushPenSets.PenOutline[i].Color), new RectangleF(points[j].X - 1, points[j].Y - 1, 2, 2));
+                                using (SolidBrush MarkBrush = new SolidBrush(BrushPenSets.PenOutline[i].Color))
+                                    this.ChartGraphic.FillEllipse(MarkBrush, new RectangleF(points[j].X - 1, points[j].Y - 1, 2, 2));
                             }
 
                             if (li == 0 || li == this.ThreeDemetionLoopCount - 1)

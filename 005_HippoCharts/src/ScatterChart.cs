@@ -97,6 +97,7 @@ namespace Hippo.Charts
                     }//Draw Line Draw End
                 }//for Layer End
             }//For i Draw End
+            Sol.Dispose();
         }//Draw Graph End
 
         /// <summary>
@@ -112,9 +113,8 @@ namespace Hippo.Charts
                 //3d or not have Location Setting
                 if (ThreeDemension.Is3D)
                 {
-                    // Unlike DrawGraph, this keeps DivisionWidth layers in 3D, so each label is
-                    // drawn once per layer.
-                    ThreeDemetionLoopCount = ThreeDemension.DivisionWidth;
+                    // As in DrawGraph, one layer is drawn in 3D, so each label is drawn once.
+                    ThreeDemetionLoopCount = 1;
                     ThreeLocationWidth = 0;
                     ThreeLocationWidth = i * ThreeDemension.DivisionWidth;
                 }

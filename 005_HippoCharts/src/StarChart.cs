@@ -75,7 +75,7 @@ namespace Hippo.Charts
             PointF siteCenter = new PointF(this.graphArea.Left + this.graphArea.Width / 2, this.graphArea.Top + this.graphArea.Height / 2);
 
             // 중심
-            this.ChartGraphic.FillEllipse(new SolidBrush(Color.Black), siteCenter.X - 1, siteCenter.Y - 1, 2, 2);
+            this.ChartGraphic.FillEllipse(Brushes.Black, siteCenter.X - 1, siteCenter.Y - 1, 2, 2);
 
             // The source must be analysed before XitemCount, MaxUnitValue and RepsntValue are read
             // below. An empty table makes XitemCount zero, and the angle division then throws.
@@ -94,13 +94,17 @@ namespace Hippo.Charts
                 lr   = new Rectangle(this.graphArea.X + 5, this.graphArea.Y + 5, this.graphArea.Width, this.graphArea.Height);
                 l    = new Rectangle(this.graphArea.X + 6, this.graphArea.Y + 6, this.graphArea.Width, this.graphArea.Height);
 
-                this.ChartGraphic.FillEllipse(new SolidBrush(Color.FromArgb(100, Color.Gray)), larg);
-                this.ChartGraphic.FillEllipse(new SolidBrush(Color.FromArgb( 50, Color.Gray)), lar);
-                this.ChartGraphic.FillEllipse(new SolidBrush(Color.FromArgb( 30, Color.Gray)), lr);
-                this.ChartGraphic.FillEllipse(new SolidBrush(Color.FromArgb( 25, Color.Gray)), l);
+                using (SolidBrush shadow = new SolidBrush(Color.FromArgb(100, Color.Gray)))
+                    this.ChartGraphic.FillEllipse(shadow, larg);
+                using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 50, Color.Gray)))
+                    this.ChartGraphic.FillEllipse(shadow, lar);
+                using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 30, Color.Gray)))
+                    this.ChartGraphic.FillEllipse(shadow, lr);
+                using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 25, Color.Gray)))
+                    this.ChartGraphic.FillEllipse(shadow, l);
             }
 
-            this.ChartGraphic.FillEllipse(new SolidBrush(Color.White), this.graphArea);
+            this.ChartGraphic.FillEllipse(Brushes.White, this.graphArea);
             this.ChartGraphic.DrawEllipse(dataPen, this.graphArea);
 
             // Whole degrees per item come from integer division, so 360 must divide evenly or the
@@ -113,6 +117,11 @@ namespace Hippo.Charts
             // one full turn.
             for (int i = -90; i < 270; i += angular)
             {
+                if (circleOfSmallOfIndex == this.Coordinative.XitemCount)
+                {
+                    break;
+                }
+
                 // The shading rises through the first half turn and falls after 90 degrees, so the
                 // sectors darken toward the bottom and lighten again.
                 if (i > 90)
@@ -140,7 +149,8 @@ namespace Hippo.Charts
                 }
                 
                 // 각도만큼 새로 방사선 색칠
-                this.ChartGraphic.FillPie(new SolidBrush(Color.FromArgb(innerLineFillingAlphaBlend, Color.FromArgb(122, 123, 123))), this.graphArea, i, angular);
+                using (SolidBrush sector = new SolidBrush(Color.FromArgb(innerLineFillingAlphaBlend, Color.FromArgb(122, 123, 123))))
+                    this.ChartGraphic.FillPie(sector, this.graphArea, i, angular);
                 this.ChartGraphic.DrawPie(dataPen, this.graphArea, i, angular);
 
                 circleOfSmallOfIndex++;
@@ -249,6 +259,9 @@ namespace Hippo.Charts
                     circleOfSmallOfIndex++;
                 }                
             }
+            this.TextFont.Dispose();
+            dataPen.Dispose();
+            this.Sol.Dispose();
         }
 
         public override void DrawFigures(DataTable chartSource, string NameColumn, params string[] ValueColumns)

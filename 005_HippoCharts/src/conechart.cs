@@ -111,6 +111,7 @@ namespace Hippo.Charts
 						Twnlgb.Blend = blend;
 
 						ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+						Twnlgb.Dispose();
 
 						ChartGraphic.DrawLine(BrushPenSets.PenOutline[i], outerstartPt, outerpeakPt);
 						ChartGraphic.DrawLine(BrushPenSets.PenOutline[i], outerendPt, outerpeakPt);
@@ -143,16 +144,19 @@ namespace Hippo.Charts
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, Color.FromArgb(80, BrushPenSets.BrushSetDefalut[i].Color));
 							ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
 							ChartGraphic.DrawPolygon(BrushPenSets.PenOutline[i], new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+							Twnlgb.Dispose();
 						}
 						else if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
 						{
 							LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, BrushPenSets.PenOutline[i].Color);
 							ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+							Twnlgb.Dispose();
 						}
                     }
                 }
             }
+            Sol.Dispose();
         }
 
         /// <summary>

@@ -170,7 +170,8 @@ namespace Hippo.Charts
                             // The hole is filled with the background colour over the whole pie,
                             // which turns it into a ring. Each later item paints its own slice
                             // over what is left of this fill.
-                            ChartGraphic.FillEllipse(new SolidBrush(Palette.DefaultGraphBackColor), graphArea1);
+                            using (SolidBrush hole = new SolidBrush(Palette.DefaultGraphBackColor))
+                                ChartGraphic.FillEllipse(hole, graphArea1);
                             //그래프를 감싸는 선을 그림
                             graphArea1.Inflate(1, 1);
                             ChartGraphic.DrawArc(BrushPenSets.PenSet[i], graphArea1, angle, (float)RankingChart.Angles[i]);

@@ -173,8 +173,9 @@ namespace Hippo.Charts
 						}
 						else
 						{
-							this.ChartGraphic.FillRectangle(lgb, DFF.X, CPF.Y, DFPosition.Width, columnHeight);
+							this.ChartGraphic.FillRectangle(lgb, DFF.X, Math.Min(DFF.Y, CPF.Y), DFPosition.Width, columnHeight * YSignal);
 						}
+						lgb.Dispose();
 						if (columnHeight != 0)
 						{
 							// The top cap is drawn after the body so that it sits over the body's
@@ -214,7 +215,7 @@ namespace Hippo.Charts
 							// Stacked columns share one centred position, and each one starts
 							// above the sum of earlier series.
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth / 2);
-							rs[i - 1] = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (columnHeight + CurrentHeights[i - 1])), szf);
+							rs[i - 1] = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
 							CurrentHeights[i - 1] += columnHeight;
 							
 						}
@@ -231,10 +232,12 @@ namespace Hippo.Charts
 						lgb.Blend = bd;
 
 						this.ChartGraphic.FillRectangle(lgb, rs[i - 1]);
+						lgb.Dispose();
 						this.ChartGraphic.DrawRectangle(this.BrushPenSets.PenSet[j], rs[i - 1].X, rs[i - 1].Y, rs[i - 1].Width, rs[i - 1].Height);
 					}
 				}
 			}
+			Sol.Dispose();
 		}
 		/// <summary>
 		/// Draws value labels. It follows the same position arithmetic as DrawGraph, so the labels
@@ -320,7 +323,7 @@ namespace Hippo.Charts
 						else
 						{
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth / 2);
-							ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (columnHeight + CurrentHeights[i - 1])), szf);
+							ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
 							rs.SetValue(ddd, i - 1);
 							CurrentHeights[i - 1] += columnHeight;
 						}

@@ -69,9 +69,9 @@ namespace Hippo.Charts
                         // xUnitPixel.
                         float value = float.Parse(temp) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
                         int iteminitem = 1;
-                        // Only unstacked columns flip a negative value to positive height; stacked
-                        // columns keep the signed height.
-                        if (value < 0 && Coordinative.StackType == StackType.None)
+                        // A negative value is flipped to a positive height; a stacked one hangs
+                        // down from the top of the stack below it.
+                        if (value < 0)
                             iteminitem = -1;
 
                         SizeF Length = new SizeF(width, value * iteminitem);
@@ -100,7 +100,7 @@ namespace Hippo.Charts
                             else
                             {
                                 x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - iter - (Coordinative.xUnitPixel / 2 + width / 2);
-                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + value - iter)), Length);
+                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + Math.Max(value, 0) - iter)), Length);
                                 if (iter == ThreeDemetionLoopCount - 1)
                                     TempBackHeight[i - 1] += value + 1;
                             }
@@ -126,7 +126,7 @@ namespace Hippo.Charts
                             else
                             {
                                 x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - (Coordinative.xUnitPixel / 2 + width * 1 / 2);
-                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + value - iter)), Length);
+                                rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempBackHeight[i - 1] + Math.Max(value, 0) - iter)), Length);
                                 // Without depth the stack offset grows on every series pass.
                                 TempBackHeight[i - 1] += (value);
                             }
@@ -182,6 +182,7 @@ namespace Hippo.Charts
                                     // skips filling that column only.
                                     Brush DesignIllustration = new System.Drawing.Drawing2D.LinearGradientBrush(RectArea[i], BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, BrushPenSets.PenOutline[dataColumnIndex].Color, 90f);
                                     ChartGraphic.FillRectangle(DesignIllustration, RectArea[i]);
+                                    DesignIllustration.Dispose();
                                 }
                                 catch { }
                             }
@@ -202,6 +203,7 @@ namespace Hippo.Charts
                                 {
                                     Brush DesignIllustration = new System.Drawing.Drawing2D.LinearGradientBrush(RectArea[i], BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, BrushPenSets.PenOutline[dataColumnIndex].Color, 90f);
                                     ChartGraphic.FillRectangle(DesignIllustration, RectArea[i]);
+                                    DesignIllustration.Dispose();
                                 }
                                 catch { }
                             }
@@ -212,18 +214,20 @@ namespace Hippo.Charts
                         // IsTransParent is set.
                         if (ThreeDemension.Is3D)
                         {
+                            Pen EdgePen = new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color);
                             for (int i = 0; i < Front_TopLeft.Length; i++)
                             {
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_TopLeft[i], Back_TopLeft[i]);
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_TopRight[i], Back_TopRight[i]);
-                                ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_BottomRight[i], Back_BottomRight[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_TopLeft[i], Back_TopLeft[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_TopRight[i], Back_TopRight[i]);
+                                ChartGraphic.DrawLine(EdgePen, Front_BottomRight[i], Back_BottomRight[i]);
 
                                 //還是需要透明/不透明時...
                                 if (IsTransParent)
                                 {
-                                    ChartGraphic.DrawLine(new Pen(BrushPenSets.PenOutline[dataColumnIndex].Color), Front_BottomLeft[i], Back_BottomLeft[i]);
+                                    ChartGraphic.DrawLine(EdgePen, Front_BottomLeft[i], Back_BottomLeft[i]);
                                 }
                             }
+                            EdgePen.Dispose();
                         }
                     }
                     else
@@ -232,6 +236,7 @@ namespace Hippo.Charts
                     }
                 }
             }
+            Sol.Dispose();
         }
 
 
@@ -293,7 +298,7 @@ namespace Hippo.Charts
                         else
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - iter - (Coordinative.xUnitPixel / 2 + width / 2);
-                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + value - iter - ThreeLocationWidth)), Length);
+                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + Math.Max(value, 0) - iter - ThreeLocationWidth)), Length);
                             // In stacked 3D, each segment also reserves one depth width, so labels
                             // rise with the stack.
                             TempFullLeght[i - 1] += (value) + ThreeDemension.DivisionWidth;
@@ -318,7 +323,7 @@ namespace Hippo.Charts
                         else
                         {
                             x = Coordinative.Zero.X + Coordinative.xUnitPixel * i - (Coordinative.xUnitPixel / 2 + width * 1 / 2);
-                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + value - iter - ThreeLocationWidth)), Length);
+                            rect = new RectangleF(new PointF(x, Coordinative.Zero.Y - (TempFullLeght[i - 1] + Math.Max(value, 0) - iter - ThreeLocationWidth)), Length);
                             TempFullLeght[i - 1] += (value);
                         }
                         RectArrayText.SetValue(rect, i - 1);

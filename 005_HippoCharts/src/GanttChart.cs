@@ -76,7 +76,7 @@ namespace Hippo.Charts
             }
             // Steps through the value columns in start/end pairs; an odd final column is left out,
             // because i + 1 would be out of range.
-            for (var i = 0; i < ValueColumns.Length; i += 2)
+            for (var i = 0; i + 1 < ValueColumns.Length; i += 2)
             {
                 for (var z = 0; z<ThreeDemetionLoopCount; z++)
                 {
@@ -159,6 +159,7 @@ namespace Hippo.Charts
                                     // area, so zero-length bars go unfilled.
                                     LGB = new System.Drawing.Drawing2D.LinearGradientBrush(RecEx[j-1], BrushWithIdx.Color, BrushPenSets.PenOutline[j-1].Color, 90f);
                                     ChartGraphic.FillRectangle(LGB, RecEx[j-1]);
+                                    LGB.Dispose();
                                 }
                                 catch
                                 { }//Catch End
@@ -178,6 +179,7 @@ namespace Hippo.Charts
                                 {
                                     LGB = new System.Drawing.Drawing2D.LinearGradientBrush(RecEx[j-1], BrushWithIdx.Color, BrushPenSets.PenOutline[j-1].Color, 90f);
                                     ChartGraphic.FillRectangle(LGB, RecEx[j-1]);
+                                    LGB.Dispose();
                                 }
                                 catch
                                 { }//Catch End
@@ -220,6 +222,7 @@ namespace Hippo.Charts
                     }//j for
                 }//z FOR
             }//i: For
+            Sol.Dispose();
         }//DrawGraph
 
         /// <summary>
@@ -246,7 +249,7 @@ namespace Hippo.Charts
                 }
             }
 
-            for (var i = 0; i < ValueColumns.Length; i += 2)
+            for (var i = 0; i + 1 < ValueColumns.Length; i += 2)
             {
                 for (int j = 1; j < Coordinative.XitemCount + 1; j++)
                 {

@@ -319,9 +319,8 @@ namespace Hippo.Charts
 
                     try
                     {
-                        // Both branches call DrawCurve with the same tension, so the LineType
-                        // setting does not change the stroke. Exceptions from drawing are
-                        // swallowed, so a column that fails to draw is skipped.
+                        // A curved line type draws a curve, the default straight lines. Exceptions
+                        // from drawing are swallowed, so a column that fails to draw is skipped.
                         if (this.Coordinative.LineType == LineType.Curved)
                         {
                             if (this.ThreeDemetionLoopCount != 1)
@@ -345,11 +344,11 @@ namespace Hippo.Charts
                                 {
                                     pen = this.BrushPenSets.PenOutline[i];
                                 }
-                                this.ChartGraphic.DrawCurve(pen, points, Figures.LineChartDefaultTention);
+                                this.ChartGraphic.DrawLines(pen, points);
                             }
                             else
                             {
-                                this.ChartGraphic.DrawCurve(pen, points, Figures.LineChartDefaultTention);
+                                this.ChartGraphic.DrawLines(pen, points);
                             }
                         }
                     }
@@ -385,11 +384,13 @@ namespace Hippo.Charts
                                 // Markers use the integer line width, and integer halving puts the
                                 // offset one pixel off for odd widths. In 3D, only small dots are
                                 // drawn.
-                                this.ChartGraphic.FillEllipse(new SolidBrush(Color.White), new RectangleF(points[j].X - line / 2, points[j].Y - line / 2, line, line));
+                                using (SolidBrush MarkBrush = new SolidBrush(Color.White))
+                                    this.ChartGraphic.FillEllipse(MarkBrush, new RectangleF(points[j].X - line / 2, points[j].Y - line / 2, line, line));
                             }
                             else
                             {
-                                this.ChartGraphic.FillEllipse(new SolidBrush(BrushPenSets.PenOutline[i].Color), new RectangleF(points[j].X - 1, points[j].Y - 1, 2, 2));
+                                using (SolidBrush MarkBrush = new SolidBrush(BrushPenSets.PenOutline[i].Color))
+                                    this.ChartGraphic.FillEllipse(MarkBrush, new RectangleF(points[j].X - 1, points[j].Y - 1, 2, 2));
                             }
 
                             if (li == 0 || li == this.ThreeDemetionLoopCount - 1)

@@ -179,7 +179,7 @@ namespace Tests
             {
                 Hippo.Data.Excel excel = new Hippo.Data.Excel();
                 excel.ExcelPath = path;
-                System.Threading.Tasks.Task<DataTable> read = System.Threading.Tasks.Task.Run(() => excel.GetExcelData());
+                Task<DataTable> read = Task.Run(() => excel.GetExcelData());
                 Assert.True(read.Wait(30000));
                 DataTable t = read.Result;
                 Assert.Equal(2, t.Rows.Count);

@@ -83,9 +83,7 @@ namespace Tests
         [Fact]
         public void TickOnTheLastRowStaysOnThatRow()
         {
-            HippoChart chart = new HippoChart(ChartKind.Column, ThemeKind.Default, 400, 270);
-            chart.Coordinative.Ticks.Add(new AxisTick(3));
-            chart.DrawChart(Sales(), "Name", "A", "B");
+            HippoChart chart = Draw(ChartKind.Column, Sales(), c => c.Coordinative.Ticks.Add(new AxisTick(3)), "A", "B");
             // The next drawing backs this font up as the one of every row.
             Assert.Equal(FontStyle.Regular, chart.Coordinative.X.Font.Style);
         }

@@ -158,32 +158,15 @@ namespace Tests
                 Assert.Equal("0", t.Rows[2]["B"]);
                 Assert.Equal("250", t.Rows[3]["B"]);
                 Assert.Equal("350", t.Rows[4]["B"]);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
-        }
 
-        [Fact]
-        public void ExcelWithNoValueColumnsStopsAtTheFirstBlankName()
-        {
-            string path = Path.Combine(Path.GetTempPath(), "hippo-" + Path.GetRandomFileName() + ".xlsx");
-            XSSFWorkbook book = new XSSFWorkbook();
-            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
-            sheet.CreateRow(0).CreateCell(0).SetCellValue("a");
-            sheet.CreateRow(1).CreateCell(0).SetCellValue("b");
-            using (FileStream f = File.Create(path))
-                book.Write(f);
-            try
-            {
-                Hippo.Data.Excel excel = new Hippo.Data.Excel();
-                excel.ExcelPath = path;
-                Task<DataTable> read = Task.Run(() => excel.GetExcelData());
+                // With no value columns, the blank name alone ends the sheet.
+                Hippo.Data.Excel keyed = new Hippo.Data.Excel();
+                keyed.ExcelPath = path;
+                keyed.SheetName = "매출";
+                Task<DataTable> read = Task.Run(() => keyed.GetExcelData());
                 Assert.True(read.Wait(30000));
-                DataTable t = read.Result;
-                Assert.Equal(2, t.Rows.Count);
-                Assert.Equal("b", t.Rows[1]["A"]);
+                Assert.Equal(2, read.Result.Rows.Count);
+                Assert.Equal("1월", read.Result.Rows[1]["A"]);
             }
             finally
             {

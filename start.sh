@@ -4,6 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# Without a sound card, sounds play on the stand-in null device (stubs/asound.conf).
+[ -e /dev/snd/controlC0 ] || export ALSA_CONFIG_PATH="$PWD/stubs/asound.conf"
 # Mono's file dialogs start in the desktop folder and fail where it is missing.
 mkdir -p "$HOME/Desktop"
 run() { if [ -n "${DISPLAY:-}" ]; then mono "$@"; else xvfb-run -a mono "$@"; fi; }

@@ -16,4 +16,6 @@ mkdir -p "$HOME/Desktop"
 dotnet build SelsaTo.slnx -c Release -nologo -v q
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
+# Sounds play on the stand-in null device (stubs/asound.conf): the tests need none.
+export ALSA_CONFIG_PATH="$PWD/stubs/asound.conf"
 xvfb-run -a mono "$runner" tests/bin/Release/Tests.dll -parallel none

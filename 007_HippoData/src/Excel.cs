@@ -81,14 +81,15 @@ namespace Hippo.Data
                         DataRow dr = dt.NewRow();
                         var range1 = (Range)xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
                         dr[NameCell] = range1.Value2;
+                        bool blankKey = range1.Value2 == null || range1.Value2.ToString().Trim() == "";
                         // With no value columns, a blank key cell itself ends the sheet.
-                        endRow = ValueCells.Count == 0 && (range1.Value2 == null || range1.Value2.ToString().Trim() == "");
+                        endRow = ValueCells.Count == 0 && blankKey;
                         foreach (string cell in ValueCells.Values)
                         {
                             var range2 = (Range)xSt.get_Range(cell + num.ToString(), cell + num.ToString());
                             // When the key cell is blank, the first blank value cell ends the sheet;
                             // any non-blank value cells before it are overwritten with "0".
-                            if (range1.Value2 == null || range1.Value2.ToString().Trim() == "")
+                            if (blankKey)
                             {
                                 if (range2.Value2 == null || range2.Value2.ToString().Trim() == "")
                                 {

@@ -47,7 +47,7 @@ namespace KTPCBizLib
 			// different source interface or none.
 			Guid g = new System.Guid(0x1d1efc3d, 0xd77d, 0x4c41, 0xa1, 0x27, 0x1a, 0xba, 0x99, 0x11, 0xef, 0x95);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -97,7 +97,7 @@ namespace KTPCBizLib
 			// _IKTDFaxSendStatusInfoEvents.
 			Guid g = new System.Guid(0xfccb9149, 0x436e, 0x48b2, 0xa1, 0x62, 0x27, 0xf3, 0x55, 0xf4, 0xe3, 0x28);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -137,7 +137,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxSendDetailInfoEvents.
 			Guid g = new System.Guid(0xbef1e9a9, 0x7ea0, 0x4a64, 0xbd, 0x14, 0xb0, 0xcd, 0xc8, 0x35, 0xbc, 0x25);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -177,7 +177,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxSendResultEvents.
 			Guid g = new System.Guid(0x3d2e310f, 0xa48b, 0x43e8, 0x8d, 0x54, 0x3b, 0xc6, 0xea, 0xc3, 0x5d, 0x79);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -217,7 +217,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxRecvDetailInfoEvents.
 			Guid g = new System.Guid(0xef9756a4, 0xd09e, 0x4a5e, 0xbf, 0x51, 0xa2, 0x93, 0x5c, 0x59, 0x64, 0x2e);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -257,7 +257,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDSmsDataEvents.
 			Guid g = new System.Guid(0x59b808d8, 0xcbde, 0x4443, 0x98, 0x2d, 0x85, 0xaa, 0xfb, 0x2e, 0x8e, 0xfd);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -297,7 +297,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxNumberEvents.
 			Guid g = new System.Guid(0x6a092ae5, 0x9a63, 0x4bee, 0x83, 0x6e, 0x93, 0x57, 0x26, 0x80, 0x54, 0x2f);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -337,7 +337,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxSendInfoEvents.
 			Guid g = new System.Guid(0x2bf7a7b0, 0xd20a, 0x419b, 0xa8, 0xcb, 0xf2, 0xc5, 0x17, 0x96, 0xed, 0xad);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -377,7 +377,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDCallMemoEvents.
 			Guid g = new System.Guid(0xc7a62fde, 0x04c9, 0x4b02, 0x80, 0x26, 0x4c, 0xb0, 0x4a, 0x1f, 0xa4, 0xc7);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -417,7 +417,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDAddressGroupEvents.
 			Guid g = new System.Guid(0x3d4126d2, 0x9477, 0x44fb, 0x89, 0x75, 0x06, 0xdb, 0x17, 0x21, 0x47, 0x47);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -457,7 +457,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDFaxRecvInfoEvents.
 			Guid g = new System.Guid(0xbe257ca0, 0x2fd0, 0x417b, 0xaa, 0xc6, 0x18, 0x10, 0x0b, 0x1b, 0xf0, 0xbd);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 
@@ -497,7 +497,7 @@ namespace KTPCBizLib
 			// Must match the IID of _IKTDAddressDataEvents.
 			Guid g = new System.Guid(0xdb89728b, 0x5c3d, 0x4c35, 0x98, 0xe3, 0x19, 0x4a, 0xf9, 0x6c, 0x87, 0x7f);
             m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)tmp;
+			m_ConnectionPoint = tmp;
 			m_aEventSinkHelpers = new ArrayList();
 		}
 

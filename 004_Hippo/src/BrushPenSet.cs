@@ -737,30 +737,24 @@ namespace Hippo
             PenCoodinate.Dispose();
             PenYrepresentCoodinate.Dispose();
 
-            SolidBrush sBrush;
             // Uses the backing fields directly; they hold the same objects the properties return.
             foreach (SolidBrush brush in this._BrushSetDefalut.Values)
             {
-                sBrush = brush;
-                sBrush.Dispose();
+                brush.Dispose();
             }
             foreach (SolidBrush brush in this._BrushSetShadow.Values)
             {
-                sBrush = brush;
-                sBrush.Dispose();
+                brush.Dispose();
             }
 
-            Pen _Pen;
             foreach (Pen p in this._PenSet.Values)
             {
-                _Pen = p;
-                _Pen.Dispose();
+                p.Dispose();
             }
 
             foreach (Pen p in this._PenOutline.Values)
             {
-                _Pen = p;
-                _Pen.Dispose();
+                p.Dispose();
             }
 
             BrushXTextColor.Dispose();

@@ -358,9 +358,8 @@ namespace Hippo
 			if(Markers!=null && Markers.Count>0 && coordiType==CoordinateType.Vertical)
 			{
 				int MTmp=0;
-				foreach(AxisMarker AM in Markers.Values)
+				foreach(AxisMarker amk in Markers.Values)
 				{	
-					AxisMarker amk=AM;
 					string str = amk.Value.ToString();
 					if(YAxisUnit!=null && YAxisUnit.Trim().Length>0)
 					{
@@ -383,9 +382,8 @@ namespace Hippo
 			if(Areas!=null && Areas.Count>0 && coordiType==CoordinateType.Vertical)
 			{
 				int MTmp=0;
-				foreach(AxisArea amk in Areas.Values)
+				foreach(AxisArea ama in Areas.Values)
 				{	
-					AxisArea ama=amk;
 					string str = ama.StartMarker.Value.ToString();
 					string str2 = ama.EndMarker.Value.ToString();
 					if(YAxisUnit!=null && YAxisUnit.Trim().Length>0)
@@ -424,9 +422,8 @@ namespace Hippo
 			if(Markers!=null && Markers.Count>0)
 			{
 				float MTmp=0;
-				foreach(AxisMarker AM in Markers.Values)
+				foreach(AxisMarker amk in Markers.Values)
 				{	
-					AxisMarker amk=AM;
 					string str = amk.Value.ToString();
 					
 					float tmpStrMaxSize=chartGraphic.MeasureString(str,new Font("Tahoma", amk.FigureSize, FontStyle.Bold)).Height  + xStrMaxSize;
@@ -445,9 +442,8 @@ namespace Hippo
 			if(Areas!=null && Areas.Count>0)
 			{
 				float MTmp=0;
-				foreach(AxisArea amk in Areas.Values)
+				foreach(AxisArea ama in Areas.Values)
 				{	
-					AxisArea ama=amk;
 					string str = ama.StartMarker.Value.ToString();
 					string str2 = ama.EndMarker.Value.ToString();
 					
@@ -651,9 +647,8 @@ namespace Hippo
 
 					// Hides the tick label whose text equals a marker value. Otherwise the
 					// marker's own value text would overlap it.
-					foreach(AxisMarker AM in Markers.Values)
+					foreach(AxisMarker amk in Markers.Values)
 					{
-						AxisMarker amk=AM;
 						if(amk.Value.ToString() == Convert.ToString(i*RepsntValue))
 						{
 							xText="";
@@ -675,11 +670,10 @@ namespace Hippo
 					// backed-up font, so one styled row does not leak into the rows after it.
 					foreach(AxisTick AT in Ticks.Values)
 					{
-						AxisTick AX = AT;
-						if(AX.ColumnIndex==i)
+						if(AT.ColumnIndex==i)
 						{
-							Y.Font=new Font(Y.Font.FontFamily ,AX.FontSize, AX.Style);
-							brushes.BrushYTextColor=new SolidBrush(AX.ForeColor);
+							Y.Font=new Font(Y.Font.FontFamily ,AT.FontSize, AT.Style);
+							brushes.BrushYTextColor=new SolidBrush(AT.ForeColor);
 							break;
 						}else
 						{
@@ -837,11 +831,10 @@ namespace Hippo
 						#region 	//X축이벤트 칼라 
 						foreach(AxisTick AT in Ticks.Values)
 						{
-							AxisTick AX = AT;
-							if(AX.ColumnIndex==i-1)
+							if(AT.ColumnIndex==i-1)
 							{
-								X.Font=new Font(X.Font.FontFamily ,AX.FontSize, AX.Style);
-								brushes.BrushXTextColor=new SolidBrush(AX.ForeColor);
+								X.Font=new Font(X.Font.FontFamily ,AT.FontSize, AT.Style);
+								brushes.BrushXTextColor=new SolidBrush(AT.ForeColor);
 								break;
 							}else
 							{
@@ -867,9 +860,8 @@ namespace Hippo
 					}
 
 					#region	//마커가 있는 수치는 표시하지 않음
-					foreach(AxisMarker AM in Markers.Values)
+					foreach(AxisMarker amk in Markers.Values)
 					{
-						AxisMarker amk=AM;
 						if(amk.Value.ToString() == Convert.ToString(i*RepsntValue))
 						{
 							xText="";
@@ -1932,7 +1924,6 @@ namespace Hippo
 		/// </summary>
 		public Graphics DrawFiguresRectangles(Graphics chartGraphic,string Figure , IPalette palette,PointF points,Color BackColor,int ColumnCount,CoordinateType coordityp)
 		{
-			Graphics cbg =chartGraphic;
 			SizeF  strCir=chartGraphic.MeasureString(Figure,GraghFigures.Font);
 			int movDir=1;
 
@@ -1976,11 +1967,10 @@ namespace Hippo
 
 			chartGraphic.DrawString(GetMoneyText(Figure),GraghFigures.Font,new SolidBrush(GraghFigures.ForeColor),strRec,GraghFigures.StringFormat);
 		
-			return cbg;
+			return chartGraphic;
 		}
 		public Graphics DrawFiguresRectangles2(Graphics chartGraphic,string Figure , IPalette palette,RectangleF strRec,Color BackColor,int ColumnCount,CoordinateType coordityp)
 		{
-			Graphics cbg =chartGraphic;
 			SizeF  strCir=chartGraphic.MeasureString(Figure,GraghFigures.Font);
 
 			if(IsDesignFigure)
@@ -1995,7 +1985,7 @@ namespace Hippo
 
 			chartGraphic.DrawString(GetMoneyText(Figure),GraghFigures.Font,new SolidBrush(GraghFigures.ForeColor),strRec,GraghFigures.StringFormat);
 		
-			return cbg;
+			return chartGraphic;
 		}
 
 		/// <summary>

@@ -1736,15 +1736,15 @@ namespace Hippo
 			// are divided back by 10^decLenth further down.
 			if(IsPoint)
 			{
-				if(Xtmp.Split('.')[0].ToString()=="0")
+				if(Xtmp.Split('.')[0]=="0")
 				{
 					clcLenth=0;
 				}else
 				{
-					clcLenth = Xtmp.Split('.')[0].ToString().Length;
+					clcLenth = Xtmp.Split('.')[0].Length;
 				}
 
-				decLenth = Xtmp.Split('.')[1].ToString().Length;
+				decLenth = Xtmp.Split('.')[1].Length;
 
 				clcLenth +=decLenth-1;
 				// A single decimal below 1, such as 0.5, still gets Rt "10", so the loop below
@@ -1752,7 +1752,7 @@ namespace Hippo
 				if(clcLenth==0)
 					clcLenth=1;
 
-				lstV	=lstV * (double)Math.Pow(10,decLenth);
+				lstV	=lstV * Math.Pow(10,decLenth);
 			}else
 			{
 				//Decimal 없을 경우 
@@ -1846,7 +1846,7 @@ namespace Hippo
 				{
 					if(MaxValue<0)
 					dump=-1;
-					if((double)tmpV*dump < (double)t)
+					if(tmpV*dump < t)
 					{
 						//Displayed Unit
 						MaxUnitValue=t;
@@ -1862,7 +1862,7 @@ namespace Hippo
 					// non-negative minimum the result is 0.
 					if(MinValue<0)
 						dump=-1;
-					if((double)tmpV*dump >=  (double)t)
+					if(tmpV*dump >=  t)
 					{
 						//Displayed Unit
 						MinUnitValue=t;

@@ -208,10 +208,10 @@ namespace Hippo
 			int LoopEndX=0;						//Xloopend
 			int tmpSpan=0;
 
-			StringFormat format1=new StringFormat();
-			StringFormat format2=new StringFormat();
-			StringFormat format3=new StringFormat();
-			StringFormat format4=new StringFormat();
+			StringFormat xTextFormat=new StringFormat();
+			StringFormat yTextFormat=new StringFormat();
+			StringFormat xTitleFormat=new StringFormat();
+			StringFormat yTitleFormat=new StringFormat();
 
 			
 			tempyStyle=Y.Font;
@@ -276,10 +276,10 @@ namespace Hippo
 
 				tmpSpan=0;
 
-				format1=X.FormatText;							//X축 주석데이터자리 방향형식
-				format2=Y.FormatText;							//Y축 주석데이터자리 방향형식
-				format3=X.FormatTitle;							//X축 타이틀자리 방향형식
-				format4=Y.FormatTitle;							//Y축 타이틀자리 방향형식
+				xTextFormat=X.FormatText;							//X축 주석데이터자리 방향형식
+				yTextFormat=Y.FormatText;							//Y축 주석데이터자리 방향형식
+				xTitleFormat=X.FormatTitle;							//X축 타이틀자리 방향형식
+				yTitleFormat=Y.FormatTitle;							//Y축 타이틀자리 방향형식
 			}else if(coordiType==CoordinateType.Horizon)
 			{
 				yText=chartSource.Rows[0][NameColumn].ToString();	//첫번째X는 폭을 결정
@@ -305,10 +305,10 @@ namespace Hippo
 				LoopEndX=Rows + LoopStartX + 1;
 				tmpSpan=1;
 
-				format1=Y.FormatText;
-				format2=X.FormatText;
-				format3=Y.FormatTitle;
-				format4=X.FormatTitle;
+				xTextFormat=Y.FormatText;
+				yTextFormat=X.FormatText;
+				xTitleFormat=Y.FormatTitle;
+				yTitleFormat=X.FormatTitle;
 			}
 			#endregion
 
@@ -350,9 +350,9 @@ namespace Hippo
 
 			
 			
-			// j is the width of the numeric Y label column. The marker and area loops below only
-			// ever widen it.
-			int	j=(int)chartGraphic.MeasureString(yText,Y.Font).Width+ ymWed  + StrMaxSize;
+			// yLabelWidth is the width of the numeric Y label column. The marker and area loops
+			// below only ever widen it.
+			int	yLabelWidth=(int)chartGraphic.MeasureString(yText,Y.Font).Width+ ymWed  + StrMaxSize;
 			
 			#region	//Y축마르크넓이에 의한 여백 조절 
 			if(Markers!=null && Markers.Count>0 && coordiType==CoordinateType.Vertical)
@@ -367,12 +367,12 @@ namespace Hippo
 					}
 					
 					int tmpStrMaxSize=(int)chartGraphic.MeasureString(str,new Font("Tahoma", amk.FigureSize, FontStyle.Bold)).Width + ymWed  + StrMaxSize;
-					if(j<tmpStrMaxSize)
+					if(yLabelWidth<tmpStrMaxSize)
 					{
 						if(MTmp<tmpStrMaxSize)
 						{
 							MTmp=tmpStrMaxSize;
-							j=MTmp;
+							yLabelWidth=MTmp;
 						}
 					}
 				}
@@ -396,22 +396,22 @@ namespace Hippo
 					int tmpStrMaxSize2=(int)chartGraphic.MeasureString(str2,new Font("Tahoma", ama.EndMarker.FigureSize, FontStyle.Bold)).Width + ymWed  + StrMaxSize;
 					if(tmpStrMaxSize>tmpStrMaxSize2)
 					{
-						if(tmpStrMaxSize>j )
+						if(tmpStrMaxSize>yLabelWidth )
 						{
 							if(MTmp<tmpStrMaxSize)
 							{
 								MTmp=tmpStrMaxSize;
-								j=MTmp;
+								yLabelWidth=MTmp;
 							}
 						}
 					}else
 					{
-						if(tmpStrMaxSize2>j )
+						if(tmpStrMaxSize2>yLabelWidth )
 						{
 							if(MTmp<tmpStrMaxSize2)
 							{
 								MTmp=tmpStrMaxSize2;
-								j=MTmp;
+								yLabelWidth=MTmp;
 							}
 						}
 					}
@@ -548,9 +548,9 @@ namespace Hippo
 
 			//정해준 영역을 토대로 그래프가 그려질 중심영역을 표시 
 			graphArea = new RectangleF(	
-						InnerRectangle.Left+Margins+YTextWidthGap+j+AddTHreeDivn,		//기본적으로 %단위로 넘어오는 Left와 더하고 y축 수치의 넓이에 따라서 더해줌 
+						InnerRectangle.Left+Margins+YTextWidthGap+yLabelWidth+AddTHreeDivn,		//기본적으로 %단위로 넘어오는 Left와 더하고 y축 수치의 넓이에 따라서 더해줌 
 						InnerRectangle.Top+Margins+CoordinateRecTopEmpty,	
-						InnerRectangle.Width-(2*Margins)-(YTextWidthGap+j+CoordinateRecRightEmpty+AddTHreeDivn),		//가장큰x축넓이주석과 Y축넓이를 제외한 중심의 넓이를 계산 
+						InnerRectangle.Width-(2*Margins)-(YTextWidthGap+yLabelWidth+CoordinateRecRightEmpty+AddTHreeDivn),		//가장큰x축넓이주석과 Y축넓이를 제외한 중심의 넓이를 계산 
 						InnerRectangle.Height-(2*Margins)-xTitleStrHeight-CoordinateRecTopEmpty-xTextEmpty-AddTHreeDivn);		//가장 큰 y축 높이 주석과 x축의 높이를 뺌 
 			
 			//배경이미지가 없을경우 
@@ -606,7 +606,7 @@ namespace Hippo
 					new PointF(graphArea.Left,InnerRectangle.Bottom-xTextEmpty-Margins), 
 					new SizeF(graphArea.Width, xTextEmpty));	
 
-			chartGraphic.DrawString(yTCoordinateName,Y.TitleFont,brushes.BrushPenColor,Yrec,format4);	//왼쪽끝의 x,y를입력			.
+			chartGraphic.DrawString(yTCoordinateName,Y.TitleFont,brushes.BrushPenColor,Yrec,yTitleFormat);	//왼쪽끝의 x,y를입력			.
 
 			RectangleF xrec =new RectangleF( new PointF(graphArea.Left,InnerRectangle.Bottom-xTextEmpty-Margins), new SizeF( graphArea.Width,xTextEmpty));	
 			if(coordiType==CoordinateType.Horizon)
@@ -614,7 +614,7 @@ namespace Hippo
 					new PointF(InnerRectangle.Left+1+Margins,graphArea.Top), 
 					new SizeF(YTextWidthGap, graphArea.Height+ AddTHreeDivn));
 
-			chartGraphic.DrawString(xTCoordinateName,X.TitleFont,brushes.BrushPenColor,xrec,format3);	//왼쪽끝의 x,y를입력			.
+			chartGraphic.DrawString(xTCoordinateName,X.TitleFont,brushes.BrushPenColor,xrec,xTitleFormat);	//왼쪽끝의 x,y를입력			.
 			
 
 			//척도에 보일 숫자 찍기
@@ -624,7 +624,7 @@ namespace Hippo
 			// A new brush is created on every call and replaces the one in brushes. The caller's
 			// brush set is changed.
 			brushes.BrushYTextColor	= new SolidBrush(Y.ForeColor);
-			int TextLimes=1;
+			int textFits=1;
 
 
 			#region 	//Y축 텍스트부
@@ -688,31 +688,31 @@ namespace Hippo
 
 				//Y축 폰트 오토폰트제어
 				if(i==YendLineStart )
-					TextLimes=ControlyTextSize(xText,j-3,yUnitPixel);
+					textFits=ControlyTextSize(xText,yLabelWidth-3,yUnitPixel);
 				
 				
-				if((IsAutoSetting && TextLimes==0) || !IsAutoSetting)
+				if((IsAutoSetting && textFits==0) || !IsAutoSetting)
 				{
 					RectangleF tmp =new RectangleF(
 						InnerRectangle.Left+YTextWidthGap+Margins+2,	
 						XAxisminus.Y-yUnitPixel*(i+tmpSpan)+AddTHreeDivn,
-						j-3,
+						yLabelWidth-3,
 						yUnitPixel*YRepstCount);
 					// Thinning applies only to horizontal row labels. The numeric Y ticks always
 					// draw every step.
 					if((i+1)%YRepstCount==0 || coordiType==CoordinateType.Vertical)
 					{
-						chartGraphic.DrawString(xText,Y.Font,brushes.BrushYTextColor,tmp,format2);
+						chartGraphic.DrawString(xText,Y.Font,brushes.BrushYTextColor,tmp,yTextFormat);
 					}
-				}else if(TextLimes==1)
+				}else if(textFits==1)
 				{
 					RectangleF tmp =new RectangleF(
 						InnerRectangle.Left+YTextWidthGap+Margins+2,	
 						Zero.Y-yUnitPixel*(i+tmpSpan)+AddTHreeDivn,
-						j-3,
+						yLabelWidth-3,
 						yUnitPixel);
 					
-					chartGraphic.DrawString(xText,Y.Font,brushes.BrushYTextColor,tmp,format2);
+					chartGraphic.DrawString(xText,Y.Font,brushes.BrushYTextColor,tmp,yTextFormat);
 
 				}
 
@@ -751,7 +751,7 @@ namespace Hippo
 				if(IsBackGrid)
 				{
 					if(
-						(IsAutoSetting && TextLimes==0) 
+						(IsAutoSetting && textFits==0) 
 						|| !IsAutoSetting)
 					{
 						if((i+1)%YRepstCount==0 || coordiType==CoordinateType.Vertical)
@@ -802,8 +802,8 @@ namespace Hippo
 			PointF	src	=new PointF();
 			PointF	dest=new PointF();
 			#region 	//X축 텍스트 찍기
-			TextLimes=1;
-			TextLimes=CheckXFigText(chartSource,NameColumn);
+			textFits=1;
+			textFits=CheckXFigText(chartSource,NameColumn);
 			
 			// Vertical category labels are centred under each bar, so they are shifted back half a
 			// slot.
@@ -882,7 +882,7 @@ namespace Hippo
 				RectangleF tstrec=new RectangleF(new PointF(dest.X-xUnitPixel+figxPos,dest.Y+2 ),
 					new SizeF(xUnitPixel,InnerRectangle.Height-(CoordinateRecTopEmpty+AddTHreeDivn+graphArea.Height+Margins*2)-xTextEmpty));
 				
-				if((IsAutoSetting && TextLimes==0) || !IsAutoSetting)
+				if((IsAutoSetting && textFits==0) || !IsAutoSetting)
 				{
 					tstrec=new RectangleF(new PointF(dest.X-xUnitPixel*XRepstCount+figxPos*XRepstCount,dest.Y+2 ),
 						new SizeF(xUnitPixel*XRepstCount,InnerRectangle.Height-(CoordinateRecTopEmpty+AddTHreeDivn+graphArea.Height+Margins*2)-xTextEmpty));
@@ -890,12 +890,12 @@ namespace Hippo
 
 				if(i!=0 || coordiType==CoordinateType.Horizon)
 				{
-					if((IsAutoSetting && TextLimes==0) || !IsAutoSetting)
+					if((IsAutoSetting && textFits==0) || !IsAutoSetting)
 					{
 						if((i)%XRepstCount==0 || coordiType==CoordinateType.Horizon)
 						{
 							chartGraphic.DrawLine(brushes.PenYrepresentCoodinate,src,dest);
-							DrawXText(xText,brushes.BrushXTextColor,threeD, tstrec,AddTHreeDivn,format1);
+							DrawXText(xText,brushes.BrushXTextColor,threeD, tstrec,AddTHreeDivn,xTextFormat);
 						}
 					}else
 					{
@@ -904,13 +904,13 @@ namespace Hippo
 						{
 							chartGraphic.DrawLine(brushes.PenYrepresentCoodinate,src,dest);
 						}
-						DrawXText(xText,brushes.BrushXTextColor,threeD, tstrec,AddTHreeDivn,format1);
+						DrawXText(xText,brushes.BrushXTextColor,threeD, tstrec,AddTHreeDivn,xTextFormat);
 					}
 
 					//X축을 따라가는선(중심에서)
 					if(IsBackGrid)
 					{
-						if((IsAutoSetting && TextLimes==0) || !IsAutoSetting)
+						if((IsAutoSetting && textFits==0) || !IsAutoSetting)
 						{
 							if((i)%XRepstCount==0 || coordiType==CoordinateType.Horizon)
 							chartGraphic.DrawLine(brushes.PenCoodinate,	
@@ -1047,9 +1047,9 @@ namespace Hippo
 
 			float posY=0;				//현재 선을 그을 위치 
 			RectangleF tarec=new RectangleF();
-			PointF spn=new PointF();
-			PointF spn2=new PointF();
-			PointF spn3=new PointF();
+			PointF lineStart=new PointF();
+			PointF lineEnd=new PointF();
+			PointF line3dEnd=new PointF();
 			double anzNum=0;				
 			string anzStr="";
 			Font anzFont = new Font("굴림",8,FontStyle.Regular);
@@ -1109,29 +1109,29 @@ namespace Hippo
 						// Uses the same value-to-pixel mapping as DrawAxisMarker. Analysis lines
 						// line up with markers of the same value.
 						posY=Zero.Y-yUnitPixel*(float)(anzNum /RepsntValue+tmpSpan);
-						spn=new PointF(XAxisminus.X,posY);
-						spn2=new PointF(XAxis.X,posY);
-						spn3=new PointF(XAxisminus.X-AddTHreeDivn,posY+AddTHreeDivn);
+						lineStart=new PointF(XAxisminus.X,posY);
+						lineEnd=new PointF(XAxis.X,posY);
+						line3dEnd=new PointF(XAxisminus.X-AddTHreeDivn,posY+AddTHreeDivn);
 
 						//텍스트그려질 위치
-						tarec=new RectangleF(spn2,new SizeF(Figures.AnalysisVerticalEmpty,anzStrSize.Height*2));
+						tarec=new RectangleF(lineEnd,new SizeF(Figures.AnalysisVerticalEmpty,anzStrSize.Height*2));
 				
 					}else if(coordiType==CoordinateType.Horizon)
 					{
 						posY=XAxisminus.X+xUnitPixel*(float)(anzNum/RepsntValue-LoopStartX);
-						spn=new PointF(posY,YAxisminus.Y);
-						spn2=new PointF(posY,YAxis.Y);
-						spn3=new PointF(posY-AddTHreeDivn,YAxisminus.Y+AddTHreeDivn);
+						lineStart=new PointF(posY,YAxisminus.Y);
+						lineEnd=new PointF(posY,YAxis.Y);
+						line3dEnd=new PointF(posY-AddTHreeDivn,YAxisminus.Y+AddTHreeDivn);
 						tarec=new RectangleF(
-							new PointF(spn2.X,spn2.Y - Figures.AnalysisHorizonEmpty),
+							new PointF(lineEnd.X,lineEnd.Y - Figures.AnalysisHorizonEmpty),
 							new SizeF(anzStrSize.Width*0.6f,Figures.AnalysisHorizonEmpty));
 
 					}
 
 					//라인을 기록 
-					chartGraphic.DrawLine(anPen,spn,spn2);
+					chartGraphic.DrawLine(anPen,lineStart,lineEnd);
 					if(threeD.Is3D)
-						chartGraphic.DrawLine(anPen,spn,spn3);
+						chartGraphic.DrawLine(anPen,lineStart,line3dEnd);
 
 					//글쓰기 
 					chartGraphic.DrawString(DisplayStr,anzFont,
@@ -1287,7 +1287,7 @@ namespace Hippo
 		/// </summary>
 		private int CheckXFigText(DataTable chartSource ,string NameColumn)
 		{
-			int IsTing=1;
+			int textFits=1;
 			float xAllTextLength	= 0;
 			float xTextHeight			=0;		//하나의 주석 평균 길이를 측정한다.
 			foreach(DataRow dr in chartSource.Rows)
@@ -1302,9 +1302,9 @@ namespace Hippo
 				// names fit, so every 4th name is shown. The result can be 0, and callers take i %
 				// XRepstCount, so callers must avoid that case.
 				XRepstCount=(int)(XitemCount/(graphArea.Width/xTextHeight));
-				IsTing=0;
+				textFits=0;
 			}
-			return IsTing;
+			return textFits;
 		}
 
 		/// <summary>
@@ -1321,9 +1321,9 @@ namespace Hippo
 		{
 			float mkspanX=0;
 			RectangleF tarec=new RectangleF();
-			PointF spn=new PointF();
-			PointF spn2=new PointF();
-			PointF spn3=new PointF();
+			PointF lineStart=new PointF();
+			PointF lineEnd=new PointF();
+			PointF line3dEnd=new PointF();
 			
 			float AddSpan =20;
 			
@@ -1351,17 +1351,17 @@ namespace Hippo
 					mkspanX=Zero.Y-yUnitPixel*(float)(marker.Value /RepsntValue+tmpSpan);
 					
 					//기본그리기 위치
-					spn=new PointF(XAxisminus.X,mkspanX);
-					spn2=new PointF(XAxis.X,mkspanX);
-					spn3=new PointF(XAxisminus.X-AddTHreeDivn,mkspanX+AddTHreeDivn);
+					lineStart=new PointF(XAxisminus.X,mkspanX);
+					lineEnd=new PointF(XAxis.X,mkspanX);
+					line3dEnd=new PointF(XAxisminus.X-AddTHreeDivn,mkspanX+AddTHreeDivn);
 
 					//텍스트그려질 위치
-					tarec=new RectangleF(spn,new SizeF(XAxis.X-XAxisminus.X,AddSpan));
+					tarec=new RectangleF(lineStart,new SizeF(XAxis.X-XAxisminus.X,AddSpan));
 
 
 					//문자표시위치
-					retTxtXPos=spn.X-StrSize.Width-AddTHreeDivn-5;
-					retTxtYPos=spn.Y-StrSize.Height/2+AddTHreeDivn;
+					retTxtXPos=lineStart.X-StrSize.Width-AddTHreeDivn-5;
+					retTxtYPos=lineStart.Y-StrSize.Height/2+AddTHreeDivn;
 			
 				}else if(coordiType==CoordinateType.Horizon)
 				{
@@ -1371,21 +1371,21 @@ namespace Hippo
 					
 					
 					//기본그리기 위치
-					spn=new PointF(mkspanX,YAxisminus.Y);
-					spn2=new PointF(mkspanX,YAxis.Y);
-					spn3=new PointF(mkspanX-AddTHreeDivn	,YAxisminus.Y+AddTHreeDivn);
+					lineStart=new PointF(mkspanX,YAxisminus.Y);
+					lineEnd=new PointF(mkspanX,YAxis.Y);
+					line3dEnd=new PointF(mkspanX-AddTHreeDivn	,YAxisminus.Y+AddTHreeDivn);
 
 					//텍스트그려질 위치
-					tarec=new RectangleF(spn2,new SizeF(AddSpan,YAxisminus.Y-YAxis.Y));
+					tarec=new RectangleF(lineEnd,new SizeF(AddSpan,YAxisminus.Y-YAxis.Y));
 
 
 					//문자표시위치
-					retTxtXPos=spn.X-(StrSize.Width/2) -AddTHreeDivn;
-					retTxtYPos=spn.Y+2+AddTHreeDivn;
+					retTxtXPos=lineStart.X-(StrSize.Width/2) -AddTHreeDivn;
+					retTxtYPos=lineStart.Y+2+AddTHreeDivn;
 
 				}
 
-				chartGraphic.DrawLine(anPen,spn,spn2);
+				chartGraphic.DrawLine(anPen,lineStart,lineEnd);
 
 				chartGraphic.DrawString(marker.Text,marker.Font,
 					new SolidBrush(marker.ForeColor),
@@ -1397,13 +1397,13 @@ namespace Hippo
 				chartGraphic.DrawString(DisplayStr,new Font("Tahoma",marker.FigureSize ,FontStyle.Bold),
 					new SolidBrush(marker.ForeColor),StrPos,marker.TextFormat);
 
-				mkX=spn.X;
-				mkY=spn.Y;
-				mk3dX=spn3.X;
-				mk3dY=spn3.Y;
+				mkX=lineStart.X;
+				mkY=lineStart.Y;
+				mk3dX=line3dEnd.X;
+				mk3dY=line3dEnd.Y;
 
 				if(threeD.Is3D)
-					chartGraphic.DrawLine(anPen,spn,spn3);
+					chartGraphic.DrawLine(anPen,lineStart,line3dEnd);
 
 			}catch		//일반에러 
 			{
@@ -1705,7 +1705,7 @@ namespace Hippo
 			int decLenth	=0;
 
 			// Only magnitudes are compared here. The sign is restored later through boolMinV and
-			// dump.
+			// tmpSign.
 			if(mxV<0)
 				mxV *=-1;
 			if(mnV<0)
@@ -1836,7 +1836,7 @@ namespace Hippo
 			}
 
 			double t=0;
-			int dump=1;
+			int tmpSign=1;
 
 			// Walks the opposite side in whole steps from 0 until it passes the smaller extreme.
 			// This loop has no other exit, so RepsntValue must be nonzero.
@@ -1845,8 +1845,8 @@ namespace Hippo
 				if(boolMinV)
 				{
 					if(MaxValue<0)
-					dump=-1;
-					if(tmpV*dump < t)
+					tmpSign=-1;
+					if(tmpV*tmpSign < t)
 					{
 						//Displayed Unit
 						MaxUnitValue=t;
@@ -1857,12 +1857,12 @@ namespace Hippo
 					}
 				}else
 				{
-					// With a negative minimum, dump flips tmpV back to its sign so t can step
+					// With a negative minimum, tmpSign flips tmpV back to its sign so t can step
 					// below zero. For min -30 and step 100 this gives MinUnitValue -100. For a
 					// non-negative minimum the result is 0.
 					if(MinValue<0)
-						dump=-1;
-					if(tmpV*dump >=  t)
+						tmpSign=-1;
+					if(tmpV*tmpSign >=  t)
 					{
 						//Displayed Unit
 						MinUnitValue=t;
@@ -1883,7 +1883,7 @@ namespace Hippo
 		private int ControlyTextSize(string xText,float xStrRecWidth ,float xStrRecHeight)
 		{
 			
-			int IsTing=1;
+			int textFits=1;
 			for(int i=8;i>=5;i--)
 			{
 				// The font is measured before the shrink on that pass, so the final size itself is
@@ -1894,7 +1894,7 @@ namespace Hippo
 			
 					if(i==5)
 					{
-						IsTing=0;
+						textFits=0;
 					}else
 					{
 						if(IsAutoSetting)
@@ -1915,7 +1915,7 @@ namespace Hippo
 					break;
 				}
 			}
-			return IsTing;
+			return textFits;
 		}
 
 		/// <summary>

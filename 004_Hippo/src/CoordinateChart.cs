@@ -40,8 +40,8 @@ namespace Hippo
 		private	PointF	_Zero;					//제로포인트
 		private	PointF	_Xend;					//x축끝
 		private	PointF	_Yend;					//y축끝
-		private	PointF	_Yend2;
-		private	PointF	_Xend2;
+		private	PointF	_YAxisminus;
+		private	PointF	_XAxisminus;
 
 		private AxisMarkerList _Markers;
 		private AxisTickList _Ticks;
@@ -2240,16 +2240,16 @@ namespace Hippo
 		/// </summary>
 		public PointF XAxisminus
 		{
-			get { return _Xend2; }
-			set { _Xend2 = value; }
+			get { return _XAxisminus; }
+			set { _XAxisminus = value; }
 		}
 		/// <summary>
 		/// 그려질 차트 Y축의 시작점
 		/// </summary>
 		public PointF YAxisminus
 		{
-			get { return _Yend2; }
-			set { _Yend2 = value; }
+			get { return _YAxisminus; }
+			set { _YAxisminus = value; }
 		}
 		/// <summary>
 		/// 좌표에서 표시될 최소 수치

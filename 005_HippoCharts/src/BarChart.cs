@@ -66,7 +66,7 @@ namespace Hippo.Charts
                     // Depth is drawn as one rectangle per pixel step, capped at xUnitPixel so the
                     // depth never exceeds one category unit, e.g. DivisionWidth 12 with xUnitPixel
                     // 8 gives 8 steps.
-                    ThreeDemetionLoopCount = (int)ThreeDemension.DivisionWidth;
+                    ThreeDemetionLoopCount = ThreeDemension.DivisionWidth;
                     // Each later series is shifted back by one full depth, so series 2 with
                     // DivisionWidth 10 starts 20 pixels back.
                     ThreeLocationWidth = dataColumnIndex * ThreeDemension.DivisionWidth;
@@ -133,7 +133,7 @@ namespace Hippo.Charts
 
 
                                 if (Coordinative.BarType == BarType.Population)
-                                    y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (float)(1 / 5f);
+                                    y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (1 / 5f);
                                 else
                                     y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + width * ValueColumns.Length / 2) + (dataColumnIndex + 1) * width);
                             }
@@ -147,7 +147,7 @@ namespace Hippo.Charts
                                 TempBackHeight[i - 1] += value;
                             }
                         }
-                        rect = new RectangleF(new PointF((float)x, (float)y), Length);
+                        rect = new RectangleF(new PointF(x, y), Length);
                         RectArea.SetValue(rect, i - 1);
 
                         // Zero-length bars record no corners, so their 3D edge lines stay at the
@@ -279,7 +279,7 @@ namespace Hippo.Charts
             {
                 if (ThreeDemension.Is3D)
                 {
-                    ThreeDemetionLoopCount = (int)ThreeDemension.DivisionWidth;
+                    ThreeDemetionLoopCount = ThreeDemension.DivisionWidth;
                     ThreeLocationWidth = dataColumnIndex * ThreeDemension.DivisionWidth;
                     if (ThreeDemension.DivisionWidth > Coordinative.xUnitPixel)
                     {
@@ -334,7 +334,7 @@ namespace Hippo.Charts
                                 x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth;
 
                             if (Coordinative.BarType == BarType.Population)
-                                y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (float)(1 / 5f);
+                                y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (1 / 5f);
                             else
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + width * ValueColumns.Length / 2) + (dataColumnIndex + 1) * width);                            
                         }
@@ -347,7 +347,7 @@ namespace Hippo.Charts
                         }
                     }
 
-                    rect = new RectangleF(new PointF((float)x, (float)y), Length);
+                    rect = new RectangleF(new PointF(x, y), Length);
                     RectArray.SetValue(rect, i - 1);
 
                     float TempX = 0;

@@ -56,7 +56,7 @@ namespace Hippo.Charts
 					string value = CommonUtil.CheckDataValidation(FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString());
 
 					//计算柱和到原点的垂直距离  数据值*（y轴距离除以总值）
-					float columnHeight = float.Parse(value.ToString()) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue);
+					float columnHeight = float.Parse(value) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue);
 					// YSignal turns a negative height into a positive rectangle size while keeping
 					// the direction for the edge offsets below.
 					int YSignal = 1;
@@ -267,7 +267,7 @@ namespace Hippo.Charts
 					string value = CommonUtil.CheckDataValidation(FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString());
 
 					//计算柱和到原点的垂直距离  数据值*（y轴距离除以总值）
-					float columnHeight = float.Parse(value.ToString()) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue);
+					float columnHeight = float.Parse(value) * (float)(this.Coordinative.yUnitPixel / this.Coordinative.RepsntValue);
 					int YSignal = 1;
 					if (columnHeight < 0)
 					{

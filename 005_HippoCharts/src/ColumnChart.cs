@@ -51,7 +51,7 @@ namespace Hippo.Charts
 
                 if (ThreeDemension.Is3D)
                 {
-                    ThreeDemetionLoopCount = (int)ThreeDemension.DivisionWidth;
+                    ThreeDemetionLoopCount = ThreeDemension.DivisionWidth;
                     ThreeLocationWidth = dataColumnIndex * ThreeDemension.DivisionWidth;
 
                     if (ThreeDemension.DivisionWidth > Coordinative.xUnitPixel)
@@ -259,7 +259,7 @@ namespace Hippo.Charts
             {
                 if (ThreeDemension.Is3D)
                 {
-                    ThreeDemetionLoopCount = (int)ThreeDemension.DivisionWidth;
+                    ThreeDemetionLoopCount = ThreeDemension.DivisionWidth;
                     ThreeLocationWidth = dataColumnIndex * ThreeDemension.DivisionWidth;
 
                     if (ThreeDemension.DivisionWidth > Coordinative.xUnitPixel)

@@ -66,7 +66,7 @@ namespace Hippo.Charts
                             { //각도를 누적시켜가면서 계산
                                 // Start angle of item i = the sum of the sweeps before it. With
                                 // sweeps 90, 60, 210 the starts are 0, 90 and 150 degrees.
-                                angle += (float)RankingChart.Angles[i - 1];
+                                angle += RankingChart.Angles[i - 1];
                             }
                             //원차트영역계산
                             graphArea1 = RankingChart.GetDynamicRectangle(j, angle, InnerRectangle, ThreeDemension, Margins);
@@ -90,7 +90,7 @@ namespace Hippo.Charts
                             // This is the polar radius of an ellipse with axes a/2 and b/2 at the
                             // segment's end angle. For a 100x50 area at 0 degrees it gives 50, and at
                             // 90 degrees it gives 25.
-                            float endAngle = angle + (float)RankingChart.Angles[i];
+                            float endAngle = angle + RankingChart.Angles[i];
                             double distance = a * b / Math.Sqrt(4 * (Math.Pow(a, 2) * Math.Pow(Math.Sin(endAngle * Math.PI / 180), 2) + Math.Pow(b, 2) * Math.Pow(Math.Cos(endAngle * Math.PI / 180), 2)));
                             /////////////////////////////////////////////////// 
 
@@ -105,9 +105,9 @@ namespace Hippo.Charts
                             //그리기
                             GraphicsPath Epath = new GraphicsPath();
                             Epath.AddLine(E1startPt, pec);
-                            Epath.AddArc(graphArea1, angle, (float)RankingChart.Angles[i]);
+                            Epath.AddArc(graphArea1, angle, RankingChart.Angles[i]);
                             Epath.AddLine(E2Pt, secondstartPt);
-                            Epath.AddArc(graphArea1.X + (graphArea1.Width / 4), graphArea1.Y + (graphArea1.Height / 4), graphArea1.Width / 2, graphArea1.Height / 2, endAngle, -(float)RankingChart.Angles[i]);
+                            Epath.AddArc(graphArea1.X + (graphArea1.Width / 4), graphArea1.Y + (graphArea1.Height / 4), graphArea1.Width / 2, graphArea1.Height / 2, endAngle, -RankingChart.Angles[i]);
 
                             if (j == 0)
                                 ChartGraphic.FillPath(BrushPenSets.BrushSetShadow[i], Epath);
@@ -147,7 +147,7 @@ namespace Hippo.Charts
                     {
                         if (i != 0)
                         { //각도를 누적시켜가면서 계산
-                            angle += (float)RankingChart.Angles[i - 1];
+                            angle += RankingChart.Angles[i - 1];
                         }
                         //원차트영역계산
                         graphArea1 = RankingChart.GetDynamicRectangle(0, angle, InnerRectangle, ThreeDemension, Margins);
@@ -155,8 +155,8 @@ namespace Hippo.Charts
                         //원그래프 그리기
                         try
                         {                            
-                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, angle, (float)RankingChart.Angles[i]);
-                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, angle, (float)RankingChart.Angles[i]);
+                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, angle, RankingChart.Angles[i]);
+                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, angle, RankingChart.Angles[i]);
 
                             if (IsDisplayFigures)
                                 ChartGraphic = RankingChart.DrawStringFigures(graphArea1, pieAngles, ChartGraphic, ThreeDemension, ChartKind.Doughnut);
@@ -174,7 +174,7 @@ namespace Hippo.Charts
                                 ChartGraphic.FillEllipse(hole, graphArea1);
                             //그래프를 감싸는 선을 그림
                             graphArea1.Inflate(1, 1);
-                            ChartGraphic.DrawArc(BrushPenSets.PenSet[i], graphArea1, angle, (float)RankingChart.Angles[i]);
+                            ChartGraphic.DrawArc(BrushPenSets.PenSet[i], graphArea1, angle, RankingChart.Angles[i]);
                         }
                         catch
                         {

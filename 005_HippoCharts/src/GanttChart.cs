@@ -24,7 +24,7 @@ namespace Hippo.Charts
         {
 
             // Gantt bars run along the X axis, so the coordinate system works from X values.
-            this.CoordinateType = (CoordinateType)CoordinateType.Horizon;
+            this.CoordinateType = CoordinateType.Horizon;
         }
 
         /// <summary>

@@ -203,7 +203,7 @@ namespace Hippo.Charts
 
                     if (this.Coordinative.Linewidth == LineWidth.Default)
                     {
-                        this.BrushPenSets.PenSet[i].Width = (float)lineWidth; // 라인의 너비 
+                        this.BrushPenSets.PenSet[i].Width = lineWidth; // 라인의 너비 
                     }
                     else
                     {

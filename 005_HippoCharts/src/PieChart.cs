@@ -62,7 +62,7 @@ namespace Hippo.Charts
             float[] tempAngle = new float[RankingChart.Angles.Count];
             foreach (KeyValuePair<Int32, float> keyvalue in RankingChart.Angles)
             {
-                tempAngle.SetValue((float)keyvalue.Value, keyvalue.Key);
+                tempAngle.SetValue(keyvalue.Value, keyvalue.Key);
             }
             if (this.ThreeDemension.Is3D)
             {
@@ -82,24 +82,24 @@ namespace Hippo.Charts
                             
                             // The start angle of slice i is the sum of the sweeps before it; with
                             // sweeps 90, 120 and 150, slice 2 starts at 210 degrees.
-                            if (i != 0) { RV_X += (float)RankingChart.Angles[i - 1]; }
+                            if (i != 0) { RV_X += RankingChart.Angles[i - 1]; }
                             graphArea1 = RankingChart.GetDynamicRectangle(y, RV_X, InnerRectangle, ThreeDemension, Margins);
                             // With a depth of 1 both conditions hold for the single layer, and y
                             // == 0 wins, so that layer gets the shadow fill and no figures.
                             if (y == RankingChart.Pie3DDepth - 1 || y == 0)
                             {
                                 //PieGraphZ
-                                ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, (float)RankingChart.Angles[i]);
+                                ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, RankingChart.Angles[i]);
                                 //원형의 그림자 면만일 경우에
                                 if (y == 0)
                                 {
                                     // The bottom layer uses the shadow brushes so it reads as the
                                     // underside of the pie.
-                                    ChartGraphic.FillPie(BrushPenSets.BrushSetShadow[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, (float)RankingChart.Angles[i]);
+                                    ChartGraphic.FillPie(BrushPenSets.BrushSetShadow[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
                                 }
                                 else
                                 {
-                                    ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, (float)RankingChart.Angles[i]);
+                                    ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
                                     if (IsDisplayFigures)
                                     {
                                         // Figures are drawn once per slice on the top layer, and
@@ -112,7 +112,7 @@ namespace Hippo.Charts
                             else
                             {
                                 //PieGraphYLine
-                                ChartGraphic.DrawPie(BrushPenSets.PenOutline[i], graphArea1, RV_X, (float)RankingChart.Angles[i]);
+                                ChartGraphic.DrawPie(BrushPenSets.PenOutline[i], graphArea1, RV_X, RankingChart.Angles[i]);
                             }//PieGraphY and Z Line
                             #endregion
                         } // 각각 count 중에도 오류 나는 건 pass
@@ -130,14 +130,14 @@ namespace Hippo.Charts
                     try
                     {
                         #region Pie2: Gdi
-                        if (i != 0) { RV_X += (float)RankingChart.Angles[i - 1]; }
+                        if (i != 0) { RV_X += RankingChart.Angles[i - 1]; }
                         graphArea1 = RankingChart.GetDynamicRectangle(0, RV_X, InnerRectangle, ThreeDemension, Margins);
                         // The inner catch lets a slice that fails to draw be skipped, and the loop
                         // still goes on to draw figures.
                         try
                         {
-                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, (float)RankingChart.Angles[i]);
-                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, (float)RankingChart.Angles[i]);
+                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
+                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, RankingChart.Angles[i]);
                         }
                         catch
                         {

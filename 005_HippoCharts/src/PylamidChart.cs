@@ -46,7 +46,7 @@ namespace Hippo.Charts
 			{ 
 				// Each band's width step is its share of half the base. Example: 25% of a 200
 				// pixel base gives 25 pixels from each side.
-				float VH =(rectCyc.Width/2)*(float)kvp.Value/100;
+				float VH =(rectCyc.Width/2)*kvp.Value/100;
 				currentVal.SetValue(VH, kvp.Key);
 			}
 

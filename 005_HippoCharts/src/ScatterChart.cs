@@ -59,7 +59,7 @@ namespace Hippo.Charts
                     {
                         // Centres each point in its X category; with xUnitPixel 30, row 1 lands at
                         // Zero.X + 15.
-                        pos = new PointF(Coordinative.Zero.X + Coordinative.xUnitPixel * (j) - (float)Coordinative.xUnitPixel / 2, Coordinative.Zero.Y);
+                        pos = new PointF(Coordinative.Zero.X + Coordinative.xUnitPixel * (j) - Coordinative.xUnitPixel / 2, Coordinative.Zero.Y);
                         string value = CommonUtil.CheckDataValidation(chartSource.Rows[j - 1][ValueColumns[i]].ToString());
                         // Value to pixels on Y; with yUnitPixel 20 and RepsntValue 5, a value of 3
                         // gives 12 pixels above the axis.
@@ -130,7 +130,7 @@ namespace Hippo.Charts
                     for (int j = 1; j < Coordinative.XitemCount + 1; j++)
                     {
                         //일치 시킴 처리
-                        pos = new PointF(Coordinative.Zero.X + Coordinative.xUnitPixel * (j) - (float)Coordinative.xUnitPixel / 2, Coordinative.Zero.Y);
+                        pos = new PointF(Coordinative.Zero.X + Coordinative.xUnitPixel * (j) - Coordinative.xUnitPixel / 2, Coordinative.Zero.Y);
                         string value = CommonUtil.CheckDataValidation(chartSource.Rows[j - 1][ValueColumns[i]].ToString());
                         float dissValue = float.Parse(value) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
                         posEx.SetValue(new PointF(pos.X - Cnt - ThreeLocationWidth, pos.Y - (dissValue - Cnt - ThreeLocationWidth)), j - 1);

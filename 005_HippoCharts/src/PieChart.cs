@@ -56,13 +56,13 @@ namespace Hippo.Charts
             // The slice count comes from the default brush set, so it must not exceed the entries
             // in RankingChart.Angles or the indexed reads below throw and the slice is skipped.
             int cnt = BrushPenSets.BrushSetDefalut.Count;
-            float RV_X = 0;
+            float startAngle = 0;
             // Copies the slice sweeps into an array indexed by the Angles key, so keys must run
             // from 0 to Count - 1 or SetValue throws.
-            float[] tempAngle = new float[RankingChart.Angles.Count];
+            float[] sliceAngles = new float[RankingChart.Angles.Count];
             foreach (KeyValuePair<Int32, float> keyvalue in RankingChart.Angles)
             {
-                tempAngle.SetValue(keyvalue.Value, keyvalue.Key);
+                sliceAngles.SetValue(keyvalue.Value, keyvalue.Key);
             }
             if (this.ThreeDemension.Is3D)
             {
@@ -73,7 +73,7 @@ namespace Hippo.Charts
                 {
                     // The running start angle restarts at 0 for every layer so all layers line up
                     // slice for slice.
-                    RV_X = 0;
+                    startAngle = 0;
                     for (int i = 0; i < cnt; i++)
                     {
                         try
@@ -82,37 +82,37 @@ namespace Hippo.Charts
                             
                             // The start angle of slice i is the sum of the sweeps before it; with
                             // sweeps 90, 120 and 150, slice 2 starts at 210 degrees.
-                            if (i != 0) { RV_X += RankingChart.Angles[i - 1]; }
-                            graphArea1 = RankingChart.GetDynamicRectangle(y, RV_X, InnerRectangle, ThreeDemension, Margins);
+                            if (i != 0) { startAngle += RankingChart.Angles[i - 1]; }
+                            graphArea1 = RankingChart.GetDynamicRectangle(y, startAngle, InnerRectangle, ThreeDemension, Margins);
                             // With a depth of 1 both conditions hold for the single layer, and y
                             // == 0 wins, so that layer gets the shadow fill and no figures.
                             if (y == RankingChart.Pie3DDepth - 1 || y == 0)
                             {
                                 //PieGraphZ
-                                ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, RankingChart.Angles[i]);
+                                ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, startAngle, RankingChart.Angles[i]);
                                 //원형의 그림자 면만일 경우에
                                 if (y == 0)
                                 {
                                     // The bottom layer uses the shadow brushes so it reads as the
                                     // underside of the pie.
-                                    ChartGraphic.FillPie(BrushPenSets.BrushSetShadow[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
+                                    ChartGraphic.FillPie(BrushPenSets.BrushSetShadow[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, startAngle, RankingChart.Angles[i]);
                                 }
                                 else
                                 {
-                                    ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
+                                    ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, startAngle, RankingChart.Angles[i]);
                                     if (IsDisplayFigures)
                                     {
                                         // Figures are drawn once per slice on the top layer, and
                                         // each call receives every angle, so the labels are
                                         // repeated cnt times.
-                                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.Pie);
+                                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, sliceAngles, ChartGraphic, ThreeDemension, ChartKind.Pie);
                                     }
                                 } //Pie Zpart Count
                             }
                             else
                             {
                                 //PieGraphYLine
-                                ChartGraphic.DrawPie(BrushPenSets.PenOutline[i], graphArea1, RV_X, RankingChart.Angles[i]);
+                                ChartGraphic.DrawPie(BrushPenSets.PenOutline[i], graphArea1, startAngle, RankingChart.Angles[i]);
                             }//PieGraphY and Z Line
                             #endregion
                         } // 각각 count 중에도 오류 나는 건 pass
@@ -130,14 +130,14 @@ namespace Hippo.Charts
                     try
                     {
                         #region Pie2: Gdi
-                        if (i != 0) { RV_X += RankingChart.Angles[i - 1]; }
-                        graphArea1 = RankingChart.GetDynamicRectangle(0, RV_X, InnerRectangle, ThreeDemension, Margins);
+                        if (i != 0) { startAngle += RankingChart.Angles[i - 1]; }
+                        graphArea1 = RankingChart.GetDynamicRectangle(0, startAngle, InnerRectangle, ThreeDemension, Margins);
                         // The inner catch lets a slice that fails to draw be skipped, and the loop
                         // still goes on to draw figures.
                         try
                         {
-                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, RV_X, RankingChart.Angles[i]);
-                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, RV_X, RankingChart.Angles[i]);
+                            ChartGraphic.FillPie(BrushPenSets.BrushSetDefalut[i], graphArea1.X, graphArea1.Y, graphArea1.Width, graphArea1.Height, startAngle, RankingChart.Angles[i]);
+                            ChartGraphic.DrawPie(BrushPenSets.PenSet[i], graphArea1, startAngle, RankingChart.Angles[i]);
                         }
                         catch
                         {
@@ -151,7 +151,7 @@ namespace Hippo.Charts
                     // even when that slice failed to draw.
                     if (IsDisplayFigures)
                     {
-                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, tempAngle, ChartGraphic, ThreeDemension, ChartKind.Pie);
+                        ChartGraphic = RankingChart.DrawStringFigures(graphArea1, sliceAngles, ChartGraphic, ThreeDemension, ChartKind.Pie);
                     }
                 }
             }

@@ -38,8 +38,7 @@ namespace Hippo.Charts
             int itemCount = BrushPenSets.BrushSetDefalut.Count;
             float angle = 0;
             float[] pieAngles = new float[RankingChart.Angles.Count];            
-            float var = 0f;
-            float variantion = 0f;
+            float inset = 0f;
             foreach(KeyValuePair<int,float> kv in RankingChart.Angles)
             {
                 // Angles is keyed by item index, so each sweep goes into its own slot. A key at or
@@ -47,8 +46,8 @@ namespace Hippo.Charts
                 pieAngles.SetValue(kv.Value,kv.Key);
             }
 
-            PointF pec = new PointF();
-            PointF E1startPt = new PointF();
+            PointF outerStartPt = new PointF();
+            PointF innerStartPt = new PointF();
 
             if (ThreeDemension.Is3D)
             {
@@ -77,9 +76,9 @@ namespace Hippo.Charts
                                 // right edge at half height. Its inner start point is a quarter
                                 // width in from the rim, which is where the inner ellipse of half
                                 // size meets that line.
-                                pec = new PointF(graphArea1.Right,graphArea1.Top + graphArea1.Height/2);
+                                outerStartPt = new PointF(graphArea1.Right,graphArea1.Top + graphArea1.Height/2);
 
-                                E1startPt = new PointF(graphArea1.Right - (graphArea1.Width/4),graphArea1.Top + (graphArea1.Height/2));
+                                innerStartPt = new PointF(graphArea1.Right - (graphArea1.Width/4),graphArea1.Top + (graphArea1.Height/2));
                             }
 
 
@@ -95,18 +94,18 @@ namespace Hippo.Charts
                             /////////////////////////////////////////////////// 
 
 		                    //원의 중심좌표
-                            PointF ePt = new PointF(graphArea1.Left + (graphArea1.Width/2),graphArea1.Top + (graphArea1.Height/2));
+                            PointF centerPt = new PointF(graphArea1.Left + (graphArea1.Width/2),graphArea1.Top + (graphArea1.Height/2));
                             //파이조각의 gradient가 끝나는 좌표
-                            PointF E2Pt = new PointF((float)(ePt.X + distance * Math.Cos(endAngle * Math.PI / 180)), (float)(ePt.Y + distance * Math.Sin(endAngle * Math.PI / 180)));
+                            PointF outerEndPt = new PointF((float)(centerPt.X + distance * Math.Cos(endAngle * Math.PI / 180)), (float)(centerPt.Y + distance * Math.Sin(endAngle * Math.PI / 180)));
 
                             // The midpoint between the centre and the rim point at the end angle is
                             // the inner ring edge where this segment ends and the next one starts.
-                            PointF secondstartPt = new PointF((ePt.X + E2Pt.X) / 2, (ePt.Y + E2Pt.Y) / 2);
+                            PointF innerEndPt = new PointF((centerPt.X + outerEndPt.X) / 2, (centerPt.Y + outerEndPt.Y) / 2);
                             //그리기
                             GraphicsPath Epath = new GraphicsPath();
-                            Epath.AddLine(E1startPt, pec);
+                            Epath.AddLine(innerStartPt, outerStartPt);
                             Epath.AddArc(graphArea1, angle, RankingChart.Angles[i]);
-                            Epath.AddLine(E2Pt, secondstartPt);
+                            Epath.AddLine(outerEndPt, innerEndPt);
                             Epath.AddArc(graphArea1.X + (graphArea1.Width / 4), graphArea1.Y + (graphArea1.Height / 4), graphArea1.Width / 2, graphArea1.Height / 2, endAngle, -RankingChart.Angles[i]);
 
                             if (j == 0)
@@ -125,8 +124,8 @@ namespace Hippo.Charts
 
                             // The end points of this segment become the start of the next, so
                             // neighbouring segments share edges.
-                            pec =  new PointF(E2Pt.X, E2Pt.Y);
-                            E1startPt = new PointF(secondstartPt.X, secondstartPt.Y);
+                            outerStartPt =  new PointF(outerEndPt.X, outerEndPt.Y);
+                            innerStartPt = new PointF(innerEndPt.X, innerEndPt.Y);
 
                             // Any exception thrown for one item is swallowed here, so that item is
                             // skipped and the rest are still drawn. The path is not disposed when
@@ -163,8 +162,8 @@ namespace Hippo.Charts
 
                             // A quarter of the width minus 2 is taken off each side, then 1 more.
                             // For a width of 200 the hole is 200 - 2*(48+1) = 102 pixels wide.
-                            var = graphArea1.Width / 4 - 2;
-                            graphArea1.Inflate(-1 * var, -1 * var);
+                            inset = graphArea1.Width / 4 - 2;
+                            graphArea1.Inflate(-1 * inset, -1 * inset);
                             graphArea1.Inflate(-1, -1);
 
                             // The hole is filled with the background colour over the whole pie,

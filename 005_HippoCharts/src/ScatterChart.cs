@@ -37,7 +37,7 @@ namespace Hippo.Charts
             // posEx is reused for every series and holds the pixel points of the current one.
             PointF[] posEx = new PointF[Coordinative.XitemCount];
             //line width
-            int lineWidth = SetLineWidth();
+            int lineWidth = GetLineWidth();
             //cnt count totally
             for (int i = 0; i < ValueColumns.Length; i++)
             {
@@ -155,7 +155,7 @@ namespace Hippo.Charts
         /// Method: LineWidth which depending on xUnitpixel
         /// </summary>
         /// <returns>int of Value is Width</returns>
-        private int SetLineWidth()
+        private int GetLineWidth()
         {
             // Point diameter grows with category width: over 20 px gives 10, over 15 gives 6, over
             // 10 gives 4, and anything else gives 2.

@@ -79,17 +79,17 @@ namespace Hippo.Charts
 
                     for (int x = 0; x < ((Coordinative.XitemCount * 2) - 1); x++)
                     {
-                        int loopcount = x / 2;
+                        int pointIndex = x / 2;
                         if (x % 2 == 0)
                         {
                             // Even vertices are the data points themselves, and odd vertices carry
                             // the same y one x unit to the right. Vertex x=3 is therefore
                             // (ptarr[1].X + xUnitPixel, ptarr[1].Y).
-                            Step.SetValue(ptarr[loopcount], x);
+                            Step.SetValue(ptarr[pointIndex], x);
                         }
                         else
                         {
-                            Step.SetValue(new PointF(ptarr[loopcount].X + Coordinative.xUnitPixel, ptarr[loopcount].Y), x);
+                            Step.SetValue(new PointF(ptarr[pointIndex].X + Coordinative.xUnitPixel, ptarr[pointIndex].Y), x);
                         }
                     }
 

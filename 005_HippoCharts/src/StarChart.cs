@@ -81,7 +81,7 @@ namespace Hippo.Charts
             // below. An empty table makes XitemCount zero, and the angle division then throws.
             Coordinative.AnalisysDataSource(chartSource, ValueColumns);
 
-            Rectangle larg  = new Rectangle(), lar  = new Rectangle(), lr  = new Rectangle(), l  = new Rectangle();
+            Rectangle shadowRect1 = new Rectangle(), shadowRect2 = new Rectangle(), shadowRect3 = new Rectangle(), shadowRect4 = new Rectangle();
             
             // 쉐도우
             if (this.ThreeDemension.Is3D)
@@ -89,19 +89,19 @@ namespace Hippo.Charts
                 // Four offset copies of the circle, stepping from 3 to 6 pixels with falling
                 // alpha, build a soft drop shadow. They are painted before the white face so the
                 // face covers all but the lower-right rim.
-                larg = new Rectangle(this.graphArea.X + 3, this.graphArea.Y + 3, this.graphArea.Width, this.graphArea.Height);
-                lar  = new Rectangle(this.graphArea.X + 4, this.graphArea.Y + 4, this.graphArea.Width, this.graphArea.Height);
-                lr   = new Rectangle(this.graphArea.X + 5, this.graphArea.Y + 5, this.graphArea.Width, this.graphArea.Height);
-                l    = new Rectangle(this.graphArea.X + 6, this.graphArea.Y + 6, this.graphArea.Width, this.graphArea.Height);
+                shadowRect1 = new Rectangle(this.graphArea.X + 3, this.graphArea.Y + 3, this.graphArea.Width, this.graphArea.Height);
+                shadowRect2 = new Rectangle(this.graphArea.X + 4, this.graphArea.Y + 4, this.graphArea.Width, this.graphArea.Height);
+                shadowRect3 = new Rectangle(this.graphArea.X + 5, this.graphArea.Y + 5, this.graphArea.Width, this.graphArea.Height);
+                shadowRect4 = new Rectangle(this.graphArea.X + 6, this.graphArea.Y + 6, this.graphArea.Width, this.graphArea.Height);
 
                 using (SolidBrush shadow = new SolidBrush(Color.FromArgb(100, Color.Gray)))
-                    this.ChartGraphic.FillEllipse(shadow, larg);
+                    this.ChartGraphic.FillEllipse(shadow, shadowRect1);
                 using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 50, Color.Gray)))
-                    this.ChartGraphic.FillEllipse(shadow, lar);
+                    this.ChartGraphic.FillEllipse(shadow, shadowRect2);
                 using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 30, Color.Gray)))
-                    this.ChartGraphic.FillEllipse(shadow, lr);
+                    this.ChartGraphic.FillEllipse(shadow, shadowRect3);
                 using (SolidBrush shadow = new SolidBrush(Color.FromArgb( 25, Color.Gray)))
-                    this.ChartGraphic.FillEllipse(shadow, l);
+                    this.ChartGraphic.FillEllipse(shadow, shadowRect4);
             }
 
             this.ChartGraphic.FillEllipse(Brushes.White, this.graphArea);
@@ -162,30 +162,30 @@ namespace Hippo.Charts
             // The ring count is the whole number of RepsntValue steps up to MaxUnitValue,
             // truncated. For example, 100/30 gives 3 rings. A result of zero makes the next
             // division throw.
-            int kunit = (int)((this.Coordinative.MaxUnitValue - 0) / this.Coordinative.RepsntValue);
+            int ringCount = (int)((this.Coordinative.MaxUnitValue - 0) / this.Coordinative.RepsntValue);
             // The division is done in integers before the cast, so the pixels per step are rounded
             // down. For example, a radius of 150 with 4 rings gives 37, not 37.5.
-            this.Coordinative.yUnitPixel = (float)( this.graphArea.Height / 2 / kunit );
+            this.Coordinative.yUnitPixel = (float)( this.graphArea.Height / 2 / ringCount );
 
             plusMinusAlphaBlendApply = -1;
             // Ring 0 is only the centre and gets just its "0" label. Each later ring shrinks
             // inward from the edge by yUnitPixel per step, and its value label sits on the upward
             // radius.
-            for (int i = 0; i < kunit + 1; i++)
+            for (int i = 0; i < ringCount + 1; i++)
             {
                 if (i > 0)
                 {
-                    RectangleF re = new RectangleF(
+                    RectangleF ring = new RectangleF(
                                         this.graphArea.X + this.Coordinative.yUnitPixel * i,
                                         this.graphArea.Y + this.Coordinative.yUnitPixel * i,
                                         this.graphArea.Width - this.Coordinative.yUnitPixel * 2 * i,
                                         this.graphArea.Height  - this.Coordinative.yUnitPixel * 2 * i
                                       );
-                    this.ChartGraphic.DrawEllipse(dataPen, re);
+                    this.ChartGraphic.DrawEllipse(dataPen, ring);
                 }
 
-                string k = Convert.ToString(i * this.Coordinative.RepsntValue);
-                this.ChartGraphic.DrawString(k, TextFont, Sol, new PointF(siteCenter.X - 2, siteCenter.Y - this.Coordinative.yUnitPixel * i));
+                string ringLabel = Convert.ToString(i * this.Coordinative.RepsntValue);
+                this.ChartGraphic.DrawString(ringLabel, TextFont, Sol, new PointF(siteCenter.X - 2, siteCenter.Y - this.Coordinative.yUnitPixel * i));
             }
 
             // Markers for each value column are drawn in a frame rotated about the centre. Angle j

@@ -85,13 +85,13 @@ namespace Hippo.Charts
                         // a value of 250 becomes 100 pixels.
                         float value = float.Parse(temp) * (float)(Coordinative.xUnitPixel / Coordinative.RepsntValue);
 
-                        int iteminitem = 1;
+                        int sign = 1;
                         // Rectangles need a positive width, so negative values use their magnitude
                         // for size and move x left instead.
                         if (value < 0)
-                            iteminitem = -1;
+                            sign = -1;
 
-                        SizeF Length = new SizeF(value * iteminitem, width);
+                        SizeF Length = new SizeF(value * sign, width);
 
                         if (ThreeDemension.Is3D)
                         {
@@ -112,7 +112,7 @@ namespace Hippo.Charts
                             {
                                 // A negative stacked bar runs left from the end of the stack; the
                                 // stack offset accumulates negatives too.
-                                Length = new SizeF(value * iteminitem, width);
+                                Length = new SizeF(value * sign, width);
                                 x = Coordinative.Zero.X - iter + TempBackHeight[i - 1] + System.Math.Min(value, 0);
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) + Length.Height);
 
@@ -139,7 +139,7 @@ namespace Hippo.Charts
                             }
                             else
                             {
-                                Length = new SizeF(value * iteminitem, width);
+                                Length = new SizeF(value * sign, width);
                                 x = Coordinative.Zero.X + TempBackHeight[i - 1] + System.Math.Min(value, 0);
                                 y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - (Coordinative.yUnitPixel / 2 + (width * 1 / 2)) + width);
                                 // Without depth steps the offset grows on every pass, which here
@@ -273,7 +273,7 @@ namespace Hippo.Charts
             RectangleF[] RectArray = new RectangleF[Coordinative.XitemCount];
             float[] TempBackWidth = new float[Coordinative.XitemCount];
             // Stays 0, so the label geometry matches the front face of the bars.
-            int VoerCountConst = 0;
+            int iter = 0;
 
             for (int dataColumnIndex = 0; dataColumnIndex < ValueColumns.Length; dataColumnIndex++)
             {
@@ -293,31 +293,31 @@ namespace Hippo.Charts
 
                     float value = float.Parse(temp) * (float)(Coordinative.xUnitPixel / Coordinative.RepsntValue);
 
-                    int iteminitem = 1;
+                    int sign = 1;
                     if (value < 0)
-                        iteminitem = -1;
+                        sign = -1;
 
-                    SizeF Length = new SizeF(value * iteminitem, width);
+                    SizeF Length = new SizeF(value * sign, width);
 
                     if (ThreeDemension.Is3D)
                     {
                         if (Coordinative.StackType == StackType.None)
                         {
                             if (value < 0)
-                                x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth - Length.Width - 1;
+                                x = Coordinative.Zero.X - iter - ThreeLocationWidth - Length.Width - 1;
                             else
-                                x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth;
+                                x = Coordinative.Zero.X - iter - ThreeLocationWidth;
 
                             if (Coordinative.BarType == BarType.Population)
-                                y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - VoerCountConst);
+                                y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter);
                             else
-                                y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - VoerCountConst - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) - ThreeLocationWidth + (Length.Height));
+                                y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) - ThreeLocationWidth + (Length.Height));
                         }
                         else
                         {
                             Length = new SizeF(value, width);
-                            x = Coordinative.Zero.X - VoerCountConst + TempBackWidth[i - 1];
-                            y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - VoerCountConst - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) + (Length.Height));
+                            x = Coordinative.Zero.X - iter + TempBackWidth[i - 1];
+                            y = Coordinative.Zero.Y - (Coordinative.yUnitPixel * i - iter - (Coordinative.yUnitPixel / 2 + (Length.Height / 2)) + (Length.Height));
 
                             // Unlike DrawGraph, the stack offset grows once per series here
                             // because there is no depth loop.
@@ -329,9 +329,9 @@ namespace Hippo.Charts
                         if (Coordinative.StackType == StackType.None)
                         {                            
                             if (value < 0)
-                                x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth - Length.Width - 1;
+                                x = Coordinative.Zero.X - iter - ThreeLocationWidth - Length.Width - 1;
                             else
-                                x = Coordinative.Zero.X - VoerCountConst - ThreeLocationWidth;
+                                x = Coordinative.Zero.X - iter - ThreeLocationWidth;
 
                             if (Coordinative.BarType == BarType.Population)
                                 y = Coordinative.Zero.Y - Coordinative.yUnitPixel * i + Coordinative.yUnitPixel * (1 / 5f);
@@ -375,10 +375,10 @@ namespace Hippo.Charts
                         {
                             // In stacked 3D the label shifts by the depth so it lines up with the
                             // drawn bar.
-                            int SpaceREct = ThreeDemension.DivisionWidth;
+                            int depthShift = ThreeDemension.DivisionWidth;
                             if (!ThreeDemension.Is3D)
-                                SpaceREct = 0;
-                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].Left - SpaceREct, RectArray[i - 1].Y + SpaceREct), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizon);
+                                depthShift = 0;
+                            ChartGraphic = Coordinative.DrawFiguresRectangles(ChartGraphic, tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString(), Palette, new PointF(RectArray[i - 1].Left - depthShift, RectArray[i - 1].Y + depthShift), BrushPenSets.BrushSetDefalut[dataColumnIndex].Color, ValueColumns.Length, CoordinateType.Horizon);
                         }
                     }
                 }

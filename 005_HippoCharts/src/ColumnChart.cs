@@ -68,13 +68,13 @@ namespace Hippo.Charts
                         // Values scale by yUnitPixel here, while the 3D depth cap still uses
                         // xUnitPixel.
                         float value = float.Parse(temp) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
-                        int iteminitem = 1;
+                        int sign = 1;
                         // A negative value is flipped to a positive height; a stacked one hangs
                         // down from the top of the stack below it.
                         if (value < 0)
-                            iteminitem = -1;
+                            sign = -1;
 
-                        SizeF Length = new SizeF(width, value * iteminitem);
+                        SizeF Length = new SizeF(width, value * sign);
                         RectangleF rect = new RectangleF();
 
                         if (ThreeDemension.Is3D)
@@ -272,11 +272,11 @@ namespace Hippo.Charts
                     string temp = CommonUtil.CheckDataValidation(tableCoordinative.Rows[i - 1][ValueColumns[dataColumnIndex]].ToString());
                     float value = float.Parse(temp) * (float)(Coordinative.yUnitPixel / Coordinative.RepsntValue);
 
-                    int iteminitem = 1;
+                    int sign = 1;
                     if (value < 0)
-                        iteminitem = -1;
+                        sign = -1;
 
-                    SizeF Length = new SizeF(width, value * iteminitem);
+                    SizeF Length = new SizeF(width, value * sign);
                     RectangleF rect = new RectangleF();
                     int iter = 0;
                     if (ThreeDemension.Is3D)

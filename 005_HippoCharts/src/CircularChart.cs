@@ -85,10 +85,10 @@ namespace Hippo.Charts
 							offsetX = this.Coordinative.xUnitPixel / 2 - varWidth / 2;
 						}
 						// 3/5=椭圆的短轴与长轴的比例
-						float Ssh = szf.Width * 3 / 5;
-						if (Ssh > ThreeDemetionLoopCount)
+						float capHeight = szf.Width * 3 / 5;
+						if (capHeight > ThreeDemetionLoopCount)
 						{
-							Ssh = ThreeDemetionLoopCount;
+							capHeight = ThreeDemetionLoopCount;
 						}
 
 						if (this.Coordinative.StackType == HelpClasses.StackType.None)
@@ -107,10 +107,10 @@ namespace Hippo.Charts
 						}
 
 						//底部椭圆大小、位置
-						DFPosition = new RectangleF(new PointF(X, DFY), new SizeF(szf.Width, Ssh));
+						DFPosition = new RectangleF(new PointF(X, DFY), new SizeF(szf.Width, capHeight));
 						//顶端椭圆大小、位置
 						//偏移量为1的目的是让顶部和底部相互融合，看着比较自然
-						CPPosition = new RectangleF(new PointF(X, CurrentFromY + 1), new SizeF(szf.Width, Ssh));
+						CPPosition = new RectangleF(new PointF(X, CurrentFromY + 1), new SizeF(szf.Width, capHeight));
 
 						if (this.Coordinative.StackType == HelpClasses.StackType.None)
 						{
@@ -221,14 +221,14 @@ namespace Hippo.Charts
 						}
 
 						//当前所画的矩形
-						RectangleF ddd = rs[i - 1];
+						RectangleF columnRect = rs[i - 1];
 						//设置背景的的渐变位置
 						Blend bd = new Blend();
 						float[] factors ={ 0.8f, 0.2f, 0.7f, 0.8f, 0.9f, 1 };
 						float[] pos ={ 0.0f, 0.2f, 0.4f, 0.6f, 0.8f, 1 };
 						bd.Factors = factors;
 						bd.Positions = pos;
-						LinearGradientBrush lgb = new LinearGradientBrush(new PointF(ddd.Left, ddd.Top + ddd.Height / 2), new PointF(ddd.Left + ddd.Width, ddd.Top + ddd.Height / 2), Color.White, this.BrushPenSets.BrushSetDefalut[j].Color);
+						LinearGradientBrush lgb = new LinearGradientBrush(new PointF(columnRect.Left, columnRect.Top + columnRect.Height / 2), new PointF(columnRect.Left + columnRect.Width, columnRect.Top + columnRect.Height / 2), Color.White, this.BrushPenSets.BrushSetDefalut[j].Color);
 						lgb.Blend = bd;
 
 						this.ChartGraphic.FillRectangle(lgb, rs[i - 1]);
@@ -248,7 +248,7 @@ namespace Hippo.Charts
 			DataTable FullStackedDataTable = this.Coordinative.GetFullStackedDataSource(chartSource, ValueColumns);
 			float X = 0, DFY = 0;
 			float varWidth = this.GetVarWidth(ValueColumns.Length);
-			RectangleF ddd = new RectangleF();
+			RectangleF columnRect = new RectangleF();
 			RectangleF[] rs = new RectangleF[this.Coordinative.XitemCount];
 			float[] CurrentHeights = new float[this.Coordinative.XitemCount];
 			for (int j = 0; j < ValueColumns.Length; j++)
@@ -286,17 +286,17 @@ namespace Hippo.Charts
 							if (this.Coordinative.StackType == HelpClasses.StackType.None)
 							{
 								X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * (i - 1) + this.Coordinative.xUnitPixel * 3 / 11 - ThreeLocationWidth;
-								// In 3D mode ddd is never assigned and stays an empty rectangle,
+								// In 3D mode columnRect is never assigned and stays an empty rectangle,
 								// so its terms add nothing here. The label sits just above the
 								// column top.
-								positOfString = new PointF(X, this.Coordinative.Zero.Y - columnHeight + ddd.Height + ThreeLocationWidth - ddd.Height / 2 + 2 * YSignal);
+								positOfString = new PointF(X, this.Coordinative.Zero.Y - columnHeight + columnRect.Height + ThreeLocationWidth - columnRect.Height / 2 + 2 * YSignal);
 
-								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X + ddd.Width / 2, positOfString.Y - 5), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
+								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X + columnRect.Width / 2, positOfString.Y - 5), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 							}
 							else
 							{
 								X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * (i - 1) + this.Coordinative.xUnitPixel * 3 / 11;
-								positOfString = new PointF(X, this.Coordinative.Zero.Y - CurrentHeights[i - 1] + ddd.Height - ddd.Height / 2);
+								positOfString = new PointF(X, this.Coordinative.Zero.Y - CurrentHeights[i - 1] + columnRect.Height - columnRect.Height / 2);
 
 								this.ChartGraphic = this.Coordinative.DrawFiguresRectangles(this.ChartGraphic, FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString(), this.Palette, new PointF(X, positOfString.Y), this.BrushPenSets.BrushSetDefalut[j].Color, ValueColumns.Length, HelpClasses.CoordinateType.Vertical);
 								// CurrentHeights only advances on labelled categories, so stacked
@@ -312,23 +312,23 @@ namespace Hippo.Charts
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth * ValueColumns.Length / 2) + j * varWidth;
 							if (columnHeight < 0)
 							{
-								ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y), szf);
+								columnRect = new RectangleF(new PointF(X, this.Coordinative.Zero.Y), szf);
 							}
 							else
 							{
-								ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - columnHeight), szf);
+								columnRect = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - columnHeight), szf);
 							}
-							rs.SetValue(ddd, i - 1);
+							rs.SetValue(columnRect, i - 1);
 						}
 						else
 						{
 							X = this.Coordinative.Zero.X + this.Coordinative.xUnitPixel * i - (this.Coordinative.xUnitPixel / 2 + varWidth / 2);
-							ddd = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
-							rs.SetValue(ddd, i - 1);
+							columnRect = new RectangleF(new PointF(X, this.Coordinative.Zero.Y - (Math.Max(columnHeight, 0) + CurrentHeights[i - 1])), szf);
+							rs.SetValue(columnRect, i - 1);
 							CurrentHeights[i - 1] += columnHeight;
 						}
 						// positOfString is computed but not used further in the flat branch.
-						positOfString = new PointF(X, this.Coordinative.Zero.Y - columnHeight + ddd.Height + ThreeLocationWidth - ddd.Height / 2 + 2 * YSignal);
+						positOfString = new PointF(X, this.Coordinative.Zero.Y - columnHeight + columnRect.Height + ThreeLocationWidth - columnRect.Height / 2 + 2 * YSignal);
 						string currentFigures = FullStackedDataTable.Rows[i - 1][ValueColumns[j]].ToString();
 						float HeightCoefficient = 0;
 						// A leading minus sign in the raw text puts the label below a negative

@@ -39,15 +39,15 @@ namespace Hippo.Charts
 
 			float[] currHeight = new float[this.RankingChart.Percentages.Count];
 			float[] currentVal = new float[this.RankingChart.Percentages.Count];
-			float lCCurHei = 0;
+			float insetSum = 0;
 
 			SortedList<int, PointF> mypoList = new SortedList<int, PointF>();
 			foreach (KeyValuePair<int, float> kvp in this.RankingChart.Percentages)
 			{ 
 				// Each band's width step is its share of half the base. Example: 25% of a 200
 				// pixel base gives 25 pixels from each side.
-				float VH =(rectCyc.Width/2)*kvp.Value/100;
-				currentVal.SetValue(VH, kvp.Key);
+				float inset =(rectCyc.Width/2)*kvp.Value/100;
+				currentVal.SetValue(inset, kvp.Key);
 			}
 
 			// currHeight holds cumulative insets. Band i begins where bands 0..i-1 end, and band 0
@@ -59,10 +59,10 @@ namespace Hippo.Charts
 					currHeight.SetValue(0, i);
 					continue;
 				}
-				lCCurHei += currentVal[i - 1];
-				currHeight.SetValue(lCCurHei, i);
+				insetSum += currentVal[i - 1];
+				currHeight.SetValue(insetSum, i);
 			}
-			mypoList = HelpFunctions(currHeight);
+			mypoList = GetBandPoints(currHeight);
 
 			int sortRank = 0;
 			// The apex is added twice so the last band's lookahead indices resolve to the tip and
@@ -105,8 +105,8 @@ namespace Hippo.Charts
 							string Percentages = this.RankingChart.Percentages[sortRank].ToString();
 							if (Percentages.IndexOf('.') > -1)
 							{
-								double currenrVal = CommonUtil.GetRound(float.Parse(this.RankingChart.Percentages[sortRank].ToString()), 2);
-								Percentages = currenrVal.ToString();
+								double roundedPercent = CommonUtil.GetRound(float.Parse(this.RankingChart.Percentages[sortRank].ToString()), 2);
+								Percentages = roundedPercent.ToString();
 							}
 							DrawText(Percentages + "%", p3);
 						}
@@ -136,8 +136,8 @@ namespace Hippo.Charts
 								string Percentages = this.RankingChart.Percentages[sortRank].ToString();
 								if (Percentages.IndexOf('.') > -1)
 								{
-									double currenrVal = CommonUtil.GetRound(float.Parse(this.RankingChart.Percentages[sortRank].ToString()), 2);
-									Percentages = currenrVal.ToString();
+									double roundedPercent = CommonUtil.GetRound(float.Parse(this.RankingChart.Percentages[sortRank].ToString()), 2);
+									Percentages = roundedPercent.ToString();
 								}
 								DrawText(Percentages + "%", p3);
 							}
@@ -172,8 +172,8 @@ namespace Hippo.Charts
 							string Percentages = this.RankingChart.Percentages[sortRank].ToString();
 							if (Percentages.IndexOf('.') > -1)
 							{
-								double currenrVal = CommonUtil.GetRound(float.Parse(Percentages), 2);
-								Percentages = currenrVal.ToString();
+								double roundedPercent = CommonUtil.GetRound(float.Parse(Percentages), 2);
+								Percentages = roundedPercent.ToString();
 							}
 							StringFormat strF = new StringFormat();
 							strF.Alignment = StringAlignment.Center;
@@ -246,7 +246,7 @@ namespace Hippo.Charts
 		/// inset. In 3D mode it adds depth midpoints whose vertical offset shrinks by 10 per band,
 		/// from 30 down to a floor of 1.
 		/// </summary>
-		private SortedList<int, PointF> HelpFunctions(float[] values)
+		private SortedList<int, PointF> GetBandPoints(float[] values)
 		{
 			RectangleF rectCyc = GetDynamicRectangle(0, 0);
 			PointF bottomLeftPoint = new PointF(rectCyc.Left, rectCyc.Bottom);

@@ -282,9 +282,9 @@ namespace Hippo.Charts
                         // 10 days.
                         if (Coordinative.GanttAttribute.GanttType == GanttType.Date)
                         {
-                            DateTime j1 = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i]].ToString())));
-                            DateTime j2 = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i + 1]].ToString())));
-                            gFText = j1.ToString(Coordinative.GanttAttribute.DateFormat) + " ~ " + j2.ToString(Coordinative.GanttAttribute.DateFormat);
+                            DateTime startDate = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i]].ToString())));
+                            DateTime endDate = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i + 1]].ToString())));
+                            gFText = startDate.ToString(Coordinative.GanttAttribute.DateFormat) + " ~ " + endDate.ToString(Coordinative.GanttAttribute.DateFormat);
                         }
                         else
                         {

@@ -59,17 +59,17 @@ namespace Hippo.Charts
                 for (int j = 1; j < Coordinative.XitemCount + 1; j++)
                 {
                     string values = CommonUtil.CheckDataValidation(chartSource.Rows[j - 1][ValueColumns[i]].ToString());
-                    float variant = float.Parse(values) * ((float) (Coordinative.yUnitPixel / Coordinative.RepsntValue));
+                    float coneHeight = float.Parse(values) * ((float) (Coordinative.yUnitPixel / Coordinative.RepsntValue));
                     
                     // The sign is applied so the rectangle height stays positive whichever side of
                     // the axis the value falls on.
-                    int mns = 1;
-                    if (variant < 0)
+                    int sign = 1;
+                    if (coneHeight < 0)
                     {
-                        mns = -1;
+                        sign = -1;
                     }
 
-                    SizeF sz = new SizeF(datawidth,(variant * mns));
+                    SizeF sz = new SizeF(datawidth,(coneHeight * sign));
                     
                     if (ThreeDemension.Is3D)
                     {
@@ -88,11 +88,11 @@ namespace Hippo.Charts
                         ChartGraphic.FillEllipse(BrushPenSets.BrushSetDefalut[i], dr);
 
 						//outer coneSize
-						PointF outerstartPt = new PointF(dx, Coordinative.Zero.Y + ThreeLocationWidth + dr.Height / 2 - mns);
-						PointF outerendPt = new PointF(dx + dr.Width, Coordinative.Zero.Y + ThreeLocationWidth + dr.Height / 2 - mns);
+						PointF outerstartPt = new PointF(dx, Coordinative.Zero.Y + ThreeLocationWidth + dr.Height / 2 - sign);
+						PointF outerendPt = new PointF(dx + dr.Width, Coordinative.Zero.Y + ThreeLocationWidth + dr.Height / 2 - sign);
 						// The peak goes up by the value from the middle of the base ellipse, with
-						// a small step of 2*mns that leans toward the sign.
-						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - variant + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * mns));
+						// a small step of 2*sign that leans toward the sign.
+						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - coneHeight + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * sign));
 
 						//blending value(factors, positions)
 						float[] factors = new float[]{1, 0.7f, 0.5f, 0.9f, 1};//default
@@ -105,13 +105,13 @@ namespace Hippo.Charts
 						// The gradient runs across the cone at half its height. The blend lightens
 						// the middle to suggest a round surface, and both arrays must be the same
 						// length.
-						LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(outerstartPt.X, (outerstartPt.Y + outerpeakPt.Y) / 2),
+						LinearGradientBrush coneBrush = new LinearGradientBrush(new PointF(outerstartPt.X, (outerstartPt.Y + outerpeakPt.Y) / 2),
 													new PointF(outerstartPt.X + dr.Width, (outerstartPt.Y + outerpeakPt.Y) / 2), Color.White, BrushPenSets.BrushSetDefalut[i].Color);
 
-						Twnlgb.Blend = blend;
+						coneBrush.Blend = blend;
 
-						ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
-						Twnlgb.Dispose();
+						ChartGraphic.FillPolygon(coneBrush, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+						coneBrush.Dispose();
 
 						ChartGraphic.DrawLine(BrushPenSets.PenOutline[i], outerstartPt, outerpeakPt);
 						ChartGraphic.DrawLine(BrushPenSets.PenOutline[i], outerendPt, outerpeakPt);
@@ -122,36 +122,36 @@ namespace Hippo.Charts
                         // shifted one bar width. With a slot of 60, bar width 10 and 3 series,
                         // series 0 starts at the slot start plus 15.
                         dx = Coordinative.Zero.X + (Coordinative.xUnitPixel * j) - ((Coordinative.xUnitPixel / 2f) + ((datawidth * ValueColumns.Length) / 2)) + (i * datawidth);
-						if(variant < 0)
+						if(coneHeight < 0)
 						{
 							// A negative value hangs below Zero.Y, and a positive one rises from
-							// Zero.Y - variant.
+							// Zero.Y - coneHeight.
 							dr = new RectangleF(new PointF(dx,Coordinative.Zero.Y), sz);
 						}
 						else
 						{
-							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y - variant), sz);
+							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y - coneHeight), sz);
 						}
 
 						PointF outerstartPt = new PointF(dx, Coordinative.Zero.Y);
 						PointF outerendPt = new PointF(dx + dr.Width, Coordinative.Zero.Y);
-						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - variant);
+						PointF outerpeakPt = new PointF(dx + dr.Width / 2, Coordinative.Zero.Y - coneHeight);
 
 						// Any design type other than Shadow or Flat draws no cone in 2D.
 						if (Coordinative.ColumnDesignType == ColumnDesignType.Gradation)
 						{
-							LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
+							LinearGradientBrush coneBrush = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, Color.FromArgb(80, BrushPenSets.BrushSetDefalut[i].Color));
-							ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+							ChartGraphic.FillPolygon(coneBrush, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
 							ChartGraphic.DrawPolygon(BrushPenSets.PenOutline[i], new PointF[] { outerstartPt, outerendPt, outerpeakPt });
-							Twnlgb.Dispose();
+							coneBrush.Dispose();
 						}
 						else if (Coordinative.ColumnDesignType == ColumnDesignType.Default)
 						{
-							LinearGradientBrush Twnlgb = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
+							LinearGradientBrush coneBrush = new LinearGradientBrush(new PointF(dr.Left, dr.Top + dr.Height / 2),
 							new PointF(dr.Left + dr.Width, dr.Top + dr.Height / 2), BrushPenSets.BrushSetDefalut[i].Color, BrushPenSets.PenOutline[i].Color);
-							ChartGraphic.FillPolygon(Twnlgb, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
-							Twnlgb.Dispose();
+							ChartGraphic.FillPolygon(coneBrush, new PointF[] { outerstartPt, outerendPt, outerpeakPt });
+							coneBrush.Dispose();
 						}
                     }
                 }
@@ -192,14 +192,14 @@ namespace Hippo.Charts
                 for (int j = 1; j < Coordinative.XitemCount + 1; j++)
                 {
                     string values = CommonUtil.CheckDataValidation(chartSource.Rows[j - 1][ValueColumns[i]].ToString());
-                    float variant = float.Parse(values) * ((float) (Coordinative.yUnitPixel / Coordinative.RepsntValue));
+                    float coneHeight = float.Parse(values) * ((float) (Coordinative.yUnitPixel / Coordinative.RepsntValue));
                     
-                    int mns = 1;
-                    if (variant < 0)
+                    int sign = 1;
+                    if (coneHeight < 0)
                     {
-                        mns = -1;
+                        sign = -1;
                     }
-                    SizeF sz = new SizeF(datawidth,(variant * mns));
+                    SizeF sz = new SizeF(datawidth,(coneHeight * sign));
                     if (ThreeDemension.Is3D)
                     {
 
@@ -207,14 +207,14 @@ namespace Hippo.Charts
                         dx = Coordinative.Zero.X +(Coordinative.xUnitPixel * (j - 1)) + (Coordinative.xUnitPixel * 3 / 11) - ThreeLocationWidth;
 
 						//height is width
-						for(int k = 0 ; k < (variant * mns);k++)
+						for(int k = 0 ; k < (coneHeight * sign);k++)
 						{
-							dy = Coordinative.Zero.Y - (k * mns)+ ThreeLocationWidth;
+							dy = Coordinative.Zero.Y - (k * sign)+ ThreeLocationWidth;
 
 							dr = new RectangleF(new PointF(dx, dy),new SizeF((Coordinative.xUnitPixel * 5 / 11),ThreeDemetionLoopCount));
 						}
 
-						PointF outerpeakPt = new PointF(dx, Coordinative.Zero.Y - variant + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * mns));
+						PointF outerpeakPt = new PointF(dx, Coordinative.Zero.Y - coneHeight + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * sign));
 
                         if (j % Coordinative.XRepstCount == 0)
                         {
@@ -225,18 +225,18 @@ namespace Hippo.Charts
                     else
                     {
                         dx = Coordinative.Zero.X + (Coordinative.xUnitPixel * j)  - ((Coordinative.xUnitPixel / 2) + ((datawidth * ValueColumns.Length) / 2)) + (i * datawidth);
-						if(variant < 0)
+						if(coneHeight < 0)
 						{
 							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y), sz);
 						}
 						else
 						{
-							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y - variant), sz);
+							dr = new RectangleF(new PointF(dx, Coordinative.Zero.Y - coneHeight), sz);
 						}
 
 						rf.SetValue(dr, j-1);
 
-						PointF outerpeakPt = new PointF(dx, Coordinative.Zero.Y - variant + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * mns));
+						PointF outerpeakPt = new PointF(dx, Coordinative.Zero.Y - coneHeight + dr.Height + ThreeLocationWidth - dr.Height / 2 + (2 * sign));
 
 						string tmp = chartSource.Rows[j-1][ValueColumns[i]].ToString();
 						float chk = 0;

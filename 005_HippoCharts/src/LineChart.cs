@@ -224,8 +224,8 @@ namespace Hippo.Charts
                             for (int j = 0; j < points.Length; j++)
                             {
                                 PointF wallpointD = new PointF();
-                                float backdx = this.Coordinative.Zero.Y;
-                                float backdxTop = this.Coordinative.Zero.Y;
+                                float baseY = this.Coordinative.Zero.Y;
+                                float baseYTop = this.Coordinative.Zero.Y;
 
                                 if (!(this.Coordinative.StackType == StackType.None))
                                 {
@@ -234,8 +234,8 @@ namespace Hippo.Charts
                                     // which is saved here before it is replaced.
                                     if (i != 0)
                                     {
-                                        backdx = backPoints[j];
-                                        backdxTop = backPointsTop[j];
+                                        baseY = backPoints[j];
+                                        baseYTop = backPointsTop[j];
                                     }
 
                                     if (li == this.ThreeDemetionLoopCount - 1)
@@ -250,7 +250,7 @@ namespace Hippo.Charts
 
                                 if (!this.ThreeDemension.Is3D)
                                 {
-                                    wallpointD = new PointF(points[j].X, backdx);
+                                    wallpointD = new PointF(points[j].X, baseY);
                                 }
 
                                 else
@@ -272,7 +272,7 @@ namespace Hippo.Charts
                                     // pass, and it is filled only after all four are set.
                                     if (li == 0)
                                     {
-                                        wallpointD = new PointF(points[j].X, backdxTop + realIndex * this.ThreeDemension.DivisionWidth);
+                                        wallpointD = new PointF(points[j].X, baseYTop + realIndex * this.ThreeDemension.DivisionWidth);
                                         if (j == points.Length - 1)
                                         {
                                             wallPoint.SetValue(points[points.Length - 1], 0);
@@ -282,7 +282,7 @@ namespace Hippo.Charts
 
                                     if (li == this.ThreeDemetionLoopCount - 1)
                                     {
-                                        wallpointD = new PointF(points[j].X, backdx + (realIndex + add) * this.ThreeDemension.DivisionWidth);
+                                        wallpointD = new PointF(points[j].X, baseY + (realIndex + add) * this.ThreeDemension.DivisionWidth);
 
                                         if (j == points.Length - 1)
                                         {

@@ -24,7 +24,7 @@ namespace Hippo.Charts
         {
 
             // Gantt bars run along the X axis, so the coordinate system works from X values.
-            this.CoordinateType = (CoordinateType)CoordinateType.Horizon;
+            this.CoordinateType = CoordinateType.Horizon;
         }
 
         /// <summary>
@@ -282,9 +282,9 @@ namespace Hippo.Charts
                         // 10 days.
                         if (Coordinative.GanttAttribute.GanttType == GanttType.Date)
                         {
-                            DateTime j1 = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i]].ToString())));
-                            DateTime j2 = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i + 1]].ToString())));
-                            gFText = j1.ToString(Coordinative.GanttAttribute.DateFormat) + " ~ " + j2.ToString(Coordinative.GanttAttribute.DateFormat);
+                            DateTime startDate = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i]].ToString())));
+                            DateTime endDate = Coordinative.GanttAttribute.StartDate.AddDays((int.Parse(chartSource.Rows[j - 1][ValueColumns[i + 1]].ToString())));
+                            gFText = startDate.ToString(Coordinative.GanttAttribute.DateFormat) + " ~ " + endDate.ToString(Coordinative.GanttAttribute.DateFormat);
                         }
                         else
                         {

@@ -877,7 +877,7 @@ namespace Hippo.Controls.Form
             chart.ValueColumns = ValueColumns;          
             chart.DrawDefault();
             // panel1 stretches this bitmap (BackgroundImageLayout.Stretch).
-            panel1.BackgroundImage = (Bitmap) chart.Image;            
+            panel1.BackgroundImage = chart.Image;            
             this.Refresh();
             Image = chart.Image;
             graphic = chart.graphic;
@@ -920,7 +920,7 @@ namespace Hippo.Controls.Form
             // onto that one.
             DrawDefault();               
             chart.DrawChart(ChartSource, nameColumn, valueColumns);
-            panel1.BackgroundImage = (Bitmap)chart.Image;            
+            panel1.BackgroundImage = chart.Image;            
             this.Refresh();
             Image = chart.Image;
             graphic = chart.graphic;
@@ -1067,7 +1067,7 @@ namespace Hippo.Controls.Form
         private void DrawSampleChart()
         {
             chart.DrawChart(GetSampleData(), "X", "Sample");
-            panel1.BackgroundImage = (Bitmap)chart.Image;
+            panel1.BackgroundImage = chart.Image;
             
             this.Refresh(); 
             Image = chart.Image;

@@ -227,7 +227,7 @@ namespace Hippo.Controls.Form
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (Threedemention.Is3D == true) 
+            if (Threedemention.Is3D) 
             {
                 is3dToolStripMenuItem.Checked = true;
             }
@@ -235,7 +235,7 @@ namespace Hippo.Controls.Form
             {
                 is3dToolStripMenuItem.Checked = false;
             }
-            if (IsTransParent == true)
+            if (IsTransParent)
             {
                 transToolStripMenuItem1.Checked = true;
             }
@@ -244,7 +244,7 @@ namespace Hippo.Controls.Form
                 transToolStripMenuItem1.Checked = false;
             }
 
-            if (IsDisplayFigures == true)
+            if (IsDisplayFigures)
             {
                 isfigureToolStripMenuItem.Checked = true;
             }

@@ -34,7 +34,7 @@ namespace Hippo.Controls.Form
 
         #region 인스턴스화가 필요없는 프라퍼디
 
-        internal ThemeKind _themeKind = 0;
+        internal ThemeKind _themeKind = ThemeKind.Default;
 
         /// <summary>
         /// This is DesignTime after any settings property is assigned and Runtime after DrawChart.

@@ -832,11 +832,11 @@ namespace Hippo.Controls.Form
         /// <summary>
         /// Holds the ValueColumns seen the first time the column panel opened.
         /// </summary>
-        string[] NeverChgeTempVaules=null;
+        string[] SelectableColumns=null;
         int ClickCount = 0;
         int TempWidth = 0;
         int TempHeight = 0;
-        int ClickCount2 = 0;
+        int DrawChartCount = 0;
         #region 차트 그리기
 
         protected virtual void OnChartSizeChanged(EventArgs e)
@@ -935,8 +935,8 @@ namespace Hippo.Controls.Form
             }
             // Only the first DrawChart records the panel size. TempWidth and TempHeight are the
             // base that zoom multiplies, so later resizes do not change that base.
-            ClickCount2++;
-            if (ClickCount2 == 1) 
+            DrawChartCount++;
+            if (DrawChartCount == 1) 
             {
                 TempWidth = panel1.Width;
                 TempHeight = panel1.Height;
@@ -1170,7 +1170,7 @@ namespace Hippo.Controls.Form
             }            
         }
         /// <summary>
-        /// Builds one checkbox row per column in NeverChgeTempVaules. panItem1 is reused as row 0
+        /// Builds one checkbox row per column in SelectableColumns. panItem1 is reused as row 0
         /// and moved into panDataSeleted.
         /// </summary>
         private void AddColumnsInSelectPanel(string[] ValueColums)
@@ -1181,12 +1181,12 @@ namespace Hippo.Controls.Form
             panItem1.Top = 3;
             panDataSeleted.Controls.Add(panItem1);
             int index = 0;
-            if (NeverChgeTempVaules != null && NeverChgeTempVaules.Length > 0)
+            if (SelectableColumns != null && SelectableColumns.Length > 0)
             {
                 // The height is one 26-pixel row per column plus the 20-pixel top padding; three
                 // columns give 3·26 + 20 = 98.
-                panSelect.Height = NeverChgeTempVaules.Length * 26 + panSelect.Padding.Top;
-                foreach (string str in NeverChgeTempVaules)
+                panSelect.Height = SelectableColumns.Length * 26 + panSelect.Padding.Top;
+                foreach (string str in SelectableColumns)
                 {
                     if (index == 0)
                     {
@@ -1555,8 +1555,8 @@ namespace Hippo.Controls.Form
                     // The first opening fixes the full list of columns that can be chosen. Later
                     // selections narrow ValueColumns, but the panel keeps offering every original
                     // column.
-                    NeverChgeTempVaules = ValueColumns;
-                    AddColumnsInSelectPanel(NeverChgeTempVaules);
+                    SelectableColumns = ValueColumns;
+                    AddColumnsInSelectPanel(SelectableColumns);
                 }
                 panSelect.Left = panel1.Width / 2 - panSelect.Width / 2;
                 panSelect.Top = panel1.Height / 2 - panSelect.Height / 2;

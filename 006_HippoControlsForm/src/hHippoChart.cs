@@ -1127,23 +1127,23 @@ namespace Hippo.Controls.Form
             DataTable d = new DataTable();
             d.Columns.Add("X");
             d.Columns.Add("Sample");
-            int t = 0;
+            int sign = 0;
             for (int i = 0; i < 5; i++)
             {
                 DataRow r = d.NewRow();
                 r["X"] = "S" + Convert.ToString(i + 1);
                 if (i % 2 == 0)
                 {
-                    t = 1;
+                    sign = 1;
                 }
                 else
                 {
-                    t = -1;
+                    sign = -1;
                 }
                 // Each sample value moves ±i around 10·(i+1): i=0 → 10, i=1 → 20+1 = 21, i=2 →
                 // 30−2 = 28, i=3 → 40+3 = 43, i=4 → 50−4 = 46. Both columns are added without a
                 // type, so the values are stored as strings.
-                r["Sample"] = Convert.ToString(10 * (i + 1) - (t) * i);
+                r["Sample"] = Convert.ToString(10 * (i + 1) - sign * i);
                 d.Rows.Add(r);
             }
             d.AcceptChanges();
@@ -1160,11 +1160,11 @@ namespace Hippo.Controls.Form
         /// The ChartKind setter already redraws; DrawChart then redraws with the stored data and
         /// columns.
         /// </summary>
-        private void ChangeChart(ChartKind chart)
+        private void ChangeChart(ChartKind kind)
         {
             if (this.chart != null) 
             {
-                this.ChartKind = chart;
+                this.ChartKind = kind;
                 ChangeChartKindConMenu();
                 DrawChart(DataSource, NameColumn, ValueColumns);
             }            
@@ -1254,8 +1254,8 @@ namespace Hippo.Controls.Form
                     Panel panitem = (Panel)cont;
                     // Each child of panDataSeleted is expected to be a Panel with its CheckBox at
                     // index 0. The catch skips anything else.
-                    CheckBox j = (CheckBox)panitem.Controls[0];
-                    if (j.Checked)
+                    CheckBox chk = (CheckBox)panitem.Controls[0];
+                    if (chk.Checked)
                         count++;
                 }
                 catch
@@ -1736,7 +1736,7 @@ namespace Hippo.Controls.Form
                 byte[] bMemo = encoding.GetBytes(this.PrintInfo.Memo);
                 title = new System.IO.MemoryStream(bTitle);
                 memo = new System.IO.MemoryStream(bMemo);
-                string Text = null;
+                string text = null;
                 Rectangle printbles = e.MarginBounds;
                 // Clipping to MarginBounds keeps all drawing inside the margins. The border is
                 // pulled in by one unit so its right and bottom edges fall inside the clip.
@@ -1749,8 +1749,8 @@ namespace Hippo.Controls.Form
                 titleTop = titleTop + top+10;
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(title))
                 {
-                    Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.TitleFont, tcolor,
+                    text = sr.ReadToEnd();
+                    e.Graphics.DrawString(text, this.PrintInfo.TitleFont, tcolor,
                     titleLeft, titleTop, new StringFormat());
                 }
                 // The image goes 10 units below the title and is centred the same way. The memo
@@ -1771,8 +1771,8 @@ namespace Hippo.Controls.Form
                 RectangleF rc = new RectangleF(titleLeft, titleTop, e.MarginBounds.Width, e.MarginBounds.Height - titleTop+top);
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(memo))
                 {
-                    Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.MemoFont, mcolor,
+                    text = sr.ReadToEnd();
+                    e.Graphics.DrawString(text, this.PrintInfo.MemoFont, mcolor,
                     rc, sf);
                 }
                 // Everything is laid out on a single page.

@@ -25,7 +25,7 @@ namespace Hippo.Utility
 		private Bitmap _Image;
 		private int _Margin;
         private CoordinateChart _coordinative;
-		private ThreeDimention _threeDivision;
+		private ThreeDimention _threeDemention;
 		private IPalette _Palette;
 		private bool _IsDisplayFigures = false;
 		private bool _IsTransparent = false;
@@ -83,8 +83,8 @@ namespace Hippo.Utility
 				this._rankChart =new RankingChart();
 
 
-			if(this._threeDivision == null)
-				this._threeDivision =new ThreeDimention();
+			if(this._threeDemention == null)
+				this._threeDemention =new ThreeDimention();
 
 			if(this._BalloonList == null)
 				this._BalloonList =new BalloonList();
@@ -345,8 +345,8 @@ namespace Hippo.Utility
 		/// </summary>
 		public ThreeDimention ThreeDemention
 		{
-			get {return this._threeDivision;}
-			set {this._threeDivision =value;}
+			get {return this._threeDemention;}
+			set {this._threeDemention =value;}
 		}
 
 		/// <summary>

@@ -34,7 +34,7 @@ namespace Hippo.Controls.Form
 
         #region 인스턴스화가 필요없는 프라퍼디
 
-        internal ThemeKind _themeKind = 0;
+        internal ThemeKind _themeKind = ThemeKind.Default;
 
         /// <summary>
         /// This is DesignTime after any settings property is assigned and Runtime after DrawChart.
@@ -227,7 +227,7 @@ namespace Hippo.Controls.Form
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (Threedemention.Is3D == true) 
+            if (Threedemention.Is3D) 
             {
                 is3dToolStripMenuItem.Checked = true;
             }
@@ -235,7 +235,7 @@ namespace Hippo.Controls.Form
             {
                 is3dToolStripMenuItem.Checked = false;
             }
-            if (IsTransParent == true)
+            if (IsTransParent)
             {
                 transToolStripMenuItem1.Checked = true;
             }
@@ -244,7 +244,7 @@ namespace Hippo.Controls.Form
                 transToolStripMenuItem1.Checked = false;
             }
 
-            if (IsDisplayFigures == true)
+            if (IsDisplayFigures)
             {
                 isfigureToolStripMenuItem.Checked = true;
             }
@@ -832,11 +832,11 @@ namespace Hippo.Controls.Form
         /// <summary>
         /// Holds the ValueColumns seen the first time the column panel opened.
         /// </summary>
-        string[] NeverChgeTempVaules=null;
+        string[] SelectableColumns=null;
         int ClickCount = 0;
         int TempWidth = 0;
         int TempHeight = 0;
-        int ClickCount2 = 0;
+        int DrawChartCount = 0;
         #region 차트 그리기
 
         protected virtual void OnChartSizeChanged(EventArgs e)
@@ -877,7 +877,7 @@ namespace Hippo.Controls.Form
             chart.ValueColumns = ValueColumns;          
             chart.DrawDefault();
             // panel1 stretches this bitmap (BackgroundImageLayout.Stretch).
-            panel1.BackgroundImage = (Bitmap) chart.Image;            
+            panel1.BackgroundImage = chart.Image;            
             this.Refresh();
             Image = chart.Image;
             graphic = chart.graphic;
@@ -920,7 +920,7 @@ namespace Hippo.Controls.Form
             // onto that one.
             DrawDefault();               
             chart.DrawChart(ChartSource, nameColumn, valueColumns);
-            panel1.BackgroundImage = (Bitmap)chart.Image;            
+            panel1.BackgroundImage = chart.Image;            
             this.Refresh();
             Image = chart.Image;
             graphic = chart.graphic;
@@ -935,8 +935,8 @@ namespace Hippo.Controls.Form
             }
             // Only the first DrawChart records the panel size. TempWidth and TempHeight are the
             // base that zoom multiplies, so later resizes do not change that base.
-            ClickCount2++;
-            if (ClickCount2 == 1) 
+            DrawChartCount++;
+            if (DrawChartCount == 1) 
             {
                 TempWidth = panel1.Width;
                 TempHeight = panel1.Height;
@@ -1067,7 +1067,7 @@ namespace Hippo.Controls.Form
         private void DrawSampleChart()
         {
             chart.DrawChart(GetSampleData(), "X", "Sample");
-            panel1.BackgroundImage = (Bitmap)chart.Image;
+            panel1.BackgroundImage = chart.Image;
             
             this.Refresh(); 
             Image = chart.Image;
@@ -1127,23 +1127,23 @@ namespace Hippo.Controls.Form
             DataTable d = new DataTable();
             d.Columns.Add("X");
             d.Columns.Add("Sample");
-            int t = 0;
+            int sign = 0;
             for (int i = 0; i < 5; i++)
             {
                 DataRow r = d.NewRow();
                 r["X"] = "S" + Convert.ToString(i + 1);
                 if (i % 2 == 0)
                 {
-                    t = 1;
+                    sign = 1;
                 }
                 else
                 {
-                    t = -1;
+                    sign = -1;
                 }
                 // Each sample value moves ±i around 10·(i+1): i=0 → 10, i=1 → 20+1 = 21, i=2 →
                 // 30−2 = 28, i=3 → 40+3 = 43, i=4 → 50−4 = 46. Both columns are added without a
                 // type, so the values are stored as strings.
-                r["Sample"] = Convert.ToString(10 * (i + 1) - (t) * i);
+                r["Sample"] = Convert.ToString(10 * (i + 1) - sign * i);
                 d.Rows.Add(r);
             }
             d.AcceptChanges();
@@ -1160,17 +1160,17 @@ namespace Hippo.Controls.Form
         /// The ChartKind setter already redraws; DrawChart then redraws with the stored data and
         /// columns.
         /// </summary>
-        private void ChangeChart(ChartKind chart)
+        private void ChangeChart(ChartKind kind)
         {
             if (this.chart != null) 
             {
-                this.ChartKind = chart;
+                this.ChartKind = kind;
                 ChangeChartKindConMenu();
                 DrawChart(DataSource, NameColumn, ValueColumns);
             }            
         }
         /// <summary>
-        /// Builds one checkbox row per column in NeverChgeTempVaules. panItem1 is reused as row 0
+        /// Builds one checkbox row per column in SelectableColumns. panItem1 is reused as row 0
         /// and moved into panDataSeleted.
         /// </summary>
         private void AddColumnsInSelectPanel(string[] ValueColums)
@@ -1181,12 +1181,12 @@ namespace Hippo.Controls.Form
             panItem1.Top = 3;
             panDataSeleted.Controls.Add(panItem1);
             int index = 0;
-            if (NeverChgeTempVaules != null && NeverChgeTempVaules.Length > 0)
+            if (SelectableColumns != null && SelectableColumns.Length > 0)
             {
                 // The height is one 26-pixel row per column plus the 20-pixel top padding; three
                 // columns give 3·26 + 20 = 98.
-                panSelect.Height = NeverChgeTempVaules.Length * 26 + panSelect.Padding.Top;
-                foreach (string str in NeverChgeTempVaules)
+                panSelect.Height = SelectableColumns.Length * 26 + panSelect.Padding.Top;
+                foreach (string str in SelectableColumns)
                 {
                     if (index == 0)
                     {
@@ -1254,8 +1254,8 @@ namespace Hippo.Controls.Form
                     Panel panitem = (Panel)cont;
                     // Each child of panDataSeleted is expected to be a Panel with its CheckBox at
                     // index 0. The catch skips anything else.
-                    CheckBox j = (CheckBox)panitem.Controls[0];
-                    if (j.Checked)
+                    CheckBox chk = (CheckBox)panitem.Controls[0];
+                    if (chk.Checked)
                         count++;
                 }
                 catch
@@ -1555,8 +1555,8 @@ namespace Hippo.Controls.Form
                     // The first opening fixes the full list of columns that can be chosen. Later
                     // selections narrow ValueColumns, but the panel keeps offering every original
                     // column.
-                    NeverChgeTempVaules = ValueColumns;
-                    AddColumnsInSelectPanel(NeverChgeTempVaules);
+                    SelectableColumns = ValueColumns;
+                    AddColumnsInSelectPanel(SelectableColumns);
                 }
                 panSelect.Left = panel1.Width / 2 - panSelect.Width / 2;
                 panSelect.Top = panel1.Height / 2 - panSelect.Height / 2;
@@ -1736,7 +1736,7 @@ namespace Hippo.Controls.Form
                 byte[] bMemo = encoding.GetBytes(this.PrintInfo.Memo);
                 title = new System.IO.MemoryStream(bTitle);
                 memo = new System.IO.MemoryStream(bMemo);
-                string Text = null;
+                string text = null;
                 Rectangle printbles = e.MarginBounds;
                 // Clipping to MarginBounds keeps all drawing inside the margins. The border is
                 // pulled in by one unit so its right and bottom edges fall inside the clip.
@@ -1749,8 +1749,8 @@ namespace Hippo.Controls.Form
                 titleTop = titleTop + top+10;
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(title))
                 {
-                    Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.TitleFont, tcolor,
+                    text = sr.ReadToEnd();
+                    e.Graphics.DrawString(text, this.PrintInfo.TitleFont, tcolor,
                     titleLeft, titleTop, new StringFormat());
                 }
                 // The image goes 10 units below the title and is centred the same way. The memo
@@ -1771,8 +1771,8 @@ namespace Hippo.Controls.Form
                 RectangleF rc = new RectangleF(titleLeft, titleTop, e.MarginBounds.Width, e.MarginBounds.Height - titleTop+top);
                 using (System.IO.StreamReader sr = new System.IO.StreamReader(memo))
                 {
-                    Text = sr.ReadToEnd();
-                    e.Graphics.DrawString(Text, this.PrintInfo.MemoFont, mcolor,
+                    text = sr.ReadToEnd();
+                    e.Graphics.DrawString(text, this.PrintInfo.MemoFont, mcolor,
                     rc, sf);
                 }
                 // Everything is laid out on a single page.

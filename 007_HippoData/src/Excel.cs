@@ -79,14 +79,14 @@ namespace Hippo.Data
                     try
                     {
                         DataRow dr = dt.NewRow();
-                        var range1 = (Range)xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
+                        var range1 = xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
                         dr[NameCell] = range1.Value2;
                         bool blankKey = range1.Value2 == null || range1.Value2.ToString().Trim() == "";
                         // With no value columns, a blank key cell itself ends the sheet.
                         endRow = ValueCells.Count == 0 && blankKey;
                         foreach (string cell in ValueCells.Values)
                         {
-                            var range2 = (Range)xSt.get_Range(cell + num.ToString(), cell + num.ToString());
+                            var range2 = xSt.get_Range(cell + num.ToString(), cell + num.ToString());
                             // When the key cell is blank, the first blank value cell ends the sheet;
                             // any non-blank value cells before it are overwritten with "0".
                             if (blankKey)

@@ -71,7 +71,7 @@ namespace Hippo.Data
                 }
                 // Sheet rows are 1-based and row 1 is read like any other, so a header row becomes the
                 // first data row.
-                int num = 1;
+                int sheetRow = 1;
 
                 bool endRow = false;
                 while (true)
@@ -79,35 +79,35 @@ namespace Hippo.Data
                     try
                     {
                         DataRow dr = dt.NewRow();
-                        var range1 = xSt.get_Range(NameCell + num.ToString(), NameCell + num.ToString());//每行名字列的单元格
-                        dr[NameCell] = range1.Value2;
-                        bool blankKey = range1.Value2 == null || range1.Value2.ToString().Trim() == "";
+                        var nameRange = xSt.get_Range(NameCell + sheetRow.ToString(), NameCell + sheetRow.ToString());//每行名字列的单元格
+                        dr[NameCell] = nameRange.Value2;
+                        bool blankKey = nameRange.Value2 == null || nameRange.Value2.ToString().Trim() == "";
                         // With no value columns, a blank key cell itself ends the sheet.
                         endRow = ValueCells.Count == 0 && blankKey;
                         foreach (string cell in ValueCells.Values)
                         {
-                            var range2 = xSt.get_Range(cell + num.ToString(), cell + num.ToString());
+                            var valueRange = xSt.get_Range(cell + sheetRow.ToString(), cell + sheetRow.ToString());
                             // When the key cell is blank, the first blank value cell ends the sheet;
                             // any non-blank value cells before it are overwritten with "0".
                             if (blankKey)
                             {
-                                if (range2.Value2 == null || range2.Value2.ToString().Trim() == "")
+                                if (valueRange.Value2 == null || valueRange.Value2.ToString().Trim() == "")
                                 {
                                     endRow = true;
                                     break;
                                 }
                                 else
-                                    range2.Value2 = "0";
+                                    valueRange.Value2 = "0";
                             }
                             // Values use the displayed text, while the key uses the raw Value2, so
                             // numbers in value columns keep their cell formatting.
-                            dr[cell] = range2.Text;
+                            dr[cell] = valueRange.Text;
                         }
                         // The row that ends reading is dropped, even if some of its value cells were
                         // already filled.
                         if (endRow) break;
                         dt.Rows.Add(dr);
-                        num += 1;
+                        sheetRow += 1;
                     }
                     catch
                     {

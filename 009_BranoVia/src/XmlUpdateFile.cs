@@ -43,7 +43,7 @@ internal class XmlUpdateFile
 		// Every child node counts, including comments or whitespace nodes, each giving one entry.
 		for(int i = 0;i < list.Count;i++)
 		{
-			fileNames[i] = list.Item(i).InnerText.ToString();
+			fileNames[i] = list.Item(i).InnerText;
 		}
 
 		return fileNames;

@@ -63,7 +63,7 @@ namespace User_Control
                 // wParam holds the window that is losing focus. Focus is handed back to it when it
                 // is a .NET control, and the message never reaches the base class.
                 case WM_SETFOCUS:
-                    IntPtr hWnd = (IntPtr)m.WParam;
+                    IntPtr hWnd = m.WParam;
                     Control ctrl = Control.FromHandle(hWnd);
                     if (ctrl != null)
                         ctrl.Select();

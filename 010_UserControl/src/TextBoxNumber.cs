@@ -74,10 +74,10 @@ namespace User_Control
         /// </summary>
         public void TextVer()
         {
-            string strTemp1 = "";
+            string strNumber = "";
             foreach (string str in Text.Split(','))
             {
-                strTemp1 += str;
+                strNumber += str;
             }
 
             int iIndex = 0;
@@ -85,19 +85,19 @@ namespace User_Control
             {
                 // i counts digits from the right. iIndex corrects for commas already inserted, and
                 // the loop stops once three or fewer digits lead.
-                for (int i = 3, j = 3; j < strTemp1.Length - iIndex; i += 3, j += 3)
+                for (int i = 3, j = 3; j < strNumber.Length - iIndex; i += 3, j += 3)
                 {
-                    strTemp1 = strTemp1.Insert(strTemp1.Length - i - iIndex, ",");
+                    strNumber = strNumber.Insert(strNumber.Length - i - iIndex, ",");
                     iIndex++;
                 }
             }
 
             // Only a changed text is set: the Text getter strips the commas, so comparing with it
             // would never match and TextChanged would re-enter TextVer without end.
-            if (base.Text != strTemp1)
-                Text = strTemp1;
+            if (base.Text != strNumber)
+                Text = strNumber;
             // Keeps the caret at the end, because inserted commas shift positions.
-            this.SelectionStart = strTemp1.Length;
+            this.SelectionStart = strNumber.Length;
         }                        
 
         private void TextBoxNumber_KeyPress(object sender, KeyPressEventArgs e)

@@ -138,8 +138,8 @@ namespace SelsaTo
             double lat_P2 = P2_latitude * Math.PI / 180;
             double lon_P2 = P2_longitude * Math.PI / 180;
 
-            double a_major_axis = 6356752.31414091;
-            double b_minor_axis = 6378137.0000000000;
+            double b_minor_axis = 6356752.31414091;
+            double a_major_axis = 6378137.0000000000;
             double f_spherical = 0.0033528107;
             double longitude_Diff = lon_P2 - lon_P1;
             double peqTemp = (1 - f_spherical) * Math.Tan(lat_P1);
@@ -160,11 +160,11 @@ namespace SelsaTo
             double t_cos_2_sigma_m = 0.0;
             if ((Math.Cos(Math.Asin(t_sin_alpha)) * Math.Cos(Math.Asin(t_sin_alpha))) == 0) { t_cos_2_sigma_m = 0; }
             else { t_cos_2_sigma_m = peqTemp3 - (2 * sinU1 * sinU2) / (Math.Cos(Math.Asin(t_sin_alpha)) * Math.Cos(Math.Asin(t_sin_alpha))); }
-            double t_uSquared = ((((Math.Cos(Math.Asin(t_sin_alpha))) * (Math.Cos(Math.Asin(t_sin_alpha)))) * (b_minor_axis * b_minor_axis - a_major_axis * a_major_axis)) / (a_major_axis * a_major_axis));
+            double t_uSquared = ((((Math.Cos(Math.Asin(t_sin_alpha))) * (Math.Cos(Math.Asin(t_sin_alpha)))) * (a_major_axis * a_major_axis - b_minor_axis * b_minor_axis)) / (b_minor_axis * b_minor_axis));
             double r_a = (1 + (t_uSquared / 16384) * (4096 + t_uSquared * (-768 + t_uSquared * (320 - 175 * t_uSquared))));
             double r_b = ((t_uSquared / 1024) * (256 + t_uSquared * (-128 + t_uSquared * (74 - 47 * t_uSquared))));
             double r_deltaSigma = r_b * Math.Sqrt(peqTemp2) * (t_cos_2_sigma_m + (r_b / 4) * (peqTemp3 * (-1 + 2 * t_cos_2_sigma_m * t_cos_2_sigma_m) - (r_b / 6) * t_cos_2_sigma_m * (-3 + 4 * peqTemp2) * (-3 + 4 * t_cos_2_sigma_m * t_cos_2_sigma_m)));
-            double t_sAB = a_major_axis * r_a * (Math.Atan(t_delta) - r_deltaSigma);
+            double t_sAB = b_minor_axis * r_a * (Math.Atan(t_delta) - r_deltaSigma);
             int iDis = (int)t_sAB;
             Output(t_sAB.ToString());
             if (iDis < 0)

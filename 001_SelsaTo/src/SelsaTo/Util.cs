@@ -566,8 +566,8 @@ namespace SelsaTo
                         iDist1 = (int)(((double)iDist1) * MainManager.Instance.DistRate);
                     }
 
+                    string strGubun = "";
                     string strAreaName = "";
-                    string strMMMM = "";
 
                     if (MainManager.Instance.ShopCostKind == 3)
                     {
@@ -577,7 +577,7 @@ namespace SelsaTo
                             jsonShopAreaCostDtl();
                         }
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref strMMMM, ref strAreaName, MainManager.Instance.CostDefault);
+                            order.m_dLat, order.m_dLng, ref strAreaName, ref strGubun, MainManager.Instance.CostDefault);
                     }
                     else if (MainManager.Instance.ShopCostKind == 2)
                     {
@@ -596,7 +596,7 @@ namespace SelsaTo
                         order.m_iCostShop = MainManager.Instance.GetOrderDistCost(
                             order.m_iDist, MainManager.Instance.CostDefault, true);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
 
                     }
                     else if (MainManager.Instance.ShopCostKind == 7 ||
@@ -611,7 +611,7 @@ namespace SelsaTo
                         order.m_iCostShop = jsonShopDongCost(order.m_strAddr1,
                             MainManager.Instance.CostDefault);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
                     }
                     else if (MainManager.Instance.ShopCostKind == 1)
                     {

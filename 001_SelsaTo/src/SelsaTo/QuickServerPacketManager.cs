@@ -382,15 +382,15 @@ namespace SelsaTo
             // Distance goes through ToString and atoi, so the integer value comes from the
             // string form of the double GetDistance returns.
             orderList.m_iDist = Define.atoi(Util.GetDistance(MainManager.Instance.Lat.m_dLat, MainManager.Instance.Lat.m_dLng, mapX, mapY).ToString());
-            if (MainManager.Instance.ShopCostKind == 2)
+            if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
             {
                 orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
             }
-            else if (MainManager.Instance.ShopCostKind == 3)
+            else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA)
             {
                 orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, MainManager.Instance.CostDefault);
             }
-            else if (MainManager.Instance.ShopCostKind == 4 || MainManager.Instance.ShopCostKind == 5 || MainManager.Instance.ShopCostKind == 6)
+            else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DIST || MainManager.Instance.ShopCostKind == Define.M_COST_DIST_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_AREA_SELECT)
             {
                 // Kinds 4 to 6 apply the distance cost first and then pass it into
                 // GetAreaCost as the base. The order matters, because the area lookup
@@ -398,7 +398,7 @@ namespace SelsaTo
                 orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
                 orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
             }
-            else if (MainManager.Instance.ShopCostKind == 7 || MainManager.Instance.ShopCostKind == 8 || MainManager.Instance.ShopCostKind == 9)
+            else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DONG || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_SELECT)
             {
                 // Kinds 7 to 9 work the same way but take the dong (neighbourhood) cost as
                 // the base before the area lookup.
@@ -437,9 +437,9 @@ namespace SelsaTo
             
             // The map path runs when the map setting is on or when cost kinds 2 to 9 are used;
             // kind 1 prices by neighbourhood name and any other kind uses the default cost.
-            if (MainManager.Instance.AdminConfig.m_strIsMap == "1" || MainManager.Instance.ShopCostKind == 2 || MainManager.Instance.ShopCostKind == 3 
-                || MainManager.Instance.ShopCostKind == 4 || MainManager.Instance.ShopCostKind == 5 || MainManager.Instance.ShopCostKind == 6
-                || MainManager.Instance.ShopCostKind == 7 || MainManager.Instance.ShopCostKind == 8 || MainManager.Instance.ShopCostKind == 9)
+            if (MainManager.Instance.AdminConfig.m_strIsMap == "1" || MainManager.Instance.ShopCostKind == Define.M_COST_DIST || MainManager.Instance.ShopCostKind == Define.M_COST_AREA 
+                || MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DIST || MainManager.Instance.ShopCostKind == Define.M_COST_DIST_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_AREA_SELECT
+                || MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DONG || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_SELECT)
             {
                 double mapX = 0;
                 double mapY = 0;
@@ -476,7 +476,7 @@ namespace SelsaTo
                     SetOrderCost(orderList);
                 }
             }
-            else if (MainManager.Instance.ShopCostKind == 1)
+            else if (MainManager.Instance.ShopCostKind == Define.M_COST_DONG)
             {
                 // Kind 1 falls back to the order's own existing cost, not CostDefault.
                 orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, orderList.m_iCostShop);

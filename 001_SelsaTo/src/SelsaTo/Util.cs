@@ -77,7 +77,7 @@ namespace SelsaTo
                                     LatLng.m_dLng = atof(reader.ReadString());
                                     if (MainManager.Instance.ConfigLat.m_dLat == LatLng.m_dLat &&
                                         MainManager.Instance.ConfigLat.m_dLng == LatLng.m_dLng &&
-                                        MainManager.Instance.ShopCostKind == 2)
+                                        MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                                     {
                                         QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                                     }
@@ -87,7 +87,7 @@ namespace SelsaTo
                         catch (System.Exception e)
                         {
                             Util.Output(e.ToString());
-                            if (MainManager.Instance.ShopCostKind == 2)
+                            if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                             {
                                 QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                             }
@@ -95,7 +95,7 @@ namespace SelsaTo
                     }
                     else
                     {
-                        if (MainManager.Instance.ShopCostKind == 2)
+                        if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                         {
                             QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                         }
@@ -105,7 +105,7 @@ namespace SelsaTo
             catch (System.Exception ex)
             {
                 Util.Output(ex.ToString());
-                if (MainManager.Instance.ShopCostKind == 2)
+                if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                 {
                     QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                 }
@@ -569,7 +569,7 @@ namespace SelsaTo
                     string strGubun = "";
                     string strAreaName = "";
 
-                    if (MainManager.Instance.ShopCostKind == 3)
+                    if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -579,14 +579,14 @@ namespace SelsaTo
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
                             order.m_dLat, order.m_dLng, ref strAreaName, ref strGubun, MainManager.Instance.CostDefault);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 2)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                     {
                         order.m_iCostShop = MainManager.Instance.GetOrderDistCost(
                             order.m_iDist, iDist, true);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 4 ||
-                             MainManager.Instance.ShopCostKind == 5 ||
-                             MainManager.Instance.ShopCostKind == 6)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DIST ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DIST_AREA ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_AREA_SELECT)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -599,9 +599,9 @@ namespace SelsaTo
                             order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
 
                     }
-                    else if (MainManager.Instance.ShopCostKind == 7 ||
-                             MainManager.Instance.ShopCostKind == 8 ||
-                             MainManager.Instance.ShopCostKind == 9)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DONG ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DONG_AREA ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DONG_SELECT)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -613,7 +613,7 @@ namespace SelsaTo
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
                             order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 1)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_DONG)
                     {
                         string[] addr = order.m_strAddr1.Split(' ');
                         if (addr.Length > 0)
@@ -655,8 +655,8 @@ namespace SelsaTo
                     order.m_byPayType = order.m_byPayType;
 
                     bool bReq = false;
-                    if ((MainManager.Instance.ShopCostKind == 1) ||
-                         (MainManager.Instance.ShopCostKind == 0) ||
+                    if ((MainManager.Instance.ShopCostKind == Define.M_COST_DONG) ||
+                         (MainManager.Instance.ShopCostKind == Define.M_COST_DEFAULT) ||
                          ((order.m_dLat > 0) && (order.m_dLng > 0)))
                     {
                         order.m_strLocalState = "2".ToString();

@@ -26,7 +26,7 @@ namespace SelsaTo
             byte[] buff = new byte[1024];
             pack.SetBuf(buff);
 
-            pack.PutShort(364);
+            pack.PutShort(Define.VERSION);
             pack.PutText(MainManager.Instance.AdminConfig.m_strSpID);
             pack.PutText(MainManager.Instance.AdminConfig.m_strPwd);
             pack.PutInt(0);
@@ -37,7 +37,7 @@ namespace SelsaTo
             // SetHeaderQuick writes the header into the front of the buffer and returns the total
             // length, and only that many bytes are sent. The same pattern is used in every sender
             // below.
-            int nSize = pack.SetHeaderQuick(4, 0, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_LOGIN, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -58,13 +58,13 @@ namespace SelsaTo
             byte[] buff = new byte[128];
             pack.SetBuf(buff);
 
-            pack.PutShort(364);
+            pack.PutShort(Define.VERSION);
             pack.PutText(MainManager.Instance.AdminConfig.m_strSpID);
             pack.PutText(MainManager.Instance.AdminConfig.m_strPwd);
             pack.PutText(SEED.ENCRYPT_BASE64(MainManager.Instance.AdminConfig.m_strSpID));
             pack.PutText(SEED.ENCRYPT_BASE64(MainManager.Instance.AdminConfig.m_strPwd));
 
-            int nSize = pack.SetHeaderQuick(4, 30, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_MANAGER_LOGIN, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -98,7 +98,7 @@ namespace SelsaTo
             pack.PutByte(nStatus);
             pack.PutByte((byte)tElapsed);
 
-            int nSize = pack.SetHeaderQuick(6, 25, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_APP_PROCESS, QuickProtocol.ORDER_LIST_API_ACCEPT_OR_REJECT, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             // The customer push is sent whether or not the server got the packet.
@@ -119,7 +119,7 @@ namespace SelsaTo
             pack.SetBuf(buff);
 
             pack.PutByte(byPage);
-            int nSize = pack.SetHeaderQuick(4, 62, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ORDER_LIST_04, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
             return true;
         }
@@ -137,7 +137,7 @@ namespace SelsaTo
             pack.SetBuf(buff);
 
             pack.PutByte(byPage);
-            int nSize = pack.SetHeaderQuick(4, 72, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, 72, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -162,7 +162,7 @@ namespace SelsaTo
             pack.PutInt(uid);
             pack.PutInt(local_uid);
 
-            int nSize = pack.SetHeaderQuick(4, 74, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_UPDATE_LOCALUID, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -185,7 +185,7 @@ namespace SelsaTo
             pack.PutText(customer.m_strAddrBuildingRoad);
             pack.PutText(customer.m_strAddrExtra);
 
-            int nSize = pack.SetHeaderQuick(4, 29, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.NOTIFY_SHOP_CUSTOMER_INSERT, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -226,7 +226,7 @@ namespace SelsaTo
             pack.PutText(@"");
             pack.PutByte(product.m_byTypeSale);
 
-            int nSize = pack.SetHeaderQuick(4, 84, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_PDA_SHOP_PRODUCT_DB, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -300,7 +300,7 @@ namespace SelsaTo
             pack.PutText(customer.m_strLat);
             pack.PutText(customer.m_strLng);
 
-            int nSize = pack.SetHeaderQuick(4, 85, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_CUSTOMER_DB, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -322,7 +322,7 @@ namespace SelsaTo
             pack.PutText(customerEvent.m_strDateType);
             pack.PutText(customerEvent.m_strEventDate);
 
-            int nSize = pack.SetHeaderQuick(4, 86, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_PDA_SHOP_CUSTOMER_EVENT_DB, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -363,7 +363,7 @@ namespace SelsaTo
             pack.PutTextShort(orderList.m_strOrderPaper);             //Text        No.30    
             pack.PutTextShort( orderList.m_strShopMemo);                //Text        No.39    
 
-            int nSize = pack.SetHeaderQuick(4, 19, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_ORDER_API, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
             
             return 1;
@@ -669,7 +669,7 @@ namespace SelsaTo
                 MainManager.Instance.m_customerSelect = null;
             }
 
-            int nSize = pack.SetHeaderQuick(4, 67, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_INSERT_ORDER_LIST_NEW_04, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             // The held local row is deleted only after the packet has gone out, so a failure
@@ -798,7 +798,7 @@ namespace SelsaTo
             pack.PutTextShort(orderPaper.m_strOrderPaper);  //Text        No.30
             pack.PutTextShort(orderPaper.m_strShopMemo);    //Text        No.33 
 
-            int nSize = pack.SetHeaderQuick(6, 88, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_APP_PROCESS, QuickProtocol.REQUEST_PDA_SHOP_HALL_TABLE_DB, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
             if(byCmd == 2)
             {
@@ -825,7 +825,7 @@ namespace SelsaTo
             pack.PutInt(iPayState);
             pack.PutInt(iPayKind);
 
-            int nSize = pack.SetHeaderQuick(4, 32, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ORDER_COST_UPDATE, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -865,7 +865,7 @@ namespace SelsaTo
 
             pack.PutTextShort(strOrderPaper);  //Text        No.30
 
-            int nSize = pack.SetHeaderQuick(4, 33, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ORDER_ADDR_UPDATE, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
             for (int i = 0; i < 3; i++)
             {
@@ -895,7 +895,7 @@ namespace SelsaTo
             pack.PutText(strBank);			//Text    No.61
             pack.PutText(strBankName);		//Text    No.62
 
-            int nSize = pack.SetHeaderQuick(4, 12, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.UPDATE_BANK_INFO, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -913,7 +913,7 @@ namespace SelsaTo
             byte[] buff1 = new byte[32];
             pack1.SetBuf(buff1);
             pack1.PutInt(iUid);
-            int nSize1 = pack1.SetHeaderQuick(4, 8, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize1 = pack1.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_CANCEL_ORDER_LIST, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff1, nSize1);
 
             return true;
@@ -931,7 +931,7 @@ namespace SelsaTo
             byte[] buff1 = new byte[32];
             pack1.SetBuf(buff1);
             pack1.PutInt(iLocalUid);
-            int nSize1 = pack1.SetHeaderQuick(4, 87, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize1 = pack1.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_PDA_SHOP_ORDER_UPDATE, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff1, nSize1);
 
             return true;
@@ -960,7 +960,7 @@ namespace SelsaTo
 
             pack.PutText(Define.ReplaceSqlText(strPwd));
 
-            int nSize = pack.SetHeaderQuick(4, 11, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_UPDATE_SHOP_INFO, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -981,7 +981,7 @@ namespace SelsaTo
             pack.PutInt(uid);
             pack.PutInt(0);
 
-            int nSize = pack.SetHeaderQuick(4, 10, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, 10, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1007,7 +1007,7 @@ namespace SelsaTo
             pack.PutInt(nProcess);
             pack.PutInt(nProtocol);
 
-            int nSize = pack.SetHeaderQuick(4, 13, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.NOTIFY_SHOP_ALIVE, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.IsAlive = 0;
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
@@ -1027,7 +1027,7 @@ namespace SelsaTo
 
             pack.PutText(strAddr);			//Text    No.8  
 
-            int nSize = pack.SetHeaderQuick(4, 23, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.NOTIFY_SHOP_EROOR_LATLNG, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1047,7 +1047,7 @@ namespace SelsaTo
 
             pack.PutTextShort(strMsg);			//Text    No.8  
 
-            int nSize = pack.SetHeaderQuick(4, 24, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_SEND_MSG, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1068,7 +1068,7 @@ namespace SelsaTo
             pack.PutText(strDate2);
             pack.PutByte(byPage);
 
-            int nSize = pack.SetHeaderQuick(4, 27, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_POINT_LIST, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1087,7 +1087,7 @@ namespace SelsaTo
 
             pack.PutByte(byPage);
 
-            int nSize = pack.SetHeaderQuick(4, 68, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ADDR_LIST_NEW_04, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1106,7 +1106,7 @@ namespace SelsaTo
 
             pack.PutByte(byPage);
 
-            int nSize = pack.SetHeaderQuick(4, 42, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_LAT_ADDR_LIST, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1125,7 +1125,7 @@ namespace SelsaTo
 
             pack.PutInt(iPKey);
 
-            int nSize = pack.SetHeaderQuick(4, 40, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_MSG_OK, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1146,7 +1146,7 @@ namespace SelsaTo
             pack.PutInt(local_uid);
             pack.PutByte((byte)state);
 
-            int nSize = pack.SetHeaderQuick(4, 9, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, 9, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1173,7 +1173,7 @@ namespace SelsaTo
             pack.PutTextShort(strMsg);
             pack.PutInt(agent_uid);
 
-            int nSize = pack.SetHeaderQuick(4, 76, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ORDER_MSG, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return;
@@ -1199,7 +1199,7 @@ namespace SelsaTo
             pack.PutText(MainManager.Instance.AdminConfig.m_strSpID);
             pack.PutInt(agent_uid);
 
-            int nSize = pack.SetHeaderQuick(4, 79, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.REQUEST_SHOP_ORDER_MSG_LIST, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return;
@@ -1226,7 +1226,7 @@ namespace SelsaTo
             pack.PutInt(virtualLog.amount);
             pack.PutText(virtualLog.memo);
 
-            int nSize = pack.SetHeaderQuick(4, 90, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_VIRTUAL_TO_VIRTUAL, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1249,7 +1249,7 @@ namespace SelsaTo
 
             pack.PutText(pin);
 
-            int nSize = pack.SetHeaderQuick(4, 93, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_PIN_NUMBER, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1268,7 +1268,7 @@ namespace SelsaTo
 
             pack.PutText(pin);
 
-            int nSize = pack.SetHeaderQuick(4, 92, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_CHANGE_PASSWORD, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;
@@ -1362,7 +1362,7 @@ namespace SelsaTo
                     pack.PutText(card.storeid);
                 }
 
-                int nSize = pack.SetHeaderQuick(4, 101, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+                int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_CARD_PAYMENT, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
                 MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
                 
             }
@@ -1416,7 +1416,7 @@ namespace SelsaTo
                 pack.PutText(card.storeid);
             }
 
-            int nSize = pack.SetHeaderQuick(4, 101, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_CARD_PAYMENT, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             // Only command 2 results are saved for resending by SendSaveCardPayment. The saved
@@ -1472,7 +1472,7 @@ namespace SelsaTo
             pack.PutInt(virtualLog.amount);
             pack.PutText(virtualLog.memo);
 
-            int nSize = pack.SetHeaderQuick(4, 91, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
+            int nSize = pack.SetHeaderQuick(QuickProtocol.CLIENT_SHOP_PROCESS, QuickProtocol.SHOP_VIRTUAL_TO_REAL, MainManager.Instance.AdminConfig.m_strSpID, MainManager.Instance.QuickCrc);
             MainManager.Instance.SocketQuick.SendPacket(buff, nSize);
 
             return true;

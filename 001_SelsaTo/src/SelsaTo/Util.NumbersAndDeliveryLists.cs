@@ -170,13 +170,13 @@ namespace SelsaTo
         /// </summary>
         public static double atof(string str)
         {
-            double num = 0;
+            double dValue = 0;
             if (Util.isNumberAll(str))
             {
-                num = double.Parse(str);
+                dValue = double.Parse(str);
             }
 
-            return num;
+            return dValue;
         }
 
         /// <summary>
@@ -200,8 +200,8 @@ namespace SelsaTo
             long retval = 0;
             long temp = 0;
 
-            bool flag = false;
-            int k = 0;
+            bool bNegative = false;
+            int iStart = 0;
 
             int j = 0;
 
@@ -231,13 +231,13 @@ namespace SelsaTo
 
             if (cstr[0] == '-')
             {
-                flag = true;
-                k = 1;
+                bNegative = true;
+                iStart = 1;
             }
 
             // The second pass starts after a leading '-' and stops at the first space or
             // non-digit, skipping commas. For "-1,234 kg" it gives -1234.
-            for (i = k; i < len; i++)
+            for (i = iStart; i < len; i++)
             {
                 if (cstr[i] == ' ')
                 {
@@ -261,7 +261,7 @@ namespace SelsaTo
                 }
             }
 
-            if (flag)
+            if (bNegative)
             {
                 retval = -1 * retval;
             }
@@ -290,8 +290,8 @@ namespace SelsaTo
             int retval = 0;
             int temp = 0;
 
-            bool flag = false;
-            int k = 0;
+            bool bNegative = false;
+            int iStart = 0;
 
             int j = 0;
 
@@ -318,11 +318,11 @@ namespace SelsaTo
 
             if (cstr[0] == '-')
             {
-                flag = true;
-                k = 1;
+                bNegative = true;
+                iStart = 1;
             }
 
-            for (i = k; i < len; i++)
+            for (i = iStart; i < len; i++)
             {
                 if (cstr[i] == ' ')
                 {
@@ -344,7 +344,7 @@ namespace SelsaTo
                 }
             }
 
-            if (flag)
+            if (bNegative)
             {
                 retval = -1 * retval;
             }

@@ -119,19 +119,19 @@ namespace SelsaTo
             {
                 return 0;
             }
-            string dblTemp = string.Format("{0:0.#######}", P1_latitude);
+            string strRounded = string.Format("{0:0.#######}", P1_latitude);
 
-            P1_latitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P1_longitude);
-            P1_longitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P2_latitude);
-            P2_latitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P2_longitude);
-            P2_longitude = atof(dblTemp);
-            Output(dblTemp);
+            P1_latitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P1_longitude);
+            P1_longitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P2_latitude);
+            P2_latitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P2_longitude);
+            P2_longitude = atof(strRounded);
+            Output(strRounded);
 
             double lat_P1 = P1_latitude * Math.PI / 180;
             double lon_P1 = P1_longitude * Math.PI / 180;
@@ -776,7 +776,7 @@ namespace SelsaTo
         public static int IsAccount(string str)
         {
             int nRet = 0;
-            int num = 0;
+            int iNumberChars = 0;
             if (str == null)
             {
                 return 0;
@@ -790,19 +790,19 @@ namespace SelsaTo
                 char ch = str[i];
                 if ((ch >= '0') && (ch <= '9'))
                 {
-                    num++;
+                    iNumberChars++;
                 }
                 else if (ch == ',')
                 {
-                    num++;
+                    iNumberChars++;
                 }
             }
             int charIndex = str.IndexOf("원");
             if (charIndex > -1)
             {
-                num++;
+                iNumberChars++;
             }
-            if (num == str.Length)
+            if (iNumberChars == str.Length)
             {
                 nRet = Util.atoi(str);
             }
@@ -917,7 +917,7 @@ namespace SelsaTo
             return desStr;
         }
 
-        public static string GetNumberString(string str, int num)
+        public static string GetNumberString(string str, int nMaxDigits)
         {
             if (str == null)
             {
@@ -938,7 +938,7 @@ namespace SelsaTo
                 {
                     dest[ck++] = (byte)(str[i]);
                 }
-                if (ck >= num)
+                if (ck >= nMaxDigits)
                 {
                     break;
                 }

@@ -925,20 +925,20 @@ namespace SelsaTo
 				    string[] time = timeAr[1].Split(new char[]{':'});
 				    if (time.Length > 1)
 				    {
-					    int timeStart = atoi(time[0]);
-					    if (bAfterMeridiem && timeStart < 12)
+					    int nHour = atoi(time[0]);
+					    if (bAfterMeridiem && nHour < 12)
 					    {
-						    timeStart += 12;
+						    nHour += 12;
 					    }
-					    int timeEnd = 0;
+					    int nSecond = 0;
 					    // Seconds are optional and default to 0.
 					    if (time.Length > 2)
-						    timeEnd = atoi(time[2]);
-					    int timeMid = atoi(time[1]);
-					    if ((timeStart < 24) && (timeMid < 60))
+						    nSecond = atoi(time[2]);
+					    int nMinute = atoi(time[1]);
+					    if ((nHour < 24) && (nMinute < 60))
 					    {
-						    string hr = String.Format("{0:D2}:{1:D2}:{2:D2}", timeStart%24,timeMid%60,timeEnd%60);
-						    strDate = timeAr[0] + " " + hr;
+						    string strTime = String.Format("{0:D2}:{1:D2}:{2:D2}", nHour%24,nMinute%60,nSecond%60);
+						    strDate = timeAr[0] + " " + strTime;
 					    }
 					    else
 						    strDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");

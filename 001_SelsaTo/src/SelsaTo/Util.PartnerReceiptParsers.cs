@@ -303,11 +303,11 @@ namespace SelsaTo
                     if (arrAddr != null && arrAddr.Count > 0)
                     {
 
-                        foreach (SLatLngAddr strLatLng in arrAddr)
+                        foreach (SLatLngAddr latLngAddr in arrAddr)
                         {
-                            orderInfo.m_dLat = strLatLng.m_dLat;
-                            orderInfo.m_dLng = strLatLng.m_dLng;
-                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + strLatLng.m_strAddrRoad;
+                            orderInfo.m_dLat = latLngAddr.m_dLat;
+                            orderInfo.m_dLng = latLngAddr.m_dLng;
+                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + latLngAddr.m_strAddrRoad;
                             break;
                         }
                     }
@@ -586,11 +586,11 @@ namespace SelsaTo
                     System.Collections.ArrayList arrAddr = ConvertAddressToLatLngDaum("", addr, ref strErrMsg);
                     if (arrAddr != null && arrAddr.Count > 0)
                     {
-                        foreach (SLatLngAddr strLatLng in arrAddr)
+                        foreach (SLatLngAddr latLngAddr in arrAddr)
                         {
-                            orderInfo.m_dLat = strLatLng.m_dLat;
-                            orderInfo.m_dLng = strLatLng.m_dLng;
-                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + strLatLng.m_strAddrRoad;
+                            orderInfo.m_dLat = latLngAddr.m_dLat;
+                            orderInfo.m_dLng = latLngAddr.m_dLng;
+                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + latLngAddr.m_strAddrRoad;
                             break;
                         }
                     }
@@ -662,18 +662,18 @@ namespace SelsaTo
             int nTotalMon = 0;
             bool bIgnoreMenu = false;
             string strTemp = "";
-            string strTemp22 = "";
+            string strNoSpace = "";
             orderInfo.m_strAcceptDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 
             foreach (string strLine in astr)
             {
                 if (nRead == 0)
                 {
-                    strTemp22 = strLine.Replace(" ", "");
-                    nTemp = IndexOfNoSpace(strTemp22, "주문일:");
+                    strNoSpace = strLine.Replace(" ", "");
+                    nTemp = IndexOfNoSpace(strNoSpace, "주문일:");
                     if (nTemp > -1)
                     {
-                        orderInfo.m_strAcceptDate = YogiyoDateConvert(strTemp22.Substring(nTemp + "주문일:".Length).Trim().TrimEnd('\r'));
+                        orderInfo.m_strAcceptDate = YogiyoDateConvert(strNoSpace.Substring(nTemp + "주문일:".Length).Trim().TrimEnd('\r'));
                         // The order number is derived from the parsed order date, not read from
                         // the receipt.
                         orderInfo.m_strBaeminOrderNo = StringToDateTime(orderInfo.m_strAcceptDate).ToString();
@@ -693,7 +693,7 @@ namespace SelsaTo
                     }
                     else
                     {
-                        nTemp = IndexOfNoSpace(strTemp22, "주문 일시:");
+                        nTemp = IndexOfNoSpace(strNoSpace, "주문 일시:");
                         if (nTemp > -1)
                         {
                             // Here the substring is taken from the original line using an index
@@ -732,16 +732,16 @@ namespace SelsaTo
                         orderInfo.m_byPayType = 2;
                     }
 
-                    strTemp22 = strLine.Replace(" ", "");
-                    nTemp2 = IndexOfNoSpace(strTemp22, "연락처:");
+                    strNoSpace = strLine.Replace(" ", "");
+                    nTemp2 = IndexOfNoSpace(strNoSpace, "연락처:");
                     // The phone and address can share one line. Each match advances the state, so
                     // both on one line moves two states at once.
                     if (nTemp2 > -1)
                     {
-                        orderInfo.m_strCustomerTel = strTemp22.Substring(nTemp2 + "연락처:".Length).Trim().TrimEnd('\r');
+                        orderInfo.m_strCustomerTel = strNoSpace.Substring(nTemp2 + "연락처:".Length).Trim().TrimEnd('\r');
                         nRead++;
                     }
-                    nTemp = IndexOfNoSpace(strTemp22, "배달지주소:");
+                    nTemp = IndexOfNoSpace(strNoSpace, "배달지주소:");
                     if (nTemp > -1)
                     {
                         orderInfo.m_strAddrMemo = strLine.Substring(nTemp + "배달지주소:".Length).Trim().TrimEnd('\r');
@@ -749,7 +749,7 @@ namespace SelsaTo
                     }
                     else
                     {
-                        nTemp = IndexOfNoSpace(strTemp22, "배달 주소:");
+                        nTemp = IndexOfNoSpace(strNoSpace, "배달 주소:");
                         if (nTemp > -1)
                         {
                             orderInfo.m_strAddrMemo = strLine.Substring(nTemp + "배달 주소:".Length).Trim().TrimEnd('\r');
@@ -759,8 +759,8 @@ namespace SelsaTo
                 }
                 else if (nRead == 2)
                 {
-                    strTemp22 = strLine.Replace(" ", "");
-                    nTemp = IndexOfNoSpace(strTemp22, "배달지주소:");
+                    strNoSpace = strLine.Replace(" ", "");
+                    nTemp = IndexOfNoSpace(strNoSpace, "배달지주소:");
                     if (nTemp > -1)
                     {
                         orderInfo.m_strAddrMemo = strLine.Substring(nTemp + "배달지주소:".Length).Trim().TrimEnd('\r');
@@ -768,7 +768,7 @@ namespace SelsaTo
                     }
                     else
                     {
-                        nTemp = IndexOfNoSpace(strTemp22, "배달주소:");
+                        nTemp = IndexOfNoSpace(strNoSpace, "배달주소:");
                         if (nTemp > -1)
                         {
                             orderInfo.m_strAddrMemo = strLine.Substring(nTemp + "배달주소:".Length).Trim().TrimEnd('\r');
@@ -776,7 +776,7 @@ namespace SelsaTo
                         }
                         else
                         {
-                            nTemp = IndexOfNoSpace(strTemp22, "배달 주소:");
+                            nTemp = IndexOfNoSpace(strNoSpace, "배달 주소:");
                             if (nTemp > -1)
                             {
                                 orderInfo.m_strAddrMemo = strLine.Substring(nTemp + "배달 주소:".Length).Trim().TrimEnd('\r');
@@ -784,10 +784,10 @@ namespace SelsaTo
                             }
                             else
                             {
-                                nTemp2 = IndexOfNoSpace(strTemp22, "연락처:");
+                                nTemp2 = IndexOfNoSpace(strNoSpace, "연락처:");
                                 if (nTemp2 > -1)
                                 {
-                                    orderInfo.m_strCustomerTel = strTemp22.Substring(nTemp2 + "연락처:".Length).Trim().TrimEnd('\r');
+                                    orderInfo.m_strCustomerTel = strNoSpace.Substring(nTemp2 + "연락처:".Length).Trim().TrimEnd('\r');
                                     nRead++;
                                 }
                                 else
@@ -803,7 +803,7 @@ namespace SelsaTo
                 else if (nRead == 3)
                 {
                     strTemp += strLine.Trim().TrimEnd('\r');
-                    strTemp22 = strLine.Replace(" ", "");
+                    strNoSpace = strLine.Replace(" ", "");
 
                     // Lines before the "상품명" or "메뉴명" header go into the shop memo. Once an "원산지"
                     // line is seen, bIgnoreMenu stays set and no further lines are added.
@@ -821,7 +821,7 @@ namespace SelsaTo
                         }
                         else
                         {
-                            if (strTemp22.Contains("원산지"))
+                            if (strNoSpace.Contains("원산지"))
                             {
                                 bIgnoreMenu = true;
                             }
@@ -830,7 +830,7 @@ namespace SelsaTo
                                 bIgnoreMenu = true;
                             }
 
-                            nTemp = strTemp22.IndexOf("-----");
+                            nTemp = strNoSpace.IndexOf("-----");
                             if (nTemp > -1)
                                 nRead++;
                             else
@@ -861,22 +861,22 @@ namespace SelsaTo
                 }
                 else if (nRead == 6)
                 {
-                    strTemp22 = strLine.Replace(" ", "");
-                    nTemp = IndexOfNoSpace(strTemp22, "합계:");
+                    strNoSpace = strLine.Replace(" ", "");
+                    nTemp = IndexOfNoSpace(strNoSpace, "합계:");
                     if (nTemp > -1)
                     {
-                        nTotalMon = atoi(strTemp22.Substring(nTemp + "합계:".Length).Trim().TrimEnd('\r'));
+                        nTotalMon = atoi(strNoSpace.Substring(nTemp + "합계:".Length).Trim().TrimEnd('\r'));
                         nRead++;
                     }
                     else
                     {
                         // A "외부결제(선)" line serves as the total and also marks the order as
                         // prepaid.
-                        nTemp = IndexOfNoSpace(strTemp22, "외부결제(선)");
+                        nTemp = IndexOfNoSpace(strNoSpace, "외부결제(선)");
                         if (nTemp > -1)
                         {
                             orderInfo.m_byPayType = 2;
-                            nTotalMon = atoi(strTemp22.Substring(nTemp + "외부결제(선)".Length).Trim().TrimEnd('\r'));
+                            nTotalMon = atoi(strNoSpace.Substring(nTemp + "외부결제(선)".Length).Trim().TrimEnd('\r'));
                             nRead++;
                         }
                     }
@@ -901,8 +901,8 @@ namespace SelsaTo
                     }
                     else
                     {
-                        strTemp22 = strLine.Replace(" ", "");
-                        nTemp = IndexOfNoSpace(strTemp22, "메모:");
+                        strNoSpace = strLine.Replace(" ", "");
+                        nTemp = IndexOfNoSpace(strNoSpace, "메모:");
                         if (nTemp > -1)
                         {
                             orderInfo.m_strShopMemo = strLine.Substring(nTemp + "메모:".Length).Trim().TrimEnd('\r');
@@ -928,11 +928,11 @@ namespace SelsaTo
                     System.Collections.ArrayList arrAddr = ConvertAddressToLatLngDaum("", addr, ref strErrMsg);
                     if (arrAddr != null && arrAddr.Count > 0)
                     {
-                        foreach (SLatLngAddr strLatLng in arrAddr)
+                        foreach (SLatLngAddr latLngAddr in arrAddr)
                         {
-                            orderInfo.m_dLat = strLatLng.m_dLat;
-                            orderInfo.m_dLng = strLatLng.m_dLng;
-                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + strLatLng.m_strAddrRoad;
+                            orderInfo.m_dLat = latLngAddr.m_dLat;
+                            orderInfo.m_dLng = latLngAddr.m_dLng;
+                            orderInfo.m_strAddrMemo = orderInfo.m_strAddrMemo + "," + latLngAddr.m_strAddrRoad;
                             break;
                         }
                     }

@@ -45,13 +45,13 @@ namespace SelsaTo
             if (strJson.Contains("취소"))
                 bCancel = true;
 
-            ArrayList strArrays = new ArrayList();
+            ArrayList arOrders = new ArrayList();
             SOrderList orderList = new SOrderList();
             Int32 nStep = 0;
             Int32 nIndex = -1;
             Int32 nIndex2 = -1;
             Int32 total = 0;
-            Boolean bVat = false;
+            Boolean bOriginSeen = false;
             String strMenu = "";
 
             orderList.m_strAcceptDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
@@ -170,12 +170,12 @@ namespace SelsaTo
                     else
                     {
                         if (temp.Contains("원산지"))
-                            bVat = true;
+                            bOriginSeen = true;
                         else if (strMenu.Contains("원산지"))
-                            bVat = true;
+                            bOriginSeen = true;
 
                         nIndex = temp.IndexOf("-----");
-                        if (nIndex <= -1 && !bVat)
+                        if (nIndex <= -1 && !bOriginSeen)
                             orderList.m_strShopMemo += temp.Trim().TrimEnd('\r');
                     }
                 }
@@ -242,13 +242,13 @@ namespace SelsaTo
                             break;
                     }
 
-                    strArrays.Add(orderList);
+                    arOrders.Add(orderList);
                     break;
                 }
             }
 
          
-            return strArrays;
+            return arOrders;
         }
 
         public static ArrayList ParseYogiyo2(string strJson)
@@ -271,13 +271,13 @@ namespace SelsaTo
             if (strJson.Contains("취소"))
                 return null;
 
-            ArrayList strArrays = new ArrayList();
+            ArrayList arOrders = new ArrayList();
             SOrderList orderList = new SOrderList();
             Int32 nStep = 0;
             Int32 nIndex = -1;
             Int32 nIndex2 = -1;
             Int32 total = 0;
-            Boolean bVat = false;
+            Boolean bOriginSeen = false;
            
             orderList.m_strAcceptDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
             foreach (String temp in strs)
@@ -368,10 +368,10 @@ namespace SelsaTo
                     {
                         nIndex = temp.IndexOf("원산지");
                         if (nIndex > -1)
-                            bVat = true;
+                            bOriginSeen = true;
 
                         nIndex = temp.IndexOf("-----");
-                        if (nIndex <= -1 && !bVat)
+                        if (nIndex <= -1 && !bOriginSeen)
                             orderList.m_strShopMemo += temp.Trim().TrimEnd('\r');
                     }
                 }
@@ -445,19 +445,19 @@ namespace SelsaTo
                             break;
                     }
 
-                    strArrays.Add(orderList);
+                    arOrders.Add(orderList);
                     break;
                 }
             }
-            return strArrays;
+            return arOrders;
         }
 
         private static ArrayList ParseBaeminVision(string strJson)
         {
-            ArrayList strArrays = new ArrayList();
+            ArrayList arOrders = new ArrayList();
             String[] strs = strJson.Split('\n');
             if (strs.Length < 1)
-                return strArrays;
+                return arOrders;
             SOrderList orderList = new SOrderList();
             Int32 nStep = 0;
             Int32 nIndex = 0;
@@ -696,7 +696,7 @@ namespace SelsaTo
                         Output("주소: " + orderList.m_strAddrMemo);
                         Output("가격: " + orderList.m_strOrderMoney);
                         Output("메뉴: " + orderList.m_strOrderPaper);
-                        strArrays.Add(orderList);
+                        arOrders.Add(orderList);
                     }
                     orderList = new SOrderList();
                     nStep = 0;
@@ -716,7 +716,7 @@ namespace SelsaTo
                     Output("메뉴: " + orderList.m_strOrderPaper);
                     Output("주소: " + orderList.m_strAddrMemo);
                     Output("");
-                    strArrays.Add(orderList);
+                    arOrders.Add(orderList);
                 }
                 else
                 {
@@ -724,7 +724,7 @@ namespace SelsaTo
                     jsonLog(strLog, "baemin");
                 }
             }
-            return strArrays;
+            return arOrders;
         } 
         
         public static String GetTimeString()

@@ -58,16 +58,16 @@ namespace SelsaTo
 					byValue = (byte)serialport.ReadByte();
 				} while(byValue != SOH);
 
-				byCalc += (byte)byValue;
+				byCalc += byValue;
 				
 				byValue = (byte)serialport.ReadByte();
-				iRefLength = (int)byValue;
-				byCalc += (byte)byValue;
+				iRefLength = byValue;
+				byCalc += byValue;
 
 				// The second length byte is the high byte, as SendPacketType writes it.
 				byValue = (byte)serialport.ReadByte();
-				iRefLength += (int)byValue << 8;
-				byCalc += (byte)byValue;
+				iRefLength += byValue << 8;
+				byCalc += byValue;
 				
 				// Checked before any data is read, so an oversized frame never writes into byData.
 				if(iRefLength > MAX_DATA)
@@ -77,7 +77,7 @@ namespace SelsaTo
 				{
 					byValue = (byte)serialport.ReadByte();
 					byData[i] = byValue;
-					byCalc += (byte)byValue;
+					byCalc += byValue;
 				}
 
 				byValue = (byte)serialport.ReadByte();

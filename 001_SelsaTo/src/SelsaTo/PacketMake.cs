@@ -181,7 +181,7 @@ namespace SelsaTo
 
         public void PutByte(byte byData)
         {
-            m_byBuffer[m_sPacketEnd] = (byte)byData;
+            m_byBuffer[m_sPacketEnd] = byData;
             m_sPacketEnd += sizeof(byte);
         }
         public byte GetByte()

@@ -132,7 +132,7 @@ namespace SelsaTo
                 || orderList.m_strServerState == "1"
                 || orderList.m_strLocalState == "2"
                 || orderList.m_strLocalState == "4"
-                || orderList.m_strLocalState == (9).ToString() )
+                || orderList.m_strLocalState == "9" )
             {
 
                 // This remaps the local pay state to the server pay state and the client pay type.
@@ -1217,7 +1217,7 @@ namespace SelsaTo
             }
             else
             {
-                now = DateTime.Parse(date.ToString());
+                now = DateTime.Parse(date);
             }
 
             return now;
@@ -1242,7 +1242,7 @@ namespace SelsaTo
 
             foreach (Process process in processList)
             {
-                if (process.ProcessName.ToLower() == exe.ToString().ToLower())
+                if (process.ProcessName.ToLower() == exe.ToLower())
                 {
                     process.Kill();
                     nResult++;

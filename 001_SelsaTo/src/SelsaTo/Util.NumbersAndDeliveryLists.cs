@@ -825,7 +825,7 @@ namespace SelsaTo
                                 slist.m_strDriveId = (string)objMessage["agent"].GetValue();
                                 // The agent field has the form "id/tel", so "A1/0100" gives driver
                                 // id "A1" and tel "0100". Without a slash the tel stays "".
-                                string[] strParser = slist.m_strDriveId.ToString().Split('/');
+                                string[] strParser = slist.m_strDriveId.Split('/');
                                 slist.m_strDriverTel = "";
                                 if (strParser.Length > 1)
                                 {

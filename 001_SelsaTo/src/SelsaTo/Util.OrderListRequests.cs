@@ -21,7 +21,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -56,7 +56,7 @@ namespace SelsaTo
             }
 
             MainManager.Instance.FrmMain.FrmMainOrder.setLoadingText("대메뉴 불러오기 완료");
-            return atoi(status) > -1 ? true : false;
+            return atoi(status) > -1;
         }
 
         public static void jsonShopAreaCostMst()
@@ -71,7 +71,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -142,7 +142,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -216,7 +216,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -276,7 +276,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -345,7 +345,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -399,7 +399,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -453,7 +453,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -506,7 +506,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -536,7 +536,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 
@@ -617,7 +617,7 @@ namespace SelsaTo
                 thisRequest = (HttpWebRequest)WebRequest.Create(getUrl);
 
                 thisRequest.Method = "GET";
-                thisRequest.Credentials = (ICredentials)CredentialCache.DefaultCredentials;
+                thisRequest.Credentials = CredentialCache.DefaultCredentials;
 
                 WebResponse thisResponse = thisRequest.GetResponse();
 

@@ -104,7 +104,7 @@ namespace SelsaTo
                     nTemp = IndexOfNoSpace(strTemp, "No:");
                     if (nTemp > -1)
                     {
-                        orderInfo.m_strBaeminOrderNo = strTemp.Substring(nTemp + "No:".Length).Trim().TrimEnd('\r').ToString();
+                        orderInfo.m_strBaeminOrderNo = strTemp.Substring(nTemp + "No:".Length).Trim().TrimEnd('\r');
                         // The order number read from the "No:" line is immediately replaced by a
                         // value derived from the accept date. The dispatch key is therefore
                         // time-based.
@@ -331,7 +331,7 @@ namespace SelsaTo
                             bResult = false;
                         }
                     }
-                    arrList.Add((SOrderList)orderInfo);
+                    arrList.Add(orderInfo);
                     // One receipt yields one order, so the remaining lines are ignored.
                     break;
                 }
@@ -415,7 +415,7 @@ namespace SelsaTo
                         {
                             orderInfo.m_strAcceptDate = YogiyoDateConvert(strTemp.Substring(nTemp + "주문시간:".Length).Trim().TrimEnd('\r'));
 
-                            DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate.ToString());
+                            DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate);
                             MainManager.Instance.dtNow = DateTime.Now;
                             TimeSpan ts = MainManager.Instance.dtNow.Subtract(dt);
                             // Orders older than three hours are dropped. For example, an order at
@@ -438,7 +438,7 @@ namespace SelsaTo
                     {
                         orderInfo.m_strAcceptDate = YogiyoDateConvert(strLine.Substring(nTemp + "결제일시:".Length).Trim().TrimEnd('\r'));
 
-                        DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate.ToString());
+                        DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate);
                         MainManager.Instance.dtNow = DateTime.Now;
                         TimeSpan ts = MainManager.Instance.dtNow.Subtract(dt);
                         if (ts.TotalMinutes > 180)
@@ -613,7 +613,7 @@ namespace SelsaTo
                         }
                     }
 
-                    arrList.Add((SOrderList)orderInfo);
+                    arrList.Add(orderInfo);
                     break;
                 }
             }
@@ -678,7 +678,7 @@ namespace SelsaTo
                         // the receipt.
                         orderInfo.m_strBaeminOrderNo = StringToDateTime(orderInfo.m_strAcceptDate).ToString();
 
-                        DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate.ToString());
+                        DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate);
                         MainManager.Instance.dtNow = DateTime.Now;
                         TimeSpan ts = MainManager.Instance.dtNow.Subtract(dt);
                         if (ts.TotalMinutes > 180)
@@ -702,7 +702,7 @@ namespace SelsaTo
                             orderInfo.m_strAcceptDate = YogiyoDateConvert(strLine.Substring(nTemp + "주문 일시:".Length).Trim().TrimEnd('\r'));
                             orderInfo.m_strBaeminOrderNo = StringToDateTime(orderInfo.m_strAcceptDate).ToString();
 
-                            DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate.ToString());
+                            DateTime dt = DateTimeParse(orderInfo.m_strAcceptDate);
                             MainManager.Instance.dtNow = DateTime.Now;
                             TimeSpan ts = MainManager.Instance.dtNow.Subtract(dt);
                             if (ts.TotalMinutes > 180)
@@ -953,7 +953,7 @@ namespace SelsaTo
                             bResult = false;
                         }
                     }
-                    arrList.Add((SOrderList)orderInfo);
+                    arrList.Add(orderInfo);
                     break;
                 }
             }

@@ -304,7 +304,7 @@ namespace SelsaTo
 				    if (nn > -1)
 				    {
 					    order.m_strAcceptDate = YogiyoDateConvert(str.Substring(nn+"일시:".Length).Trim().TrimEnd(new char[]{'\r'}));
-					    DateTime tNow = DateTimeParse(order.m_strAcceptDate.ToString());
+					    DateTime tNow = DateTimeParse(order.m_strAcceptDate);
 					    MainManager.Instance.dtNow = DateTime.Now;
 					    TimeSpan t = MainManager.Instance.dtNow.Subtract(tNow);
 					    // Receipts older than 180 minutes are treated as reprints. They are
@@ -614,7 +614,7 @@ namespace SelsaTo
                         order.m_strAcceptDate = YogiyoDateConvert(str.Substring(nn + "일자:".Length).Trim().TrimEnd(new char[] { '\r' }));
                         // With no order number on this layout, one is derived from the order time.
                         order.m_strBaeminOrderNo = Util.StringToDateTime(order.m_strAcceptDate).ToString();
-                        DateTime tNow = DateTimeParse(order.m_strAcceptDate.ToString());
+                        DateTime tNow = DateTimeParse(order.m_strAcceptDate);
                         MainManager.Instance.dtNow = DateTime.Now;
                         TimeSpan t = MainManager.Instance.dtNow.Subtract(tNow);
                         if (t.TotalMinutes > (3 * (60)))
@@ -799,7 +799,7 @@ namespace SelsaTo
 				    index++;
 		    }
 
-		    return index == str.Length ? true : false;
+		    return index == str.Length;
 	    }
 
 	    static private bool IsMenu(string str)

@@ -63,7 +63,7 @@ namespace SelsaTo
                     if (nIndex > -1)
                     {
                         orderList.m_strAcceptDate = YogiyoDateConvert(temp.Substring(nIndex + "일시:".Length).Trim().TrimEnd('\r'));
-                        DateTime dt = DateTimeParse(orderList.m_strAcceptDate.ToString());
+                        DateTime dt = DateTimeParse(orderList.m_strAcceptDate);
                         MainManager.Instance.dtNow = DateTime.Now;
                         TimeSpan ds = MainManager.Instance.dtNow.Subtract(dt);
                         if (ds.TotalMinutes > 180)
@@ -759,7 +759,7 @@ namespace SelsaTo
                 string hexString = Convert.ToString(buffer, 16);
                 result += "%" + hexString;
             }
-            return Convert.ToString(result);
+            return result;
         }
 
 

@@ -659,7 +659,7 @@ namespace SelsaTo
                          (MainManager.Instance.ShopCostKind == Define.M_COST_DEFAULT) ||
                          ((order.m_dLat > 0) && (order.m_dLng > 0)))
                     {
-                        order.m_strLocalState = "2".ToString();
+                        order.m_strLocalState = "2";
                         bReq = true;
                     }
                     if (bReq)

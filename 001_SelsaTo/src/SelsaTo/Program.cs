@@ -26,7 +26,7 @@ namespace SelsaTo
             string strSysPath = @"C:\WINDOWS\";
             strSysPath = strDrive;
 
-            bool bFindMutext = true;
+            bool bCreatedNew = true;
 
             try
             {
@@ -37,13 +37,13 @@ namespace SelsaTo
                     true,
                     "SelsaTo",
 
-                    out bFindMutext);
+                    out bCreatedNew);
 
                 // Holding the mutex for the whole Application.Run keeps a second launch out until
                 // the form closes.
                 using (mutex)
                 {
-                    if (bFindMutext)
+                    if (bCreatedNew)
                     {
                         Application.EnableVisualStyles();
                         Application.SetCompatibleTextRenderingDefault(false);

@@ -960,7 +960,7 @@ namespace SelsaTo
             }
             return itemp;
         }
-        public static int atoi(string str, int nNumberStyle)
+        public static int atoi(string str, int nBase)
         {
             if (str == null) return 0;
             if (str == "") return 0;
@@ -986,20 +986,20 @@ namespace SelsaTo
             for (i = start; i < len; i++)
             {
                 // Unlike the one-argument atoi, a space ends the number here, so "12 34" gives 12.
-                // nNumberStyle is the base: atoi("0B", 16) gives 11.
+                // nBase is the number base: atoi("0B", 16) gives 11.
                 if (ch[i] == ' ') break;
                 if (ch[i] == ',')
                 {
                     continue;
                 }
-                if (!Uri.IsHexDigit(ch[i]) || Uri.FromHex(ch[i]) >= nNumberStyle)
+                if (!Uri.IsHexDigit(ch[i]) || Uri.FromHex(ch[i]) >= nBase)
                 {
                     break;
                 }
                 it = Uri.FromHex(ch[i]);
                 if (i > 0)
                 {
-                    itemp *= nNumberStyle;
+                    itemp *= nBase;
                 }
                 itemp += it;
             }

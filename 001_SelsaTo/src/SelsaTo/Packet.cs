@@ -123,16 +123,16 @@ namespace SelsaTo
 				// Serial-mode commands carry no data; only the type frame and EOT are sent.
 				if(byType != Packet.TIMERAL_SERIAL_SERAIL_MODE)
 				{
-					int iT = 0;
+					int iBlock = 0;
 					// Splits data into 128-byte blocks, e.g. 300 bytes gives blocks 1, 2, 3 of
 					// 128, 128 and 44 at offsets 0, 128, 256.
 					while(iLength != 0)
 					{
 						if(iLength > 128)
 						{
-							// iT << 7 is iT * 128.
-							start = (iT << 7);
-							SendPacketDataBlock(serialport, (byte)(iT + 1), 128, byData, start);
+							// iBlock << 7 is iBlock * 128.
+							start = (iBlock << 7);
+							SendPacketDataBlock(serialport, (byte)(iBlock + 1), 128, byData, start);
 							iLength -= 128;
 							byValue = (byte)serialport.ReadByte();
 							if(byValue != ACK)
@@ -140,14 +140,14 @@ namespace SelsaTo
 						}
 						else
 						{
-							start = (iT << 7);
-							SendPacketDataBlock(serialport, (byte)(iT + 1), (byte)iLength, byData, start);
+							start = (iBlock << 7);
+							SendPacketDataBlock(serialport, (byte)(iBlock + 1), (byte)iLength, byData, start);
 							byValue = (byte)serialport.ReadByte();
 							if(byValue != ACK)
 								return 0;
 							iLength = 0;
 						}
-						iT++;
+						iBlock++;
 					}
 				}
 				

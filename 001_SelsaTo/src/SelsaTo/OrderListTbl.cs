@@ -831,7 +831,7 @@ namespace SelsaTo
 				ol.m_strCardAuthNum = order.m_strCardAuthNum;
 			}
 			ol.m_iDist = order.m_iDist;
-			ol.m_byteLenCouponName = order.m_byteLenCouponName;
+			ol.m_byteTelOrder = order.m_byteTelOrder;
 			if (order.m_strCodeCoupon != null)
 			{
 				ol.m_strCodeCoupon = order.m_strCodeCoupon;

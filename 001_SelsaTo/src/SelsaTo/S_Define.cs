@@ -298,7 +298,7 @@ namespace SelsaTo
         public byte m_byReserveTime;
         public byte m_byteReserve;
         public byte m_bPay;
-        public byte m_byteLenCouponName;
+        public byte m_byteTelOrder;
         public byte m_byteVatCalc;
 
         public double m_dLat;

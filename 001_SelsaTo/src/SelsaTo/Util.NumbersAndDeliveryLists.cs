@@ -855,7 +855,7 @@ namespace SelsaTo
                                 slist.m_strAcceptName = (string)objMessage["accept_name"].GetValue();
                                 slist.m_strPayState = (string)objMessage["is_card_auth"].GetValue();
                                 strTemp = (string)objMessage["is_tel_order"].GetValue();
-                                slist.m_byteLenCouponName = (strTemp == "1") ? (byte)1 : (byte)0;
+                                slist.m_byteTelOrder = (strTemp == "1") ? (byte)1 : (byte)0;
                                 slist.m_iExtraCode = atoi((string)objMessage["is_extra"].GetValue());
                                 slist.m_iCostExtra = atoi((string)objMessage["extra_cost"].GetValue());
                                 slist.m_strCodeCoupon = (string)objMessage["c_code"].GetValue();

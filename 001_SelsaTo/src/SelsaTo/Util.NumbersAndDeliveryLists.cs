@@ -669,7 +669,7 @@ namespace SelsaTo
         /// </summary>
         public static int pushOrderInfo(string strEmail, string strTitle, string strMessage, int nState, string strKind)
         {
-            int bOk = 0;
+            int nResult = 0;
             try
             {
                 string newurl = new INIFile("call.ini").IniReadValue("server", "push_url", "https://m.order-push.example") + "/api/pushOrderInfo.json?userId=" + strEmail + "&title=" + strTitle + "&message=" + strMessage + "&oState=" + nState + "&pushKind=" + strKind;
@@ -693,22 +693,22 @@ namespace SelsaTo
                     JsonObjectCollection obj = (JsonObjectCollection)collect[0];
                     if (((string)obj["status"].GetValue()).Equals("1"))
                     {
-                        bOk = 1;
+                        nResult = 1;
                     }
                 }
             }
             catch (Exception e)
             {
-                bOk = 0;
+                nResult = 0;
                 Output(e.ToString());
             }
 
-            return bOk;
+            return nResult;
         }
 
         public static int jsonShopBoardList()
         {
-            int maxRow = 0;
+            int nLastUid = 0;
 
             // Substring runs outside the try, so an SpCode shorter than 9 characters throws to the
             // caller.
@@ -741,12 +741,12 @@ namespace SelsaTo
                     {
                         JsonArrayCollection collectMessage = (JsonArrayCollection)obj["data"];
 
-                        // maxRow ends as the uid of the last record in server order, and stays 0
+                        // nLastUid ends as the uid of the last record in server order, and stays 0
                         // on failure or empty data.
                         for (int i = 0; i < collectMessage.Count; i++)
                         {
                             JsonObjectCollection objMessage = (JsonObjectCollection)collectMessage[i];
-                            maxRow = Util.atoi((string)objMessage["uid"].GetValue());
+                            nLastUid = Util.atoi((string)objMessage["uid"].GetValue());
                         }
                     }
                 }
@@ -755,7 +755,7 @@ namespace SelsaTo
             {
                 Output("재시도하십시요." + e.ToString());
             }
-            return maxRow;
+            return nLastUid;
         }
 
         /// <summary>

@@ -260,8 +260,8 @@ namespace SelsaTo
                 Util.Output("전화번호 길이 :" + customer.m_strTel.Length.ToString());
                 return false;
             }
-            string oneFiveZero = customer.m_strTel.Substring(0, 3);
-            if (oneFiveZero.Equals("050"))
+            string strTelPrefix = customer.m_strTel.Substring(0, 3);
+            if (strTelPrefix.Equals("050"))
             {
                 Util.Output("전화번호 050 안심번호");
                 return false;
@@ -375,7 +375,7 @@ namespace SelsaTo
         /// </summary>
         public static void SetOrderCost(SOrderList orderList)
         {
-            string strSpCode = "0";
+            string strGubun = "0";
             double mapX = orderList.m_dLat;
             double mapY = orderList.m_dLng;
 
@@ -388,7 +388,7 @@ namespace SelsaTo
             }
             else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA)
             {
-                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, MainManager.Instance.CostDefault);
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strGubun, MainManager.Instance.CostDefault);
             }
             else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DIST || MainManager.Instance.ShopCostKind == Define.M_COST_DIST_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_AREA_SELECT)
             {
@@ -396,14 +396,14 @@ namespace SelsaTo
                 // GetAreaCost as the base. The order matters, because the area lookup
                 // takes the distance cost as its starting point.
                 orderList.m_iCostShop = MainManager.Instance.GetOrderDistCost(orderList.m_iDist, MainManager.Instance.CostDefault, true);
-                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strGubun, orderList.m_iCostShop);
             }
             else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DONG || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_AREA || MainManager.Instance.ShopCostKind == Define.M_COST_DONG_SELECT)
             {
                 // Kinds 7 to 9 work the same way but take the dong (neighbourhood) cost as
                 // the base before the area lookup.
                 orderList.m_iCostShop = Util.jsonShopDongCost(orderList.m_strAddr1, MainManager.Instance.CostDefault);
-                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strSpCode, orderList.m_iCostShop);
+                orderList.m_iCostShop = MainManager.Instance.GetAreaCost(mapX, mapY, ref orderList.m_strAreaName, ref strGubun, orderList.m_iCostShop);
             }
         }
 

@@ -916,8 +916,8 @@ namespace SelsaTo
             int len = str.Length;
             char[] ch = new char[len + 1];
             int i = 0;
-            int itemp = 0;
-            int it = 0;
+            int iResult = 0;
+            int iDigit = 0;
             bool bMinus = false;
             int start = 0;
             for (i = 0; i < len; i++)
@@ -944,21 +944,21 @@ namespace SelsaTo
                 {
                     break;
                 }
-                it = ch[i];
-                it -= 48;
-                // When i is 0, itemp is still 0, so the skipped multiply changes nothing. There is
+                iDigit = ch[i];
+                iDigit -= 48;
+                // When i is 0, iResult is still 0, so the skipped multiply changes nothing. There is
                 // no overflow check, so more than about ten digits wrap around int.
                 if (i > 0)
                 {
-                    itemp *= 10;
+                    iResult *= 10;
                 }
-                itemp += it;
+                iResult += iDigit;
             }
             if (bMinus)
             {
-                itemp = -(itemp);
+                iResult = -(iResult);
             }
-            return itemp;
+            return iResult;
         }
         public static int atoi(string str, int nBase)
         {
@@ -968,8 +968,8 @@ namespace SelsaTo
             int len = str.Length;
             char[] ch = new char[len + 1];
             int i = 0;
-            int itemp = 0;
-            int it = 0;
+            int iResult = 0;
+            int iDigit = 0;
             bool bMinus = false;
             int start = 0;
             for (i = 0; i < len; i++)
@@ -996,18 +996,18 @@ namespace SelsaTo
                 {
                     break;
                 }
-                it = Uri.FromHex(ch[i]);
+                iDigit = Uri.FromHex(ch[i]);
                 if (i > 0)
                 {
-                    itemp *= nBase;
+                    iResult *= nBase;
                 }
-                itemp += it;
+                iResult += iDigit;
             }
             if (bMinus)
             {
-                itemp = -(itemp);
+                iResult = -(iResult);
             }
-            return itemp;
+            return iResult;
         }
     }
 }

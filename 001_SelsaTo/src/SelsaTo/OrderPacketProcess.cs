@@ -17,13 +17,13 @@ namespace SelsaTo
         {
             // This parser is only used for the header. Each handler builds its own PacketMake over
             // the same buffer.
-            PacketMake temp = new PacketMake();
-            temp.SetBuf(byPacket);
+            PacketMake packet = new PacketMake();
+            packet.SetBuf(byPacket);
 
             short sLength = 0;
             byte byType = 0;
             byte bySubType = 0;
-            temp.GetHeader(ref sLength, ref byType, ref bySubType);
+            packet.GetHeader(ref sLength, ref byType, ref bySubType);
 
             // Packets of any other type are dropped without a reply.
             if (byType == (byte)NetworkDef.TYPE.MEMBER)
@@ -53,15 +53,15 @@ namespace SelsaTo
         }
         public void OnAnswerMemeberLogin(byte[] byPacket)
         {
-            PacketMake temp = new PacketMake();
-            temp.SetBuf(byPacket);
+            PacketMake packet = new PacketMake();
+            packet.SetBuf(byPacket);
 
-            byte byErrCode = temp.GetByte();
+            byte byErrCode = packet.GetByte();
             if (NetworkDef.SUCCESS == byErrCode)
             { 
                 // OrderCrc is set before the timer starts, so the first tick already sees the new
                 // value.
-                MainManager.Instance.OrderCrc = temp.GetInt();
+                MainManager.Instance.OrderCrc = packet.GetInt();
                 MainManager.Instance.OrderTimer.Start(); 				
             }
             else if (NetworkDef.FAIL_UPDATE == byErrCode)
@@ -100,12 +100,12 @@ namespace SelsaTo
         }
         private void OnNotifyTranstionSend(byte[] byPacket)
         {
-            PacketMake temp = new PacketMake();
-            temp.SetBuf(byPacket);
+            PacketMake packet = new PacketMake();
+            packet.SetBuf(byPacket);
 
             // The two ints are read in sender order: type first, then the order serial.
-            Int32 type = temp.GetInt();
-            Int32 osrl = temp.GetInt();
+            Int32 type = packet.GetInt();
+            Int32 osrl = packet.GetInt();
 
             // The order is passed on before the sound and popup, which is the same order as the
             // notifications.

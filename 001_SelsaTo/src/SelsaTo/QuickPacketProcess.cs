@@ -11,13 +11,13 @@ namespace SelsaTo
     {
         public void OnProcess(byte[] byPacket)
         {
-            PacketMake temp = new PacketMake();
-            temp.SetBuf(byPacket);
+            PacketMake packet = new PacketMake();
+            packet.SetBuf(byPacket);
 
             short sLength = 0;
             byte byProcess = 0;
             byte byType = 0;
-            temp.GetHeader(ref sLength, ref byProcess, ref byType);
+            packet.GetHeader(ref sLength, ref byProcess, ref byType);
 
             Util.Output("QuickPacketProcess: " + byProcess.ToString() + "/" + byType.ToString());
 
@@ -25,47 +25,47 @@ namespace SelsaTo
             {
                 case QuickProtocol.ANSWER_SHOP_LOGIN:
                 case QuickProtocol.ANSWER_SHOP_MANAGER_LOGIN:
-                    OnAnswerShopLogin(temp);
+                    OnAnswerShopLogin(packet);
                     break;
                 case QuickProtocol.NOTIFY_SHOP_ALIVE:
                     MainManager.Instance.IsAlive = 1;
                     break;
                 case QuickProtocol.ANSWER_SHOP_INSERT_ORDER_LIST_NEW_04:
-                    OnAnswerInsertOrder(temp);
+                    OnAnswerInsertOrder(packet);
                     break;
                 case QuickProtocol.ANSWER_ORDER_API:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
                     {
                         Util.jsonShopOrderApiList("");
                         Util.jsonShopDeliveryList();
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_CANCEL_ORDER_LIST:
-                    OnAnswerCancelOrder(temp);
+                    OnAnswerCancelOrder(packet);
                     break;
                 case QuickProtocol.ANSWER_SHOP_UPDATE_LOCALUID:
                     Util.jsonShopDeliveryList();
                     break;
                 case QuickProtocol.ANSWERT_SHOP_ORDER_COST_UPDATE:
                 case QuickProtocol.ANSWERT_SHOP_ORDER_ADDR_UPDATE:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "주문을 변경하지 못하였습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_UPDATE, "주문을 변경하지 못하였습니다."))
                     {
                         Util.jsonShopDeliveryList();
                     }
                     break;
                 case QuickProtocol.NOTIFY_SHOP_UPDATE_ORDER_LIST:
                     {
-                        temp.GetInt();
-                        int iLocalUid = temp.GetInt();
-                        byte byState = temp.GetByte();
+                        packet.GetInt();
+                        int iLocalUid = packet.GetInt();
+                        byte byState = packet.GetByte();
                         Util.jsonShopDeliveryList();
                         QuickServerPacketManager.SendAnswerNotice(iLocalUid, byState, QuickProtocol.NOTIFY_SHOP_UPDATE_ORDER_LIST);
                     }
                     break;
                 case QuickProtocol.NOTIFY_SHOP_ORDER_LIST_API:
                     // 새 앱 주문: 소리를 내고 접수창을 띄운다 (자동 대기/연동이면 바로 등록).
-                    int iApiUid = temp.GetInt();
-                    if (Util.jsonShopOrderApiList(temp.GetText()))
+                    int iApiUid = packet.GetInt();
+                    if (Util.jsonShopOrderApiList(packet.GetText()))
                     {
                         MainManager.Instance.SendSound();
                         Util.OrderApi(true, new OrderListTbl().SelectUid(iApiUid.ToString()), false);
@@ -73,20 +73,20 @@ namespace SelsaTo
                     MainManager.Instance.FrmMain.FrmMainOrder.RefreshOrderList(false, false);
                     break;
                 case QuickProtocol.REQUEST_PDA_SHOP_HALL_TABLE_DB:
-                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    if (packet.GetByte() == QuickProtocol.SUCCESS_INSERT)
                     {
                         Util.jsonShopHallTableList();
                     }
                     break;
                 case QuickProtocol.REQUEST_SHOP_CUSTOMER_DB:
-                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    if (packet.GetByte() == QuickProtocol.SUCCESS_INSERT)
                     {
                         Util.jsonShopCustomerList();
                         MainManager.Instance.FrmMain.FrmMainCustomer.RefreshCustomerList();
                     }
                     break;
                 case QuickProtocol.REQUEST_PDA_SHOP_PRODUCT_DB:
-                    if (temp.GetByte() == QuickProtocol.SUCCESS_INSERT)
+                    if (packet.GetByte() == QuickProtocol.SUCCESS_INSERT)
                     {
                         Util.jsonShopProductList();
                         MainManager.Instance.FrmMain.FrmMainMenu.RefreshProductList();
@@ -94,9 +94,9 @@ namespace SelsaTo
                     break;
                 case QuickProtocol.NOTIFY_SHOP_MSG:
                     {
-                        int iKey = temp.GetInt();
-                        byte bySecond = temp.GetByte();
-                        FormMessage frm = new FormMessage(temp.GetTextShort(), bySecond);
+                        int iKey = packet.GetInt();
+                        byte bySecond = packet.GetByte();
+                        FormMessage frm = new FormMessage(packet.GetTextShort(), bySecond);
                         frm.FormClosed += delegate
                         {
                             if (frm.DialogResult == System.Windows.Forms.DialogResult.OK)
@@ -106,19 +106,19 @@ namespace SelsaTo
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_NOTIFY_POINT:
-                    MainManager.Instance.SpPoints = temp.GetInt();
+                    MainManager.Instance.SpPoints = packet.GetInt();
                     MainManager.Instance.FrmMain.FrmShopPoint.RequestPointList(1);
                     break;
                 case QuickProtocol.ANSWER_SHOP_POINT_LIST:
-                    OnAnswerPointList(temp);
+                    OnAnswerPointList(packet);
                     break;
                 case QuickProtocol.SHOP_VIRTUAL_TO_VIRTUAL:
                 case QuickProtocol.SHOP_VIRTUAL_TO_REAL:
-                    OnAnswerVirtual(temp);
+                    OnAnswerVirtual(packet);
                     break;
                 case QuickProtocol.ANSWER_SHOP_UPDATE_SHOP_INFO:
                     // 비밀번호 변경: 지금 비밀번호가 맞으면 새 비밀번호를 보낸다.
-                    if (temp.GetByte() == QuickProtocol.SUCCESS_UPDATE && MainManager.Instance.ChangePwd != "")
+                    if (packet.GetByte() == QuickProtocol.SUCCESS_UPDATE && MainManager.Instance.ChangePwd != "")
                     {
                         QuickServerPacketManager.SendPassword(MainManager.Instance.ChangePwd);
                     }
@@ -129,7 +129,7 @@ namespace SelsaTo
                     }
                     break;
                 case QuickProtocol.SHOP_CHANGE_PASSWORD:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "비밀번호를 변경하지 못하였습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_UPDATE, "비밀번호를 변경하지 못하였습니다."))
                     {
                         MainManager.Instance.AdminConfig.m_strPwd = MainManager.Instance.ChangePwd;
                         Util.ShowMsgBox("비밀번호를 변경하였습니다.", "비밀번호 변경");
@@ -137,61 +137,61 @@ namespace SelsaTo
                     MainManager.Instance.ChangePwd = "";
                     break;
                 case QuickProtocol.SHOP_PIN_NUMBER:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_UPDATE, "PIN 번호를 변경하지 못하였습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_UPDATE, "PIN 번호를 변경하지 못하였습니다."))
                     {
                         Util.ShowMsgBox("PIN 번호를 변경하였습니다.", "PIN 번호 변경");
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_SEND_MSG:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "대리점에 메시지를 보내지 못하였습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_INSERT, "대리점에 메시지를 보내지 못하였습니다."))
                     {
                         Util.ShowMsgBox("대리점에 메시지를 보냈습니다.", "메시지");
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_ORDER_MSG:
-                    if (OnResult(temp, QuickProtocol.SUCCESS_INSERT, "기사에게 메시지를 보내지 못하였습니다."))
+                    if (OnResult(packet, QuickProtocol.SUCCESS_INSERT, "기사에게 메시지를 보내지 못하였습니다."))
                     {
                         frmDriverMsg.RequestMsgList();
                     }
                     break;
                 case QuickProtocol.ANSWER_SHOP_ORDER_MSG_LIST:
                     {
-                        int iKey = temp.GetInt();
-                        byte byCount = temp.GetByte();
+                        int iKey = packet.GetInt();
+                        byte byCount = packet.GetByte();
                         ArrayList arrMsg = new ArrayList();
                         for (int i = 0; i < byCount; i++)
                         {
-                            arrMsg.Add(temp.GetText() + " " + temp.GetText() + ": " + temp.GetTextShort());
+                            arrMsg.Add(packet.GetText() + " " + packet.GetText() + ": " + packet.GetTextShort());
                         }
                         frmDriverMsg.LoadMsgList(iKey, arrMsg);
                     }
                     break;
                 case QuickProtocol.NOTIFY_PICKUP_REMAIN_SECOND:
                     {
-                        temp.GetInt();
-                        string strDriver = temp.GetText();
-                        Util.ShowDriverArrive(strDriver, temp.GetInt());
+                        packet.GetInt();
+                        string strDriver = packet.GetText();
+                        Util.ShowDriverArrive(strDriver, packet.GetInt());
                     }
                     break;
                 case QuickProtocol.NOTIFY_SHOP_AGENCY_STATE:
                     {
-                        byte byState = temp.GetByte();
-                        byte byExtra = temp.GetByte();
-                        MainManager.Instance.ExtraCost = temp.GetInt();
+                        byte byState = packet.GetByte();
+                        byte byExtra = packet.GetByte();
+                        MainManager.Instance.ExtraCost = packet.GetInt();
                         MainManager.Instance.SetHeaderTextOpenClose(byState, byExtra);
                     }
                     break;
                 case QuickProtocol.NOTIFY_SHOP_ORDER_MSG:
                     {
-                        temp.GetInt();
-                        string strDriver = temp.GetText();
-                        Util.ShowMsgBox(temp.GetTextShort(), strDriver + " 기사 메시지");
+                        packet.GetInt();
+                        string strDriver = packet.GetText();
+                        Util.ShowMsgBox(packet.GetTextShort(), strDriver + " 기사 메시지");
                         frmDriverMsg.RequestMsgList();
                     }
                     break;
                 case QuickProtocol.SHOP_CARD_PAYMENT:
                     // 카드 결제 내역이 서버에 저장되면 다시 보낼 내역을 지운다.
-                    if (temp.GetByte() != QuickProtocol.FAIL_RESULT)
+                    if (packet.GetByte() != QuickProtocol.FAIL_RESULT)
                     {
                         Util.CleanCardAuth();
                     }
@@ -205,44 +205,44 @@ namespace SelsaTo
         /// 로그인 응답: 성공이면 가게 정보를 받고 연결 유지 타이머를 돌린 뒤 주 화면을 시작한다.
         /// 실패면 그 까닭을 보여주고 연결을 끊는다 (로그인 창에서 다시 한다).
         /// </summary>
-        private void OnAnswerShopLogin(PacketMake temp)
+        private void OnAnswerShopLogin(PacketMake packet)
         {
             MainManager manager = MainManager.Instance;
             string strMsg;
 
-            switch (temp.GetByte())
+            switch (packet.GetByte())
             {
                 case QuickProtocol.SUCCESS_LOGIN:
-                    manager.QuickCrc = temp.GetInt();
-                    manager.SpCode = temp.GetText();
-                    manager.SpUid = temp.GetInt();
-                    manager.SpName = temp.GetText();
-                    manager.SpAgencyName = temp.GetText();
-                    manager.SpCmeTel = temp.GetText();
-                    manager.Sido = temp.GetText();
-                    manager.CostDefault = temp.GetInt();
-                    manager.ShopCostKind = temp.GetByte();
-                    manager.SpAddCost = temp.GetInt();
-                    manager.SpCostCustomer = temp.GetInt();
-                    manager.Lat = GetLatLng(temp);
-                    manager.ConfigLat = GetLatLng(temp);
-                    manager.ShopOrderReqTime = temp.GetInt();
-                    manager.IsPoint = temp.GetByte();
-                    manager.SpPoints = temp.GetInt();
-                    manager.SpDistConfirm = temp.GetByte();
-                    manager.ShowOrderCount = temp.GetByte();
-                    manager.AgencyState = temp.GetByte();
-                    manager.ExtraState = temp.GetByte();
-                    manager.ExtraCost = temp.GetInt();
-                    manager.SpVatRate = temp.GetByte();
-                    manager.SpIsVatInclude = temp.GetByte();
-                    manager.SpVatCalc = (char)temp.GetByte();
-                    manager.AutoWait = temp.GetByte();
-                    manager.AutoLink = temp.GetByte();
-                    manager.PrintLinkPos = temp.GetText();
-                    manager.PinNumber = temp.GetText();
-                    manager.VBank = temp.GetText();
-                    manager.VirtualAccount = temp.GetText();
+                    manager.QuickCrc = packet.GetInt();
+                    manager.SpCode = packet.GetText();
+                    manager.SpUid = packet.GetInt();
+                    manager.SpName = packet.GetText();
+                    manager.SpAgencyName = packet.GetText();
+                    manager.SpCmeTel = packet.GetText();
+                    manager.Sido = packet.GetText();
+                    manager.CostDefault = packet.GetInt();
+                    manager.ShopCostKind = packet.GetByte();
+                    manager.SpAddCost = packet.GetInt();
+                    manager.SpCostCustomer = packet.GetInt();
+                    manager.Lat = GetLatLng(packet);
+                    manager.ConfigLat = GetLatLng(packet);
+                    manager.ShopOrderReqTime = packet.GetInt();
+                    manager.IsPoint = packet.GetByte();
+                    manager.SpPoints = packet.GetInt();
+                    manager.SpDistConfirm = packet.GetByte();
+                    manager.ShowOrderCount = packet.GetByte();
+                    manager.AgencyState = packet.GetByte();
+                    manager.ExtraState = packet.GetByte();
+                    manager.ExtraCost = packet.GetInt();
+                    manager.SpVatRate = packet.GetByte();
+                    manager.SpIsVatInclude = packet.GetByte();
+                    manager.SpVatCalc = (char)packet.GetByte();
+                    manager.AutoWait = packet.GetByte();
+                    manager.AutoLink = packet.GetByte();
+                    manager.PrintLinkPos = packet.GetText();
+                    manager.PinNumber = packet.GetText();
+                    manager.VBank = packet.GetText();
+                    manager.VirtualAccount = packet.GetText();
 
                     manager.QuickTimer.Start();
                     manager.FrmMain.StartShop();
@@ -276,20 +276,20 @@ namespace SelsaTo
             manager.SocketQuick.DisConnet(false);
         }
 
-        private SLatLng GetLatLng(PacketMake temp)
+        private SLatLng GetLatLng(PacketMake packet)
         {
-            SLatLng lat = new SLatLng();
-            lat.m_dLat = double.Parse(temp.GetText(), CultureInfo.InvariantCulture);
-            lat.m_dLng = double.Parse(temp.GetText(), CultureInfo.InvariantCulture);
-            return lat;
+            SLatLng latLng = new SLatLng();
+            latLng.m_dLat = double.Parse(packet.GetText(), CultureInfo.InvariantCulture);
+            latLng.m_dLng = double.Parse(packet.GetText(), CultureInfo.InvariantCulture);
+            return latLng;
         }
 
         /// <summary>
         /// 결과 바이트가 byOK 가 아니면 strFail 을 보여주고 false.
         /// </summary>
-        private bool OnResult(PacketMake temp, byte byOK, string strFail)
+        private bool OnResult(PacketMake packet, byte byOK, string strFail)
         {
-            if (temp.GetByte() == byOK)
+            if (packet.GetByte() == byOK)
             {
                 return true;
             }
@@ -301,13 +301,13 @@ namespace SelsaTo
         /// 배달 접수 응답: 서버 주문번호를 마지막 접수 주문의 것으로 두고, 그 주문의 로컬 번호를 서버에 알린다 (목록은 그 응답 75 에
         /// 다시 받는다). 로컬 번호가 없으면 바로 목록을 다시 받는다.
         /// </summary>
-        private void OnAnswerInsertOrder(PacketMake temp)
+        private void OnAnswerInsertOrder(PacketMake packet)
         {
-            if (!OnResult(temp, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
+            if (!OnResult(packet, QuickProtocol.SUCCESS_INSERT, "배달시대 서버에 접수할 수 없습니다."))
             {
                 return;
             }
-            MainManager.Instance.RegistDeliveryUid = temp.GetInt();
+            MainManager.Instance.RegistDeliveryUid = packet.GetInt();
             if (MainManager.Instance.RegistDeliveryLocalId > 0)
             {
                 QuickServerPacketManager.SendUpdateLocalUid(MainManager.Instance.RegistDeliveryUid, MainManager.Instance.RegistDeliveryLocalId);
@@ -318,10 +318,10 @@ namespace SelsaTo
             }
         }
 
-        private void OnAnswerCancelOrder(PacketMake temp)
+        private void OnAnswerCancelOrder(PacketMake packet)
         {
             string strMsg;
-            switch (temp.GetByte())
+            switch (packet.GetByte())
             {
                 case QuickProtocol.SUCCESS_DELETE:
                     Util.jsonShopDeliveryList();
@@ -342,11 +342,11 @@ namespace SelsaTo
         /// <summary>
         /// 목록 한 쪽의 머리: 쪽, 쪽 수, 줄 수. 첫 쪽이면 목록을 비운다. 다음 쪽 번호를 돌려준다 (마지막 쪽이면 0).
         /// </summary>
-        private byte GetPage(PacketMake temp, ArrayList arrList, ref byte byCount)
+        private byte GetPage(PacketMake packet, ArrayList arrList, ref byte byCount)
         {
-            byte byPage = temp.GetByte();
-            byte byPages = temp.GetByte();
-            byCount = temp.GetByte();
+            byte byPage = packet.GetByte();
+            byte byPages = packet.GetByte();
+            byCount = packet.GetByte();
             if (byPage <= 1)
             {
                 arrList.Clear();
@@ -357,23 +357,23 @@ namespace SelsaTo
         /// <summary>
         /// 적립금 내역 한 쪽: 적립금, 출금 계좌 (은행 코드, 은행, 예금주), 내역 줄들. 적립금 화면이 다음 쪽을 묻는다.
         /// </summary>
-        private void OnAnswerPointList(PacketMake temp)
+        private void OnAnswerPointList(PacketMake packet)
         {
             FrmShopPoint frm = MainManager.Instance.FrmMain.FrmShopPoint;
-            MainManager.Instance.SpPoints = temp.GetInt();
-            string strBankCode = temp.GetText();
-            string strBank = temp.GetText();
-            frm.SetBankInfo(strBankCode, strBank, temp.GetText());
+            MainManager.Instance.SpPoints = packet.GetInt();
+            string strBankCode = packet.GetText();
+            string strBank = packet.GetText();
+            frm.SetBankInfo(strBankCode, strBank, packet.GetText());
             byte byCount = 0;
-            byte byNext = GetPage(temp, frm.PointList, ref byCount);
+            byte byNext = GetPage(packet, frm.PointList, ref byCount);
             for (int i = 0; i < byCount; i++)
             {
                 SShopPointLog log = new SShopPointLog();
-                log.m_strDate = temp.GetText();
-                log.m_strMsg = temp.GetText();
-                log.m_iNowPoint = temp.GetInt();
-                log.m_iPoint = temp.GetInt();
-                log.m_iEndPoint = temp.GetInt();
+                log.m_strDate = packet.GetText();
+                log.m_strMsg = packet.GetText();
+                log.m_iNowPoint = packet.GetInt();
+                log.m_iPoint = packet.GetInt();
+                log.m_iEndPoint = packet.GetInt();
                 frm.PointList.Add(log);
             }
             frm.LoadPointList(byNext);
@@ -382,11 +382,11 @@ namespace SelsaTo
         /// <summary>
         /// 송금/출금 결과 (SVirtualLog.ret_code): 0 이면 적립금 내역을 다시 받고, 아니면 그 까닭을 보여준다.
         /// </summary>
-        private void OnAnswerVirtual(PacketMake temp)
+        private void OnAnswerVirtual(PacketMake packet)
         {
-            int iRet = temp.GetInt();
-            temp.GetInt();
-            MainManager.Instance.SpPoints = temp.GetInt();
+            int iRet = packet.GetInt();
+            packet.GetInt();
+            MainManager.Instance.SpPoints = packet.GetInt();
             switch (iRet)
             {
                 case 0:

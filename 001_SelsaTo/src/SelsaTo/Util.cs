@@ -536,11 +536,6 @@ namespace SelsaTo
 
                     SLatLngAddr LatLngAddr = new SLatLngAddr();
 
-                    order.m_strCustomerTel = order.m_strCustomerTel;
-                    order.m_strRestMoney = order.m_strRestMoney;
-
-
-                    order.m_strAddr1 = order.m_strAddr1;
                     int iIndex = order.m_strAddr1.IndexOf(",");
                     string strAddr = order.m_strAddr1;
                     string strAddr1 = order.m_strAddr1;
@@ -549,15 +544,8 @@ namespace SelsaTo
                         strAddr = order.m_strAddr1.Substring(0, iIndex);
                         strAddr1 = order.m_strAddr1.Substring(iIndex + 1);
                     }
-                    order.m_strAddr2 = order.m_strAddr2;
                     order.m_strAddrMemo = order.m_strAddrMemo + "/" + order.m_strAddr2;
-                    order.m_strOrderPaper = order.m_strOrderPaper;
-                    order.m_strShopMemo = order.m_strShopMemo;
-                    order.m_strAcceptName = order.m_strAcceptName;
-                    order.m_byReqTime = order.m_byReqTime;
                     order.m_byReqTime = (byte)(MainManager.Instance.ShopOrderReqTime + MainManager.Instance.AgencyOrderDelayTime);
-                    order.m_dLng = order.m_dLng;
-                    order.m_dLat = order.m_dLat;
 
                     int iDist = MainManager.Instance.GetOrderDistCostMax();
                     int iDist1 = order.m_iDist;
@@ -652,7 +640,6 @@ namespace SelsaTo
                     {
                         order.m_iDist = iDist1;
                     }
-                    order.m_byPayType = order.m_byPayType;
 
                     bool bReq = false;
                     if ((MainManager.Instance.ShopCostKind == Define.M_COST_DONG) ||

@@ -437,8 +437,7 @@ namespace SelsaTo
             {
                 if (strSplit[0] == strSido)
                 {
-                    string strSido1 = strComp.Replace(strSido + " ", "");
-                    return strSido1;
+                    return strComp.Replace(strSido + " ", "");
                 }
             }
             return strComp;

@@ -916,8 +916,8 @@ namespace SelsaTo
             int len = str.Length;
             char[] ch = new char[len + 1];
             int i = 0;
-            int itemp = 0;
-            int it = 0;
+            int iResult = 0;
+            int iDigit = 0;
             bool bMinus = false;
             int start = 0;
             for (i = 0; i < len; i++)
@@ -944,23 +944,23 @@ namespace SelsaTo
                 {
                     break;
                 }
-                it = ch[i];
-                it -= 48;
-                // When i is 0, itemp is still 0, so the skipped multiply changes nothing. There is
+                iDigit = ch[i];
+                iDigit -= 48;
+                // When i is 0, iResult is still 0, so the skipped multiply changes nothing. There is
                 // no overflow check, so more than about ten digits wrap around int.
                 if (i > 0)
                 {
-                    itemp *= 10;
+                    iResult *= 10;
                 }
-                itemp += it;
+                iResult += iDigit;
             }
             if (bMinus)
             {
-                itemp = -(itemp);
+                iResult = -(iResult);
             }
-            return itemp;
+            return iResult;
         }
-        public static int atoi(string str, int nNumberStyle)
+        public static int atoi(string str, int nBase)
         {
             if (str == null) return 0;
             if (str == "") return 0;
@@ -968,8 +968,8 @@ namespace SelsaTo
             int len = str.Length;
             char[] ch = new char[len + 1];
             int i = 0;
-            int itemp = 0;
-            int it = 0;
+            int iResult = 0;
+            int iDigit = 0;
             bool bMinus = false;
             int start = 0;
             for (i = 0; i < len; i++)
@@ -986,28 +986,28 @@ namespace SelsaTo
             for (i = start; i < len; i++)
             {
                 // Unlike the one-argument atoi, a space ends the number here, so "12 34" gives 12.
-                // nNumberStyle is the base: atoi("0B", 16) gives 11.
+                // nBase is the number base: atoi("0B", 16) gives 11.
                 if (ch[i] == ' ') break;
                 if (ch[i] == ',')
                 {
                     continue;
                 }
-                if (!Uri.IsHexDigit(ch[i]) || Uri.FromHex(ch[i]) >= nNumberStyle)
+                if (!Uri.IsHexDigit(ch[i]) || Uri.FromHex(ch[i]) >= nBase)
                 {
                     break;
                 }
-                it = Uri.FromHex(ch[i]);
+                iDigit = Uri.FromHex(ch[i]);
                 if (i > 0)
                 {
-                    itemp *= nNumberStyle;
+                    iResult *= nBase;
                 }
-                itemp += it;
+                iResult += iDigit;
             }
             if (bMinus)
             {
-                itemp = -(itemp);
+                iResult = -(iResult);
             }
-            return itemp;
+            return iResult;
         }
     }
 }

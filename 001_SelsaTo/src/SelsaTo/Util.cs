@@ -77,7 +77,7 @@ namespace SelsaTo
                                     LatLng.m_dLng = atof(reader.ReadString());
                                     if (MainManager.Instance.ConfigLat.m_dLat == LatLng.m_dLat &&
                                         MainManager.Instance.ConfigLat.m_dLng == LatLng.m_dLng &&
-                                        MainManager.Instance.ShopCostKind == 2)
+                                        MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                                     {
                                         QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                                     }
@@ -87,7 +87,7 @@ namespace SelsaTo
                         catch (System.Exception e)
                         {
                             Util.Output(e.ToString());
-                            if (MainManager.Instance.ShopCostKind == 2)
+                            if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                             {
                                 QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                             }
@@ -95,7 +95,7 @@ namespace SelsaTo
                     }
                     else
                     {
-                        if (MainManager.Instance.ShopCostKind == 2)
+                        if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                         {
                             QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                         }
@@ -105,7 +105,7 @@ namespace SelsaTo
             catch (System.Exception ex)
             {
                 Util.Output(ex.ToString());
-                if (MainManager.Instance.ShopCostKind == 2)
+                if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                 {
                     QuickServerPacketManager.SendNotifyErrorLatLng(strAddr);
                 }
@@ -119,27 +119,27 @@ namespace SelsaTo
             {
                 return 0;
             }
-            string dblTemp = string.Format("{0:0.#######}", P1_latitude);
+            string strRounded = string.Format("{0:0.#######}", P1_latitude);
 
-            P1_latitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P1_longitude);
-            P1_longitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P2_latitude);
-            P2_latitude = atof(dblTemp);
-            Output(dblTemp);
-            dblTemp = string.Format("{0:0.#######}", P2_longitude);
-            P2_longitude = atof(dblTemp);
-            Output(dblTemp);
+            P1_latitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P1_longitude);
+            P1_longitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P2_latitude);
+            P2_latitude = atof(strRounded);
+            Output(strRounded);
+            strRounded = string.Format("{0:0.#######}", P2_longitude);
+            P2_longitude = atof(strRounded);
+            Output(strRounded);
 
             double lat_P1 = P1_latitude * Math.PI / 180;
             double lon_P1 = P1_longitude * Math.PI / 180;
             double lat_P2 = P2_latitude * Math.PI / 180;
             double lon_P2 = P2_longitude * Math.PI / 180;
 
-            double a_major_axis = 6356752.31414091;
-            double b_minor_axis = 6378137.0000000000;
+            double b_minor_axis = 6356752.31414091;
+            double a_major_axis = 6378137.0000000000;
             double f_spherical = 0.0033528107;
             double longitude_Diff = lon_P2 - lon_P1;
             double peqTemp = (1 - f_spherical) * Math.Tan(lat_P1);
@@ -160,11 +160,11 @@ namespace SelsaTo
             double t_cos_2_sigma_m = 0.0;
             if ((Math.Cos(Math.Asin(t_sin_alpha)) * Math.Cos(Math.Asin(t_sin_alpha))) == 0) { t_cos_2_sigma_m = 0; }
             else { t_cos_2_sigma_m = peqTemp3 - (2 * sinU1 * sinU2) / (Math.Cos(Math.Asin(t_sin_alpha)) * Math.Cos(Math.Asin(t_sin_alpha))); }
-            double t_uSquared = ((((Math.Cos(Math.Asin(t_sin_alpha))) * (Math.Cos(Math.Asin(t_sin_alpha)))) * (b_minor_axis * b_minor_axis - a_major_axis * a_major_axis)) / (a_major_axis * a_major_axis));
+            double t_uSquared = ((((Math.Cos(Math.Asin(t_sin_alpha))) * (Math.Cos(Math.Asin(t_sin_alpha)))) * (a_major_axis * a_major_axis - b_minor_axis * b_minor_axis)) / (b_minor_axis * b_minor_axis));
             double r_a = (1 + (t_uSquared / 16384) * (4096 + t_uSquared * (-768 + t_uSquared * (320 - 175 * t_uSquared))));
             double r_b = ((t_uSquared / 1024) * (256 + t_uSquared * (-128 + t_uSquared * (74 - 47 * t_uSquared))));
             double r_deltaSigma = r_b * Math.Sqrt(peqTemp2) * (t_cos_2_sigma_m + (r_b / 4) * (peqTemp3 * (-1 + 2 * t_cos_2_sigma_m * t_cos_2_sigma_m) - (r_b / 6) * t_cos_2_sigma_m * (-3 + 4 * peqTemp2) * (-3 + 4 * t_cos_2_sigma_m * t_cos_2_sigma_m)));
-            double t_sAB = a_major_axis * r_a * (Math.Atan(t_delta) - r_deltaSigma);
+            double t_sAB = b_minor_axis * r_a * (Math.Atan(t_delta) - r_deltaSigma);
             int iDis = (int)t_sAB;
             Output(t_sAB.ToString());
             if (iDis < 0)
@@ -437,8 +437,7 @@ namespace SelsaTo
             {
                 if (strSplit[0] == strSido)
                 {
-                    string strSido1 = strComp.Replace(strSido + " ", "");
-                    return strSido1;
+                    return strComp.Replace(strSido + " ", "");
                 }
             }
             return strComp;
@@ -536,11 +535,6 @@ namespace SelsaTo
 
                     SLatLngAddr LatLngAddr = new SLatLngAddr();
 
-                    order.m_strCustomerTel = order.m_strCustomerTel;
-                    order.m_strRestMoney = order.m_strRestMoney;
-
-
-                    order.m_strAddr1 = order.m_strAddr1;
                     int iIndex = order.m_strAddr1.IndexOf(",");
                     string strAddr = order.m_strAddr1;
                     string strAddr1 = order.m_strAddr1;
@@ -549,15 +543,8 @@ namespace SelsaTo
                         strAddr = order.m_strAddr1.Substring(0, iIndex);
                         strAddr1 = order.m_strAddr1.Substring(iIndex + 1);
                     }
-                    order.m_strAddr2 = order.m_strAddr2;
                     order.m_strAddrMemo = order.m_strAddrMemo + "/" + order.m_strAddr2;
-                    order.m_strOrderPaper = order.m_strOrderPaper;
-                    order.m_strShopMemo = order.m_strShopMemo;
-                    order.m_strAcceptName = order.m_strAcceptName;
-                    order.m_byReqTime = order.m_byReqTime;
                     order.m_byReqTime = (byte)(MainManager.Instance.ShopOrderReqTime + MainManager.Instance.AgencyOrderDelayTime);
-                    order.m_dLng = order.m_dLng;
-                    order.m_dLat = order.m_dLat;
 
                     int iDist = MainManager.Instance.GetOrderDistCostMax();
                     int iDist1 = order.m_iDist;
@@ -566,10 +553,10 @@ namespace SelsaTo
                         iDist1 = (int)(((double)iDist1) * MainManager.Instance.DistRate);
                     }
 
+                    string strGubun = "";
                     string strAreaName = "";
-                    string strMMMM = "";
 
-                    if (MainManager.Instance.ShopCostKind == 3)
+                    if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -577,16 +564,16 @@ namespace SelsaTo
                             jsonShopAreaCostDtl();
                         }
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref strMMMM, ref strAreaName, MainManager.Instance.CostDefault);
+                            order.m_dLat, order.m_dLng, ref strAreaName, ref strGubun, MainManager.Instance.CostDefault);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 2)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_DIST)
                     {
                         order.m_iCostShop = MainManager.Instance.GetOrderDistCost(
                             order.m_iDist, iDist, true);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 4 ||
-                             MainManager.Instance.ShopCostKind == 5 ||
-                             MainManager.Instance.ShopCostKind == 6)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DIST ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DIST_AREA ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_AREA_SELECT)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -596,12 +583,12 @@ namespace SelsaTo
                         order.m_iCostShop = MainManager.Instance.GetOrderDistCost(
                             order.m_iDist, MainManager.Instance.CostDefault, true);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
 
                     }
-                    else if (MainManager.Instance.ShopCostKind == 7 ||
-                             MainManager.Instance.ShopCostKind == 8 ||
-                             MainManager.Instance.ShopCostKind == 9)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_AREA_DONG ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DONG_AREA ||
+                             MainManager.Instance.ShopCostKind == Define.M_COST_DONG_SELECT)
                     {
                         if (MainManager.Instance.AreaCostDetail == null ||
                             MainManager.Instance.AreaCostDetail.Length < 1)
@@ -611,9 +598,9 @@ namespace SelsaTo
                         order.m_iCostShop = jsonShopDongCost(order.m_strAddr1,
                             MainManager.Instance.CostDefault);
                         order.m_iCostShop = MainManager.Instance.GetAreaCost(
-                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strAreaName, order.m_iCostShop);
+                            order.m_dLat, order.m_dLng, ref order.m_strAreaName, ref strGubun, order.m_iCostShop);
                     }
-                    else if (MainManager.Instance.ShopCostKind == 1)
+                    else if (MainManager.Instance.ShopCostKind == Define.M_COST_DONG)
                     {
                         string[] addr = order.m_strAddr1.Split(' ');
                         if (addr.Length > 0)
@@ -652,14 +639,13 @@ namespace SelsaTo
                     {
                         order.m_iDist = iDist1;
                     }
-                    order.m_byPayType = order.m_byPayType;
 
                     bool bReq = false;
-                    if ((MainManager.Instance.ShopCostKind == 1) ||
-                         (MainManager.Instance.ShopCostKind == 0) ||
+                    if ((MainManager.Instance.ShopCostKind == Define.M_COST_DONG) ||
+                         (MainManager.Instance.ShopCostKind == Define.M_COST_DEFAULT) ||
                          ((order.m_dLat > 0) && (order.m_dLng > 0)))
                     {
-                        order.m_strLocalState = "2".ToString();
+                        order.m_strLocalState = "2";
                         bReq = true;
                     }
                     if (bReq)
@@ -776,7 +762,7 @@ namespace SelsaTo
         public static int IsAccount(string str)
         {
             int nRet = 0;
-            int num = 0;
+            int iNumberChars = 0;
             if (str == null)
             {
                 return 0;
@@ -790,19 +776,19 @@ namespace SelsaTo
                 char ch = str[i];
                 if ((ch >= '0') && (ch <= '9'))
                 {
-                    num++;
+                    iNumberChars++;
                 }
                 else if (ch == ',')
                 {
-                    num++;
+                    iNumberChars++;
                 }
             }
             int charIndex = str.IndexOf("원");
             if (charIndex > -1)
             {
-                num++;
+                iNumberChars++;
             }
-            if (num == str.Length)
+            if (iNumberChars == str.Length)
             {
                 nRet = Util.atoi(str);
             }
@@ -917,7 +903,7 @@ namespace SelsaTo
             return desStr;
         }
 
-        public static string GetNumberString(string str, int num)
+        public static string GetNumberString(string str, int nMaxDigits)
         {
             if (str == null)
             {
@@ -938,7 +924,7 @@ namespace SelsaTo
                 {
                     dest[ck++] = (byte)(str[i]);
                 }
-                if (ck >= num)
+                if (ck >= nMaxDigits)
                 {
                     break;
                 }

@@ -170,13 +170,13 @@ namespace SelsaTo
         /// </summary>
         public static double atof(string str)
         {
-            double num = 0;
+            double dValue = 0;
             if (Util.isNumberAll(str))
             {
-                num = double.Parse(str);
+                dValue = double.Parse(str);
             }
 
-            return num;
+            return dValue;
         }
 
         /// <summary>
@@ -200,8 +200,8 @@ namespace SelsaTo
             long retval = 0;
             long temp = 0;
 
-            bool flag = false;
-            int k = 0;
+            bool bNegative = false;
+            int iStart = 0;
 
             int j = 0;
 
@@ -231,13 +231,13 @@ namespace SelsaTo
 
             if (cstr[0] == '-')
             {
-                flag = true;
-                k = 1;
+                bNegative = true;
+                iStart = 1;
             }
 
             // The second pass starts after a leading '-' and stops at the first space or
             // non-digit, skipping commas. For "-1,234 kg" it gives -1234.
-            for (i = k; i < len; i++)
+            for (i = iStart; i < len; i++)
             {
                 if (cstr[i] == ' ')
                 {
@@ -261,7 +261,7 @@ namespace SelsaTo
                 }
             }
 
-            if (flag)
+            if (bNegative)
             {
                 retval = -1 * retval;
             }
@@ -290,8 +290,8 @@ namespace SelsaTo
             int retval = 0;
             int temp = 0;
 
-            bool flag = false;
-            int k = 0;
+            bool bNegative = false;
+            int iStart = 0;
 
             int j = 0;
 
@@ -318,11 +318,11 @@ namespace SelsaTo
 
             if (cstr[0] == '-')
             {
-                flag = true;
-                k = 1;
+                bNegative = true;
+                iStart = 1;
             }
 
-            for (i = k; i < len; i++)
+            for (i = iStart; i < len; i++)
             {
                 if (cstr[i] == ' ')
                 {
@@ -344,7 +344,7 @@ namespace SelsaTo
                 }
             }
 
-            if (flag)
+            if (bNegative)
             {
                 retval = -1 * retval;
             }
@@ -669,7 +669,7 @@ namespace SelsaTo
         /// </summary>
         public static int pushOrderInfo(string strEmail, string strTitle, string strMessage, int nState, string strKind)
         {
-            int bOk = 0;
+            int nResult = 0;
             try
             {
                 string newurl = new INIFile("call.ini").IniReadValue("server", "push_url", "https://m.order-push.example") + "/api/pushOrderInfo.json?userId=" + strEmail + "&title=" + strTitle + "&message=" + strMessage + "&oState=" + nState + "&pushKind=" + strKind;
@@ -693,22 +693,22 @@ namespace SelsaTo
                     JsonObjectCollection obj = (JsonObjectCollection)collect[0];
                     if (((string)obj["status"].GetValue()).Equals("1"))
                     {
-                        bOk = 1;
+                        nResult = 1;
                     }
                 }
             }
             catch (Exception e)
             {
-                bOk = 0;
+                nResult = 0;
                 Output(e.ToString());
             }
 
-            return bOk;
+            return nResult;
         }
 
         public static int jsonShopBoardList()
         {
-            int maxRow = 0;
+            int nLastUid = 0;
 
             // Substring runs outside the try, so an SpCode shorter than 9 characters throws to the
             // caller.
@@ -741,12 +741,12 @@ namespace SelsaTo
                     {
                         JsonArrayCollection collectMessage = (JsonArrayCollection)obj["data"];
 
-                        // maxRow ends as the uid of the last record in server order, and stays 0
+                        // nLastUid ends as the uid of the last record in server order, and stays 0
                         // on failure or empty data.
                         for (int i = 0; i < collectMessage.Count; i++)
                         {
                             JsonObjectCollection objMessage = (JsonObjectCollection)collectMessage[i];
-                            maxRow = Util.atoi((string)objMessage["uid"].GetValue());
+                            nLastUid = Util.atoi((string)objMessage["uid"].GetValue());
                         }
                     }
                 }
@@ -755,7 +755,7 @@ namespace SelsaTo
             {
                 Output("재시도하십시요." + e.ToString());
             }
-            return maxRow;
+            return nLastUid;
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace SelsaTo
                                 slist.m_strDriveId = (string)objMessage["agent"].GetValue();
                                 // The agent field has the form "id/tel", so "A1/0100" gives driver
                                 // id "A1" and tel "0100". Without a slash the tel stays "".
-                                string[] strParser = slist.m_strDriveId.ToString().Split('/');
+                                string[] strParser = slist.m_strDriveId.Split('/');
                                 slist.m_strDriverTel = "";
                                 if (strParser.Length > 1)
                                 {
@@ -855,7 +855,7 @@ namespace SelsaTo
                                 slist.m_strAcceptName = (string)objMessage["accept_name"].GetValue();
                                 slist.m_strPayState = (string)objMessage["is_card_auth"].GetValue();
                                 strTemp = (string)objMessage["is_tel_order"].GetValue();
-                                slist.m_byteLenCouponName = (strTemp == "1") ? (byte)1 : (byte)0;
+                                slist.m_byteTelOrder = (strTemp == "1") ? (byte)1 : (byte)0;
                                 slist.m_iExtraCode = atoi((string)objMessage["is_extra"].GetValue());
                                 slist.m_iCostExtra = atoi((string)objMessage["extra_cost"].GetValue());
                                 slist.m_strCodeCoupon = (string)objMessage["c_code"].GetValue();

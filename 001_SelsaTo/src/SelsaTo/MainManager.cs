@@ -1044,7 +1044,7 @@ namespace SelsaTo
 			int iStateAllCount = 0;
 			int iStateSumCount = 0;
 			int iOrderDelayTime = 0;
-			int iVerNew = 364;
+			int iVerNew = Define.VERSION;
 			string strNoticeUpdate = "";
 			
 			m_dwTimerCheckSum = 0;
@@ -1282,10 +1282,10 @@ namespace SelsaTo
 			}
 			FrmMain.SetLblPoint(strStateText, strResult3, strResult2);
 
-			// The default 364 equals the threshold, so an update starts only when the server
+			// The default is the threshold itself, so an update starts only when the server
 			// reports a higher version. bOnceVer is static, so this happens at most once per
 			// process.
-			if(bOnceVer == true && (iVerNew > 364))
+			if(bOnceVer == true && (iVerNew > Define.VERSION))
 			{
 				bOnceVer = false;
 				FrmMain.UpdateStart(iVerNew, strNoticeUpdate);

@@ -1035,8 +1035,8 @@ namespace SelsaTo
 		public int SetHeaderText()
 		{
 			string strResult  = "";
-			string strResult2 = "";
-			string strResult3 = "";
+			string strAcceptText = "";
+			string strProgressText = "";
 			string strStateText = "원활";
 			Color colTextBg = Color.LimeGreen;
 			Color colTextFg = Color.Black;
@@ -1053,8 +1053,8 @@ namespace SelsaTo
 
 			string strTotalCount		= "";
 			string strStateAllCount		= "";
-			string strCoupon			= "";
-			string strExtra				= "";
+			string strProgressCount		= "";
+			string strAgentCount		= "";
 			string strAgencyState		= "1";
 
 			JsonArrayCollection array = Util.PhpToJson(
@@ -1080,8 +1080,8 @@ namespace SelsaTo
 							JsonObjectCollection list = (JsonObjectCollection)data[i];
 							strTotalCount = (string)list["tcount"].GetValue();
 							strStateAllCount = (string)list["stat2"].GetValue();
-							strCoupon = (string)list["stat56"].GetValue();
-							strExtra = (string)list["agents"].GetValue();
+							strProgressCount = (string)list["stat56"].GetValue();
+							strAgentCount = (string)list["agents"].GetValue();
 							strAgencyState = (string)list["stat"].GetValue();
 							SpPoints = Define.atoi((string)list["points"].GetValue());
 							JalririxLink = Define.atoi((string)list["jalririx_link"].GetValue());	//대리점 배차 연동여부
@@ -1128,7 +1128,7 @@ namespace SelsaTo
 								strAvgMin = (string)(list["elapmin"].GetValue());
 								strAvgMax = (string)(list["elapmax"].GetValue());
 
-								int iVal = Define.atoi(strAvgMax);
+								int iAvgMax = Define.atoi(strAvgMax);
 								JalririxAverage = Util.atoi(strAvgAll);
                                 // Rounds the average up to the next multiple of 5: 23 becomes 25,
                                 // and 25 stays 25.
@@ -1138,11 +1138,11 @@ namespace SelsaTo
 								}
 								// Caps the displayed maximum at average + 10. With an average of
 								// 25 and a maximum of 40, the display shows 35.
-								if(iVal > (JalririxAverage + 10))
+								if(iAvgMax > (JalririxAverage + 10))
 								{
-									iVal = JalririxAverage + 10;
+									iAvgMax = JalririxAverage + 10;
 								}
-								FrmMain.SetbtnView2("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iVal.ToString() + "분(" + JalririxAverage.ToString() + "분)");
+								FrmMain.SetbtnView2("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iAvgMax.ToString() + "분(" + JalririxAverage.ToString() + "분)");
 								prevDelayAgency = 0;
 							}
 							else if(Util.atoi(strAnalyzeCount) == 1)
@@ -1156,8 +1156,8 @@ namespace SelsaTo
 								// Fallback used when fewer than one recent delivery was analysed.
 								// A value of "0" clears the button and resets the stored previous
 								// average.
-								string strOrderCount = (string)(list["elapavg"].GetValue());
-								if(strOrderCount == "0")
+								string strAgencyAvg = (string)(list["elapavg"].GetValue());
+								if(strAgencyAvg == "0")
 								{
 									FrmMain.SetbtnView2("");
 									prevDelayAgency = 0;
@@ -1167,16 +1167,16 @@ namespace SelsaTo
                                     // When the agency average changes between polls, the display
                                     // shows "old->new", for example "20->25분". The new value is
                                     // then kept in prevDelayAgency for the next poll.
-                                    if (prevDelayAgency > 0 && prevDelayAgency != Define.atoi(strOrderCount))
+                                    if (prevDelayAgency > 0 && prevDelayAgency != Define.atoi(strAgencyAvg))
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strOrderCount + "분");
+										FrmMain.SetbtnView2("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strAgencyAvg + "분");
 									}
 									else
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + strOrderCount + "분");
+										FrmMain.SetbtnView2("배대평균 배달시간\n" + strAgencyAvg + "분");
 									}
 								}
-                                prevDelayAgency = Util.atoi(strOrderCount);
+                                prevDelayAgency = Util.atoi(strAgencyAvg);
                                 JalririxAverage = prevDelayAgency;
 							}
 							// Runs again for every branch, so the value always ends as a multiple
@@ -1188,10 +1188,10 @@ namespace SelsaTo
 							
 							DateTime dtNow = System.DateTime.Now;
 							DateTime dt = Util.DateTimeParse(strTimeNow);
-							TimeSpan ts1 = dt.Subtract(dtNow);
+							TimeSpan tsGap = dt.Subtract(dtNow);
 							
 							// minute
-							ServerTimeGap = (int)ts1.TotalMinutes + 1;
+							ServerTimeGap = (int)tsGap.TotalMinutes + 1;
 							
 							FrmMain.FrmMainOrder.ShowJalririxAPI(JalririxLink, false);
 
@@ -1224,10 +1224,10 @@ namespace SelsaTo
 			}
 #endregion
 
-			int iAgency					= Util.atoi(strExtra);
+			int iAgentCount				= Util.atoi(strAgentCount);
 			Color colorText, colorBack;
 			// Zero active agents shows the "중지" state whatever the state code says.
-			if(iAgency == 0)
+			if(iAgentCount == 0)
 			{
 				strStateText = "중지";
 				colorBack = Color.DimGray;
@@ -1259,15 +1259,15 @@ namespace SelsaTo
 
 			if(ShowOrderCount == 1)
 			{
-				strResult = "접수" + strStateAllCount + "콜 / 진행중 " + strCoupon + "콜 " + strStateText;
-				strResult2 = strStateAllCount;
-				strResult3 = strCoupon;
+				strResult = "접수" + strStateAllCount + "콜 / 진행중 " + strProgressCount + "콜 " + strStateText;
+				strAcceptText = strStateAllCount;
+				strProgressText = strProgressCount;
 			}
 			else
 			{
 				strResult = "접수" + strStateAllCount + "콜 / " + strStateText;
-				strResult2 = "-";
-				strResult3 = "-";
+				strAcceptText = "-";
+				strProgressText = "-";
 			}
 			
 			// A stopped agency replaces the whole status text. The surcharge note is appended
@@ -1280,7 +1280,7 @@ namespace SelsaTo
 			{
 				strResult += "  [현재 할증요금( " + ExtraCost.ToString() + "원)을 적용한 상태입니다.]";
 			}
-			FrmMain.SetLblPoint(strStateText, strResult3, strResult2);
+			FrmMain.SetLblPoint(strStateText, strProgressText, strAcceptText);
 
 			// The default is the threshold itself, so an update starts only when the server
 			// reports a higher version. bOnceVer is static, so this happens at most once per

@@ -1668,8 +1668,8 @@ namespace SelsaTo
 					orderlist.m_strAddrRoad		= (string)list["target_doro_addr"].GetValue();
 					orderlist.m_strAddr2		= (string)list["target_detail_addr"].GetValue();
                     // gps_x holds the longitude and gps_y the latitude.
-                    orderlist.m_dLng = (double)Util.atof((string)list["target_gps_x"].GetValue());
-                    orderlist.m_dLat = (double)Util.atof((string)list["target_gps_y"].GetValue());
+                    orderlist.m_dLng = Util.atof((string)list["target_gps_x"].GetValue());
+                    orderlist.m_dLat = Util.atof((string)list["target_gps_y"].GetValue());
 					orderlist.m_strRestMoney	= (string)list["order_amt"].GetValue();
 
 					string strClientPayType		= (string)list["order_payment"].GetValue();
@@ -1798,7 +1798,7 @@ namespace SelsaTo
 			{
 				// The distance is scaled by DistRate and truncated. For example, 1500 * 1.2 = 1800
 				// and 1499 * 0.5 = 749.
-				int iIntDist = (int)((int)iDist * DistRate);
+				int iIntDist = (int)(iDist * DistRate);
 				foreach(SAgencyCostList cost in m_costList)
 				{
 					// With bMax set, each band visited overwrites the result. If no band matches,
@@ -1858,7 +1858,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{
@@ -1949,7 +1949,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{
@@ -2032,7 +2032,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{

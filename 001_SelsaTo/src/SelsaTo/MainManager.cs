@@ -1543,19 +1543,19 @@ namespace SelsaTo
 						iClientPayType = strLine.LastIndexOf("PT:");
 						if(iClientPayType> -1)
 						{
-							string strTemp	= strLine.Substring(iClientPayType + "PT:".Length).TrimEnd('\r');
+							string strPayType	= strLine.Substring(iClientPayType + "PT:".Length).TrimEnd('\r');
 							// An unknown payment text counts as card (1). Cash is 0 and prepaid is
 							// 2.
 							orderlist.m_byPayType	= 1;
-							if(strTemp == "현금")
+							if(strPayType == "현금")
 							{
 								orderlist.m_byPayType	= 0;
 							}
-							else if(strTemp == "카드")
+							else if(strPayType == "카드")
 							{
 								orderlist.m_byPayType	= 1;
 							}
-							else if(strTemp == "선결제")
+							else if(strPayType == "선결제")
 							{
 								orderlist.m_byPayType	= 2;
 							}
@@ -1867,7 +1867,7 @@ namespace SelsaTo
 
 						if (Util.IsPointInPolygon(locs, p2) == true)
 						{
-							int iTemp = 0;
+							int iDistCost = 0;
 							strAreaGubun = "0";
 							if(m_areaCostMaster != null)
 							{
@@ -1884,9 +1884,9 @@ namespace SelsaTo
 							// of the area cost.
 							if(strAreaGubun == "1")
 							{
-								iTemp = GetOrderDistCost(iDist, 0, true);
+								iDistCost = GetOrderDistCost(iDist, 0, true);
 							}
-							iAreaCost += iTemp;
+							iAreaCost += iDistCost;
 							bResult = true;
 							if(iSelectRate == 0)
 							{
@@ -2041,7 +2041,7 @@ namespace SelsaTo
 
 						if (Util.IsPointInPolygon(locs, p2) == true)
 						{
-							int iTemp = 0;
+							int iDistCost = 0;
 							strAreaGubun = "0";
 							int iDistCostMax = GetOrderDistCostMax();
 							if(m_areaCostMaster != null)
@@ -2060,9 +2060,9 @@ namespace SelsaTo
 								// Passing the maximum as the default matters only if no band list
 								// is loaded. When a list is loaded, bMax already makes an
 								// unmatched distance return the last band's cost.
-								iTemp = GetOrderDistCost(iDist, iDistCostMax, true);
+								iDistCost = GetOrderDistCost(iDist, iDistCostMax, true);
 							}
-							iAreaCost += iTemp;
+							iAreaCost += iDistCost;
 							bResult = true;
 							if(iSelectRate == 0)
 							{
@@ -2319,17 +2319,17 @@ namespace SelsaTo
 
 			// The whole 1024-byte buffer is decoded, including unused zero bytes after the data.
 			string str = System.Text.Encoding.Default.GetString(cBuff);
-			string str2 = "I";
-			int idx = str.IndexOf(str2) + 1;
+			string strDelim = "I";
+			int idx = str.IndexOf(strDelim) + 1;
 			// If there is no 'I' marker, the input is dropped.
 			if(idx <= 0)
 			{
 				sPort.DiscardInBuffer();
 				return;
 			}
-			str2 = " ";
+			strDelim = " ";
 			// Without a space after the marker, the number is empty and the input is dropped.
-			int length = Math.Max(str.IndexOf(str2, idx) - idx, 0);
+			int length = Math.Max(str.IndexOf(strDelim, idx) - idx, 0);
 			string strTel = str.Substring(idx, length);
 			
 			if(strTel != "")
@@ -3335,12 +3335,12 @@ namespace SelsaTo
 			string [] strPrintList = strPrintTxt.Split(' ');
 
 			bool bIsStx = false;
-			int idx2 = 0;
+			int iTelStart = 0;
 			int iTotal = 0;
 		
 			foreach(string strPrint in strPrintList)
 			{
-				++idx2;
+				++iTelStart;
 				if(strPrint == "02")
 				{
 					bIsStx = true;
@@ -3358,7 +3358,7 @@ namespace SelsaTo
 			string strTel = "";
 			// Each digit token is a decimal number offset by 0x12. For example, "31" gives 31 + 18
 			// = 49, which is '1'.
-			for(int i = idx2; i < iTotal + idx2; ++i)
+			for(int i = iTelStart; i < iTotal + iTelStart; ++i)
 			{
 				try
 				{
@@ -3457,13 +3457,13 @@ namespace SelsaTo
 		/// <summary>
 		/// 대리점에서 대행비를 받아오는 루틴.
 		/// </summary>
-		/// <param name="i">콜비</param>
+		/// <param name="iCost">콜비</param>
 		/// <returns></returns>
-		public ArrayList GetCostShop(int i)
+		public ArrayList GetCostShop(int iCost)
 		{
 			ArrayList arrList = new ArrayList(2);
 
-			int iRest		= i;
+			int iRest		= iCost;
 			int iClientPay	= 0;
 
 			switch (Instance.SpCostType)

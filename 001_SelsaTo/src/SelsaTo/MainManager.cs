@@ -3555,13 +3555,12 @@ namespace SelsaTo
                 // 주문서 목록
 
 
-                JsonObject strTemp = obj["menus"];
-                JsonArrayCollection orderListTemp = (JsonArrayCollection)strTemp;
+                JsonArrayCollection arrMenu = (JsonArrayCollection)obj["menus"];
 
                 orderList.m_strOrderPaper = "";
-                for (int i = 0; i < orderListTemp.Count; ++i)
+                for (int i = 0; i < arrMenu.Count; ++i)
                 {
-                    JsonObjectCollection menu = (JsonObjectCollection)orderListTemp[i];
+                    JsonObjectCollection menu = (JsonObjectCollection)arrMenu[i];
                     orderList.m_strOrderPaper += (string)menu["name"].GetValue() + " " + (string)menu["count"].GetValue() + "개 " + (string)menu["price"].GetValue() + "원\n";
                 }
 

@@ -3303,7 +3303,6 @@ namespace SelsaTo
 		{
 			byte[] recvBytes = new byte[1024];
 			int idx = 0;
-			idx = 0;
 			for(; idx < recvBytes.Length; ++idx)
 			{
 				try

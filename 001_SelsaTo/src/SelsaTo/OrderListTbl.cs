@@ -89,7 +89,7 @@ namespace SelsaTo
 		/// </summary>
 		public int IsExist(String localId)
 		{
-			int nExistFlag = 0;
+			int nExistUid = 0;
 			if (localId == null || Define.atoi(localId) < 1)
 			{
 				return 0;
@@ -98,7 +98,7 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
@@ -106,7 +106,7 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
@@ -114,11 +114,11 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
-			return nExistFlag;
+			return nExistUid;
 		}
 
 		/// <summary>
@@ -546,14 +546,14 @@ namespace SelsaTo
 			}
 			if (strArrState != null)
 			{
-				Boolean bTrue = true;
+				Boolean bFirst = true;
 				foreach (String item in strArrState)
 				{
 					if (item != "") { 
-						if (bTrue)
+						if (bFirst)
 						{
 							strWhere = strWhere + " and ( local_state = " + item;
-							bTrue = false;
+							bFirst = false;
 						}
 						else
 						{
@@ -916,10 +916,10 @@ namespace SelsaTo
 				Util.Output(order.m_uid.ToString() + " " + order.local_uid.ToString());
 				return -1;
 			}
-			int nIndex = IsExist(order.local_uid.ToString());
-			if (nIndex > 0)
+			int nExistUid = IsExist(order.local_uid.ToString());
+			if (nExistUid > 0)
 			{
-				order.local_uid = nIndex;
+				order.local_uid = nExistUid;
 				UpdateOrderListAll(order);
 				return 0;
 			}

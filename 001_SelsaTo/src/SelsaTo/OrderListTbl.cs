@@ -1037,7 +1037,7 @@ namespace SelsaTo
 			list.m_strServerAcceptDate = paper.m_strAcceptDate;
 			list.m_dLat = 0;
 			list.m_dLng = 0;
-			// m_byReqTime is zeroed before line 954 reads it, so the paper always carries 0 for
+			// m_byReqTime is zeroed before the paper takes it below, so the paper always carries 0 for
 			// it.
 			list.m_byReqTime = 0;
 			list.m_strPayState = "0";

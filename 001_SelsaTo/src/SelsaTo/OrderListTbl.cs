@@ -415,8 +415,7 @@ namespace SelsaTo
 					{
 						MainManager.Instance.OrderHallTableList.Remove(item);
 						nDeleteCount++;
-						SOrderPaper paper = new SOrderPaper();
-						paper = tbl.Mapping(item);
+						SOrderPaper paper = tbl.Mapping(item);
 						QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 
 					}
@@ -429,8 +428,7 @@ namespace SelsaTo
 					{
 						MainManager.Instance.OrderHallTableList.Remove(item);
 						nDeleteCount++;
-						SOrderPaper paper = new SOrderPaper();
-						paper = tbl.Mapping(item);
+						SOrderPaper paper = tbl.Mapping(item);
 						QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 						break;
 					}
@@ -480,8 +478,7 @@ namespace SelsaTo
 				if (item.local_uid == local_uid)
 				{
 					MainManager.Instance.OrderHallTableList.Remove(item);
-					SOrderPaper paper = new SOrderPaper();
-					paper = tbl.Mapping(item);
+					SOrderPaper paper = tbl.Mapping(item);
 					QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 					nDeleteCount++;
 					break;

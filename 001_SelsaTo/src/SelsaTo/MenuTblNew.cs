@@ -83,13 +83,13 @@ namespace SelsaTo
 		/// <summary>
 		///  찾음 
 		/// </summary>
-		public int IsExist(string	p_name)
+		public int IsExist(string	strMenuName)
 		{
 			if(MainManager.Instance.MenuClassList != null)
 			{
 				foreach(SMenu menu in MainManager.Instance.MenuClassList)
 				{
-					if(menu.m_strMenuName.Equals(p_name))
+					if(menu.m_strMenuName.Equals(strMenuName))
 					{
 						// The key is returned as a number, so a match whose key converts to 0
 						// reads the same as "not found" to callers testing > 0.

@@ -25,13 +25,13 @@ namespace SolraVik
         {
             ArrayList alList = new ArrayList();
             SelsaTo.INIFile iniCid = new SelsaTo.INIFile("CidTbl.ini");
-            int dCtrCount = 0;
+            int iSection = 0;
             // The counter steps by two, so only sections 1, 3 and 5 are read; the loop leaves it
             // at 7.
-            for (dCtrCount = 1; dCtrCount < 6; dCtrCount++, dCtrCount++)
+            for (iSection = 1; iSection < 6; iSection++, iSection++)
             {
                 SCid sCidX = new SCid();
-                sCidX.m_strKey = dCtrCount.ToString();
+                sCidX.m_strKey = iSection.ToString();
                 // The uid entry replaces the key, so the port and kind below are read from the
                 // section the uid names, not from the numbered one.
                 sCidX.m_strKey = iniCid.IniReadValue(sCidX.m_strKey, "uid", sCidX.m_strKey);
@@ -41,7 +41,7 @@ namespace SolraVik
             }
             // The stored count is the loop's exit value, 7 with the current bounds, not the number
             // of rows returned.
-            iniCid.WriteRead("cid", "count", dCtrCount.ToString());
+            iniCid.WriteRead("cid", "count", iSection.ToString());
             return alList;
         }
 

@@ -1436,7 +1436,7 @@ namespace SelsaTo
 				int iAddrBuilding = -1;			int iAddrMemo = -1;
 				int iCustomerTel = -1;			int iOrderLat = -1;
 				int iOrderLng = -1;			int iOrderPaper = -1;
-				int iOrderPaper2 = -1;			int iRestMoney = -1;
+				int iQuantity = -1;			int iRestMoney = -1;
 				int iClientPayType = -1;			int iAMemo = -1;
 				foreach(string strLine in strList)
 				{
@@ -1517,15 +1517,15 @@ namespace SelsaTo
 							strLine.Substring(iOrderPaper + "Title:".Length).TrimEnd('\r');
 						}
 					}
-					if(iOrderPaper2 < 0)
+					if(iQuantity < 0)
 					{
-						iOrderPaper2 = strLine.LastIndexOf("Quantity:");
-						if(iOrderPaper2 > -1)
+						iQuantity = strLine.LastIndexOf("Quantity:");
+						if(iQuantity > -1)
 						{
 							// Quantity text is appended straight after the Title text, with no
 							// separator.
 							orderlist.m_strOrderPaper	+= 
-							strLine.Substring(iOrderPaper2 + "Quantity:".Length).TrimEnd('\r');
+							strLine.Substring(iQuantity + "Quantity:".Length).TrimEnd('\r');
 						}
 					}
 

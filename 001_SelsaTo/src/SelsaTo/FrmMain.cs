@@ -27,7 +27,7 @@ namespace SelsaTo
 		private Label lblState;
 		private Label lblPoint;
 		private Label lblDelayTime;
-		private Button btnView2;
+		private Button btnDeliveryTime;
 		private TabControl tabMain;
 		private Timer m_timerHeader;
 		private int m_iHeaderCheck = 0;
@@ -71,9 +71,9 @@ namespace SelsaTo
 			lblPoint = new Label();
 			lblPoint.AutoSize = true;
 			lblPoint.Margin = new Padding(10, 14, 10, 0);
-			btnView2 = new Button();
-			btnView2.Size = new Size(170, 40);
-			btnView2.Visible = false;
+			btnDeliveryTime = new Button();
+			btnDeliveryTime.Size = new Size(170, 40);
+			btnDeliveryTime.Visible = false;
 			lblDelayTime = new Label();
 			lblDelayTime.AutoSize = true;
 			lblDelayTime.Margin = new Padding(10, 14, 10, 0);
@@ -88,7 +88,7 @@ namespace SelsaTo
 
 			FlowLayoutPanel pnlFlow = new FlowLayoutPanel();
 			pnlFlow.Dock = DockStyle.Fill;
-			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnView2, lblDelayTime, btnConfig, btnReport });
+			pnlFlow.Controls.AddRange(new Control[] { lblState, lblPoint, btnDeliveryTime, lblDelayTime, btnConfig, btnReport });
 			pnlHeader = new Panel();
 			pnlHeader.Dock = DockStyle.Top;
 			pnlHeader.Height = 50;
@@ -407,10 +407,10 @@ namespace SelsaTo
 			lblPoint.Text = "접수 " + strAccept + "콜 / 진행중 " + strProgress + "콜";
 		}
 
-		public void SetbtnView2(string strText)
+		public void SetBtnDeliveryTime(string strText)
 		{
-			btnView2.Text = strText;
-			btnView2.Visible = (strText != "");
+			btnDeliveryTime.Text = strText;
+			btnDeliveryTime.Visible = (strText != "");
 		}
 
 		public void SetDelayTime(int iMinute)

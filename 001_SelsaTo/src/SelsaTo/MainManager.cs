@@ -1142,13 +1142,13 @@ namespace SelsaTo
 								{
 									iAvgMax = JalririxAverage + 10;
 								}
-								FrmMain.SetbtnView2("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iAvgMax.ToString() + "분(" + JalririxAverage.ToString() + "분)");
+								FrmMain.SetBtnDeliveryTime("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iAvgMax.ToString() + "분(" + JalririxAverage.ToString() + "분)");
 								prevDelayAgency = 0;
 							}
 							else if(Util.atoi(strAnalyzeCount) == 1)
 							{
 								JalririxAverage = Util.atoi(strAvgAll);
-								FrmMain.SetbtnView2("최근1건 배달시간\n" + strAvgAll + "분");
+								FrmMain.SetBtnDeliveryTime("최근1건 배달시간\n" + strAvgAll + "분");
 								prevDelayAgency = 0;
 							}
 							else
@@ -1159,7 +1159,7 @@ namespace SelsaTo
 								string strAgencyAvg = (string)(list["elapavg"].GetValue());
 								if(strAgencyAvg == "0")
 								{
-									FrmMain.SetbtnView2("");
+									FrmMain.SetBtnDeliveryTime("");
 									prevDelayAgency = 0;
 								}
 								else
@@ -1169,11 +1169,11 @@ namespace SelsaTo
                                     // then kept in prevDelayAgency for the next poll.
                                     if (prevDelayAgency > 0 && prevDelayAgency != Define.atoi(strAgencyAvg))
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strAgencyAvg + "분");
+										FrmMain.SetBtnDeliveryTime("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strAgencyAvg + "분");
 									}
 									else
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + strAgencyAvg + "분");
+										FrmMain.SetBtnDeliveryTime("배대평균 배달시간\n" + strAgencyAvg + "분");
 									}
 								}
                                 prevDelayAgency = Util.atoi(strAgencyAvg);

@@ -1035,8 +1035,8 @@ namespace SelsaTo
 		public int SetHeaderText()
 		{
 			string strResult  = "";
-			string strResult2 = "";
-			string strResult3 = "";
+			string strAcceptText = "";
+			string strProgressText = "";
 			string strStateText = "원활";
 			Color colTextBg = Color.LimeGreen;
 			Color colTextFg = Color.Black;
@@ -1044,7 +1044,7 @@ namespace SelsaTo
 			int iStateAllCount = 0;
 			int iStateSumCount = 0;
 			int iOrderDelayTime = 0;
-			int iVerNew = 364;
+			int iVerNew = Define.VERSION;
 			string strNoticeUpdate = "";
 			
 			m_dwTimerCheckSum = 0;
@@ -1053,8 +1053,8 @@ namespace SelsaTo
 
 			string strTotalCount		= "";
 			string strStateAllCount		= "";
-			string strCoupon			= "";
-			string strExtra				= "";
+			string strProgressCount		= "";
+			string strAgentCount		= "";
 			string strAgencyState		= "1";
 
 			JsonArrayCollection array = Util.PhpToJson(
@@ -1080,8 +1080,8 @@ namespace SelsaTo
 							JsonObjectCollection list = (JsonObjectCollection)data[i];
 							strTotalCount = (string)list["tcount"].GetValue();
 							strStateAllCount = (string)list["stat2"].GetValue();
-							strCoupon = (string)list["stat56"].GetValue();
-							strExtra = (string)list["agents"].GetValue();
+							strProgressCount = (string)list["stat56"].GetValue();
+							strAgentCount = (string)list["agents"].GetValue();
 							strAgencyState = (string)list["stat"].GetValue();
 							SpPoints = Define.atoi((string)list["points"].GetValue());
 							JalririxLink = Define.atoi((string)list["jalririx_link"].GetValue());	//대리점 배차 연동여부
@@ -1128,7 +1128,7 @@ namespace SelsaTo
 								strAvgMin = (string)(list["elapmin"].GetValue());
 								strAvgMax = (string)(list["elapmax"].GetValue());
 
-								int iVal = Define.atoi(strAvgMax);
+								int iAvgMax = Define.atoi(strAvgMax);
 								JalririxAverage = Util.atoi(strAvgAll);
                                 // Rounds the average up to the next multiple of 5: 23 becomes 25,
                                 // and 25 stays 25.
@@ -1138,17 +1138,17 @@ namespace SelsaTo
 								}
 								// Caps the displayed maximum at average + 10. With an average of
 								// 25 and a maximum of 40, the display shows 35.
-								if(iVal > (JalririxAverage + 10))
+								if(iAvgMax > (JalririxAverage + 10))
 								{
-									iVal = JalririxAverage + 10;
+									iAvgMax = JalririxAverage + 10;
 								}
-								FrmMain.SetbtnView2("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iVal.ToString() + "분(" + JalririxAverage.ToString() + "분)");
+								FrmMain.SetBtnDeliveryTime("최근" + strAnalyzeCount + "건 배달시간\n" + strAvgMin + "~" + iAvgMax.ToString() + "분(" + JalririxAverage.ToString() + "분)");
 								prevDelayAgency = 0;
 							}
 							else if(Util.atoi(strAnalyzeCount) == 1)
 							{
 								JalririxAverage = Util.atoi(strAvgAll);
-								FrmMain.SetbtnView2("최근1건 배달시간\n" + strAvgAll + "분");
+								FrmMain.SetBtnDeliveryTime("최근1건 배달시간\n" + strAvgAll + "분");
 								prevDelayAgency = 0;
 							}
 							else
@@ -1156,10 +1156,10 @@ namespace SelsaTo
 								// Fallback used when fewer than one recent delivery was analysed.
 								// A value of "0" clears the button and resets the stored previous
 								// average.
-								string strOrderCount = (string)(list["elapavg"].GetValue());
-								if(strOrderCount == "0")
+								string strAgencyAvg = (string)(list["elapavg"].GetValue());
+								if(strAgencyAvg == "0")
 								{
-									FrmMain.SetbtnView2("");
+									FrmMain.SetBtnDeliveryTime("");
 									prevDelayAgency = 0;
 								}
 								else
@@ -1167,16 +1167,16 @@ namespace SelsaTo
                                     // When the agency average changes between polls, the display
                                     // shows "old->new", for example "20->25분". The new value is
                                     // then kept in prevDelayAgency for the next poll.
-                                    if (prevDelayAgency > 0 && prevDelayAgency != Define.atoi(strOrderCount))
+                                    if (prevDelayAgency > 0 && prevDelayAgency != Define.atoi(strAgencyAvg))
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strOrderCount + "분");
+										FrmMain.SetBtnDeliveryTime("배대평균 배달시간\n" + prevDelayAgency.ToString() + "->" + strAgencyAvg + "분");
 									}
 									else
 									{
-										FrmMain.SetbtnView2("배대평균 배달시간\n" + strOrderCount + "분");
+										FrmMain.SetBtnDeliveryTime("배대평균 배달시간\n" + strAgencyAvg + "분");
 									}
 								}
-                                prevDelayAgency = Util.atoi(strOrderCount);
+                                prevDelayAgency = Util.atoi(strAgencyAvg);
                                 JalririxAverage = prevDelayAgency;
 							}
 							// Runs again for every branch, so the value always ends as a multiple
@@ -1188,10 +1188,10 @@ namespace SelsaTo
 							
 							DateTime dtNow = System.DateTime.Now;
 							DateTime dt = Util.DateTimeParse(strTimeNow);
-							TimeSpan ts1 = dt.Subtract(dtNow);
+							TimeSpan tsGap = dt.Subtract(dtNow);
 							
 							// minute
-							ServerTimeGap = (int)ts1.TotalMinutes + 1;
+							ServerTimeGap = (int)tsGap.TotalMinutes + 1;
 							
 							FrmMain.FrmMainOrder.ShowJalririxAPI(JalririxLink, false);
 
@@ -1224,10 +1224,10 @@ namespace SelsaTo
 			}
 #endregion
 
-			int iAgency					= Util.atoi(strExtra);
+			int iAgentCount				= Util.atoi(strAgentCount);
 			Color colorText, colorBack;
 			// Zero active agents shows the "중지" state whatever the state code says.
-			if(iAgency == 0)
+			if(iAgentCount == 0)
 			{
 				strStateText = "중지";
 				colorBack = Color.DimGray;
@@ -1259,15 +1259,15 @@ namespace SelsaTo
 
 			if(ShowOrderCount == 1)
 			{
-				strResult = "접수" + strStateAllCount + "콜 / 진행중 " + strCoupon + "콜 " + strStateText;
-				strResult2 = strStateAllCount;
-				strResult3 = strCoupon;
+				strResult = "접수" + strStateAllCount + "콜 / 진행중 " + strProgressCount + "콜 " + strStateText;
+				strAcceptText = strStateAllCount;
+				strProgressText = strProgressCount;
 			}
 			else
 			{
 				strResult = "접수" + strStateAllCount + "콜 / " + strStateText;
-				strResult2 = "-";
-				strResult3 = "-";
+				strAcceptText = "-";
+				strProgressText = "-";
 			}
 			
 			// A stopped agency replaces the whole status text. The surcharge note is appended
@@ -1280,12 +1280,12 @@ namespace SelsaTo
 			{
 				strResult += "  [현재 할증요금( " + ExtraCost.ToString() + "원)을 적용한 상태입니다.]";
 			}
-			FrmMain.SetLblPoint(strStateText, strResult3, strResult2);
+			FrmMain.SetLblPoint(strStateText, strProgressText, strAcceptText);
 
-			// The default 364 equals the threshold, so an update starts only when the server
+			// The default is the threshold itself, so an update starts only when the server
 			// reports a higher version. bOnceVer is static, so this happens at most once per
 			// process.
-			if(bOnceVer == true && (iVerNew > 364))
+			if(bOnceVer == true && (iVerNew > Define.VERSION))
 			{
 				bOnceVer = false;
 				FrmMain.UpdateStart(iVerNew, strNoticeUpdate);
@@ -1436,7 +1436,7 @@ namespace SelsaTo
 				int iAddrBuilding = -1;			int iAddrMemo = -1;
 				int iCustomerTel = -1;			int iOrderLat = -1;
 				int iOrderLng = -1;			int iOrderPaper = -1;
-				int iOrderPaper2 = -1;			int iRestMoney = -1;
+				int iQuantity = -1;			int iRestMoney = -1;
 				int iClientPayType = -1;			int iAMemo = -1;
 				foreach(string strLine in strList)
 				{
@@ -1517,15 +1517,15 @@ namespace SelsaTo
 							strLine.Substring(iOrderPaper + "Title:".Length).TrimEnd('\r');
 						}
 					}
-					if(iOrderPaper2 < 0)
+					if(iQuantity < 0)
 					{
-						iOrderPaper2 = strLine.LastIndexOf("Quantity:");
-						if(iOrderPaper2 > -1)
+						iQuantity = strLine.LastIndexOf("Quantity:");
+						if(iQuantity > -1)
 						{
 							// Quantity text is appended straight after the Title text, with no
 							// separator.
 							orderlist.m_strOrderPaper	+= 
-							strLine.Substring(iOrderPaper2 + "Quantity:".Length).TrimEnd('\r');
+							strLine.Substring(iQuantity + "Quantity:".Length).TrimEnd('\r');
 						}
 					}
 
@@ -1543,19 +1543,19 @@ namespace SelsaTo
 						iClientPayType = strLine.LastIndexOf("PT:");
 						if(iClientPayType> -1)
 						{
-							string strTemp	= strLine.Substring(iClientPayType + "PT:".Length).TrimEnd('\r');
+							string strPayType	= strLine.Substring(iClientPayType + "PT:".Length).TrimEnd('\r');
 							// An unknown payment text counts as card (1). Cash is 0 and prepaid is
 							// 2.
 							orderlist.m_byPayType	= 1;
-							if(strTemp == "현금")
+							if(strPayType == "현금")
 							{
 								orderlist.m_byPayType	= 0;
 							}
-							else if(strTemp == "카드")
+							else if(strPayType == "카드")
 							{
 								orderlist.m_byPayType	= 1;
 							}
-							else if(strTemp == "선결제")
+							else if(strPayType == "선결제")
 							{
 								orderlist.m_byPayType	= 2;
 							}
@@ -1668,8 +1668,8 @@ namespace SelsaTo
 					orderlist.m_strAddrRoad		= (string)list["target_doro_addr"].GetValue();
 					orderlist.m_strAddr2		= (string)list["target_detail_addr"].GetValue();
                     // gps_x holds the longitude and gps_y the latitude.
-                    orderlist.m_dLng = (double)Util.atof((string)list["target_gps_x"].GetValue());
-                    orderlist.m_dLat = (double)Util.atof((string)list["target_gps_y"].GetValue());
+                    orderlist.m_dLng = Util.atof((string)list["target_gps_x"].GetValue());
+                    orderlist.m_dLat = Util.atof((string)list["target_gps_y"].GetValue());
 					orderlist.m_strRestMoney	= (string)list["order_amt"].GetValue();
 
 					string strClientPayType		= (string)list["order_payment"].GetValue();
@@ -1798,7 +1798,7 @@ namespace SelsaTo
 			{
 				// The distance is scaled by DistRate and truncated. For example, 1500 * 1.2 = 1800
 				// and 1499 * 0.5 = 749.
-				int iIntDist = (int)((int)iDist * DistRate);
+				int iIntDist = (int)(iDist * DistRate);
 				foreach(SAgencyCostList cost in m_costList)
 				{
 					// With bMax set, each band visited overwrites the result. If no band matches,
@@ -1858,7 +1858,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{
@@ -1867,7 +1867,7 @@ namespace SelsaTo
 
 						if (Util.IsPointInPolygon(locs, p2) == true)
 						{
-							int iTemp = 0;
+							int iDistCost = 0;
 							strAreaGubun = "0";
 							if(m_areaCostMaster != null)
 							{
@@ -1884,9 +1884,9 @@ namespace SelsaTo
 							// of the area cost.
 							if(strAreaGubun == "1")
 							{
-								iTemp = GetOrderDistCost(iDist, 0, true);
+								iDistCost = GetOrderDistCost(iDist, 0, true);
 							}
-							iAreaCost += iTemp;
+							iAreaCost += iDistCost;
 							bResult = true;
 							if(iSelectRate == 0)
 							{
@@ -1949,7 +1949,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{
@@ -2032,7 +2032,7 @@ namespace SelsaTo
 							locs.Add(p);
 						}
 
-						Loc p2 = new Loc(Convert.ToDouble(lat), Convert.ToDouble(lng));
+						Loc p2 = new Loc(lat, lng);
 						int iAreaCost = Define.atoi(detail.m_strCost);
 						if(iCostMin > iAreaCost)
 						{
@@ -2041,7 +2041,7 @@ namespace SelsaTo
 
 						if (Util.IsPointInPolygon(locs, p2) == true)
 						{
-							int iTemp = 0;
+							int iDistCost = 0;
 							strAreaGubun = "0";
 							int iDistCostMax = GetOrderDistCostMax();
 							if(m_areaCostMaster != null)
@@ -2060,9 +2060,9 @@ namespace SelsaTo
 								// Passing the maximum as the default matters only if no band list
 								// is loaded. When a list is loaded, bMax already makes an
 								// unmatched distance return the last band's cost.
-								iTemp = GetOrderDistCost(iDist, iDistCostMax, true);
+								iDistCost = GetOrderDistCost(iDist, iDistCostMax, true);
 							}
-							iAreaCost += iTemp;
+							iAreaCost += iDistCost;
 							bResult = true;
 							if(iSelectRate == 0)
 							{
@@ -2319,17 +2319,17 @@ namespace SelsaTo
 
 			// The whole 1024-byte buffer is decoded, including unused zero bytes after the data.
 			string str = System.Text.Encoding.Default.GetString(cBuff);
-			string str2 = "I";
-			int idx = str.IndexOf(str2) + 1;
+			string strDelim = "I";
+			int idx = str.IndexOf(strDelim) + 1;
 			// If there is no 'I' marker, the input is dropped.
 			if(idx <= 0)
 			{
 				sPort.DiscardInBuffer();
 				return;
 			}
-			str2 = " ";
+			strDelim = " ";
 			// Without a space after the marker, the number is empty and the input is dropped.
-			int length = Math.Max(str.IndexOf(str2, idx) - idx, 0);
+			int length = Math.Max(str.IndexOf(strDelim, idx) - idx, 0);
 			string strTel = str.Substring(idx, length);
 			
 			if(strTel != "")
@@ -3303,7 +3303,6 @@ namespace SelsaTo
 		{
 			byte[] recvBytes = new byte[1024];
 			int idx = 0;
-			idx = 0;
 			for(; idx < recvBytes.Length; ++idx)
 			{
 				try
@@ -3335,12 +3334,12 @@ namespace SelsaTo
 			string [] strPrintList = strPrintTxt.Split(' ');
 
 			bool bIsStx = false;
-			int idx2 = 0;
+			int iTelStart = 0;
 			int iTotal = 0;
 		
 			foreach(string strPrint in strPrintList)
 			{
-				++idx2;
+				++iTelStart;
 				if(strPrint == "02")
 				{
 					bIsStx = true;
@@ -3358,7 +3357,7 @@ namespace SelsaTo
 			string strTel = "";
 			// Each digit token is a decimal number offset by 0x12. For example, "31" gives 31 + 18
 			// = 49, which is '1'.
-			for(int i = idx2; i < iTotal + idx2; ++i)
+			for(int i = iTelStart; i < iTotal + iTelStart; ++i)
 			{
 				try
 				{
@@ -3457,13 +3456,13 @@ namespace SelsaTo
 		/// <summary>
 		/// 대리점에서 대행비를 받아오는 루틴.
 		/// </summary>
-		/// <param name="i">콜비</param>
+		/// <param name="iCost">콜비</param>
 		/// <returns></returns>
-		public ArrayList GetCostShop(int i)
+		public ArrayList GetCostShop(int iCost)
 		{
 			ArrayList arrList = new ArrayList(2);
 
-			int iRest		= i;
+			int iRest		= iCost;
 			int iClientPay	= 0;
 
 			switch (Instance.SpCostType)
@@ -3555,13 +3554,12 @@ namespace SelsaTo
                 // 주문서 목록
 
 
-                JsonObject strTemp = obj["menus"];
-                JsonArrayCollection orderListTemp = (JsonArrayCollection)strTemp;
+                JsonArrayCollection arrMenu = (JsonArrayCollection)obj["menus"];
 
                 orderList.m_strOrderPaper = "";
-                for (int i = 0; i < orderListTemp.Count; ++i)
+                for (int i = 0; i < arrMenu.Count; ++i)
                 {
-                    JsonObjectCollection menu = (JsonObjectCollection)orderListTemp[i];
+                    JsonObjectCollection menu = (JsonObjectCollection)arrMenu[i];
                     orderList.m_strOrderPaper += (string)menu["name"].GetValue() + " " + (string)menu["count"].GetValue() + "개 " + (string)menu["price"].GetValue() + "원\n";
                 }
 

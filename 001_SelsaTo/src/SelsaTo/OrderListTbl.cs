@@ -89,7 +89,7 @@ namespace SelsaTo
 		/// </summary>
 		public int IsExist(String localId)
 		{
-			int nExistFlag = 0;
+			int nExistUid = 0;
 			if (localId == null || Define.atoi(localId) < 1)
 			{
 				return 0;
@@ -98,7 +98,7 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
@@ -106,7 +106,7 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
@@ -114,11 +114,11 @@ namespace SelsaTo
 			{
 				if (order.local_uid == Define.atoi(localId))
 				{
-					nExistFlag = order.local_uid;
+					nExistUid = order.local_uid;
 					break;
 				}
 			}
-			return nExistFlag;
+			return nExistUid;
 		}
 
 		/// <summary>
@@ -415,8 +415,7 @@ namespace SelsaTo
 					{
 						MainManager.Instance.OrderHallTableList.Remove(item);
 						nDeleteCount++;
-						SOrderPaper paper = new SOrderPaper();
-						paper = tbl.Mapping(item);
+						SOrderPaper paper = tbl.Mapping(item);
 						QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 
 					}
@@ -429,8 +428,7 @@ namespace SelsaTo
 					{
 						MainManager.Instance.OrderHallTableList.Remove(item);
 						nDeleteCount++;
-						SOrderPaper paper = new SOrderPaper();
-						paper = tbl.Mapping(item);
+						SOrderPaper paper = tbl.Mapping(item);
 						QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 						break;
 					}
@@ -480,8 +478,7 @@ namespace SelsaTo
 				if (item.local_uid == local_uid)
 				{
 					MainManager.Instance.OrderHallTableList.Remove(item);
-					SOrderPaper paper = new SOrderPaper();
-					paper = tbl.Mapping(item);
+					SOrderPaper paper = tbl.Mapping(item);
 					QuickServerPacketManager.SendInsertOrderPaper(paper, 2);
 					nDeleteCount++;
 					break;
@@ -546,14 +543,14 @@ namespace SelsaTo
 			}
 			if (strArrState != null)
 			{
-				Boolean bTrue = true;
+				Boolean bFirst = true;
 				foreach (String item in strArrState)
 				{
 					if (item != "") { 
-						if (bTrue)
+						if (bFirst)
 						{
 							strWhere = strWhere + " and ( local_state = " + item;
-							bTrue = false;
+							bFirst = false;
 						}
 						else
 						{
@@ -916,10 +913,10 @@ namespace SelsaTo
 				Util.Output(order.m_uid.ToString() + " " + order.local_uid.ToString());
 				return -1;
 			}
-			int nIndex = IsExist(order.local_uid.ToString());
-			if (nIndex > 0)
+			int nExistUid = IsExist(order.local_uid.ToString());
+			if (nExistUid > 0)
 			{
-				order.local_uid = nIndex;
+				order.local_uid = nExistUid;
 				UpdateOrderListAll(order);
 				return 0;
 			}
@@ -1037,7 +1034,7 @@ namespace SelsaTo
 			list.m_strServerAcceptDate = paper.m_strAcceptDate;
 			list.m_dLat = 0;
 			list.m_dLng = 0;
-			// m_byReqTime is zeroed before line 954 reads it, so the paper always carries 0 for
+			// m_byReqTime is zeroed before the paper takes it below, so the paper always carries 0 for
 			// it.
 			list.m_byReqTime = 0;
 			list.m_strPayState = "0";
